@@ -1,0 +1,10 @@
+namespace Melnovo.Pdms.Database
+{
+    public interface IDbElementContainer
+    {
+        /// <summary>
+        /// The element from which a container's contents are reached.
+        /// </summary>
+        DbElement RootElement { get; }
+    }
+}

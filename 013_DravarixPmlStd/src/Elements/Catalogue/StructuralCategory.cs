@@ -1,0 +1,16 @@
+using Dravarix.PmlStd.Elements.Manipulator;
+using Dravarix.PmlStd.Elements.Outfitting;
+using Dravarix.PmlStd.Elements.Structural;
+using Melnovo.Core.Database;
+
+namespace Dravarix.PmlStd.Elements.Catalogue
+{
+    /// <summary>
+    /// Wraps STCATEGORY elements only; any other type is rejected by the base constructor.
+    /// </summary>
+    internal class StructuralCategory : Element, IStructuralCategory
+    {
+        public StructuralCategory(DbElement dbElement)
+            : base(dbElement, DbElementTypeInstance.STCATEGORY) { }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Dravarix.PmlStd.Utils {
+  public interface IDynamicDouble {
+    /// <summary>
+    /// Read Value each time.
+    /// </summary>
+    double Value { get; }
+  }
+}

@@ -1,0 +1,20 @@
+using System;
+using System.Reflection;
+
+namespace Melnovo.PDMS.PMLNet
+{
+	#region PMLNetCallable Attribute
+
+	[AttributeUsage(AttributeTargets.All, AllowMultiple=true)] 
+	public class PMLNetCallable: System.Attribute
+	{
+		static public bool IsPMLNetCallable(MemberInfo mi)
+		{
+			// Only attributes declared on mi itself count, because inherit is false.
+			int att = mi.GetCustomAttributes(typeof(PMLNetCallable), false).Length;
+
+			return(att > 0 ? true : false);
+		}
+	}
+	#endregion
+}
