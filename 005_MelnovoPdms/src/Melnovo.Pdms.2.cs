@@ -25,7 +25,7 @@ class AssemblyVersion
 
 }
 
-namespace Melnovo.Pdms
+namespace Melnovo.Core
 {
     /// <summary>Provides session management and entry points into Plant.</summary>
     public abstract class PdmsApplication

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Melnovo.Pdms
+namespace Melnovo.Core
 {
     #region Public Delegate Declarations
     /// <summary>This delegate is used with the Finished event.</summary>

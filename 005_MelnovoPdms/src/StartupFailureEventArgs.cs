@@ -1,4 +1,4 @@
-namespace Melnovo.Pdms
+namespace Melnovo.Core
 {
     /// <summary>
     /// Does not derive from EventArgs, so it is passed directly as the argument of both startup

@@ -1,4 +1,4 @@
-namespace Melnovo.Pdms
+namespace Melnovo.Core
 {
     /// <summary>
     /// Both delegates take the same argument type, so one handler body can serve either event.

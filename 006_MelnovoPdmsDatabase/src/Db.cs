@@ -1,6 +1,6 @@
-namespace Melnovo.Pdms.Database
+namespace Melnovo.Core.Database
 {
-    using Melnovo.Pdms.Utilities.Messaging;
+    using Melnovo.Core.Utilities.Messaging;
     using System;
 
     /// <summary>

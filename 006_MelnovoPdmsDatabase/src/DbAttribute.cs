@@ -1,8 +1,8 @@
-using Melnovo.Pdms.Utilities;
-using Melnovo.Pdms.Utilities.CommandLine;
-using Melnovo.Pdms.Utilities.Messaging;
+using Melnovo.Core.Utilities;
+using Melnovo.Core.Utilities.CommandLine;
+using Melnovo.Core.Utilities.Messaging;
 
-namespace Melnovo.Pdms.Database
+namespace Melnovo.Core.Database
 {
     using System;
     using System.Collections;

@@ -1,4 +1,4 @@
-namespace Melnovo.Pdms.Database
+namespace Melnovo.Core.Database
 {
     /// <summary>
     /// Abstract class that holds one public static DbAttribute field per attribute short code, so
@@ -1729,6 +1729,7 @@ namespace Melnovo.Pdms.Database
         public static DbAttribute OWNC;
         public static DbAttribute OWNER;
         public static DbAttribute OWNLST;
+        public static DbAttribute OWNREF;
         public static DbAttribute PAAX;
         public static DbAttribute PAGE;
         public static DbAttribute PAINTO;

@@ -1,4 +1,4 @@
-namespace Melnovo.Pdms.Database
+namespace Melnovo.Core.Database
 {
 	using System;
 	using System.Collections;

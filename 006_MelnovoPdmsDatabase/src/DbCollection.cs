@@ -1,6 +1,6 @@
-namespace Melnovo.Pdms.Database
+namespace Melnovo.Core.Database
 {
-	using Melnovo.Pdms.Utilities.Messaging;
+	using Melnovo.Core.Utilities.Messaging;
 
 	/// <summary>
 	/// Abstract collection whose static factories delegate to a single registered instance,

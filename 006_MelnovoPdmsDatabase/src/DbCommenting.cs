@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
-using Melnovo.Pdms.Utilities.Messaging;
+using Melnovo.Core.Utilities.Messaging;
 
-namespace Melnovo.Pdms.Database
+namespace Melnovo.Core.Database
 {
     /// <summary>
     /// Reply or other commenting API

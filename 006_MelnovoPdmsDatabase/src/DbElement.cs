@@ -1,10 +1,10 @@
 using System;
 
-using Melnovo.Pdms.Geometry;
-using Melnovo.Pdms.Utilities.Messaging;
+using Melnovo.Core.Geometry;
+using Melnovo.Core.Utilities.Messaging;
 
 
-namespace Melnovo.Pdms.Database
+namespace Melnovo.Core.Database
 {
     /// <summary>
     /// Base class for all PDMS database elements;

@@ -1,8 +1,8 @@
 using System;
-using Melnovo.Pdms.Database;
-using Melnovo.Pdms.Utilities.Messaging;
+using Melnovo.Core.Database;
+using Melnovo.Core.Utilities.Messaging;
 
-namespace Melnovo.Pdms.Database
+namespace Melnovo.Core.Database
 {
 	/// <summary>
 	/// Abstract view of a noun (element type); static lookups and the field-type query all go
@@ -107,7 +107,7 @@ namespace Melnovo.Pdms.Database
         protected abstract DbElementType internalGetElementType(int hash);
         protected abstract DbElementType internalGetElementType(string name);
         protected abstract DbElementType internalGetElementType(DbElement definition);
-        public abstract void PassObjectToCPP(int pos, Melnovo.Pdms.Utilities.Messaging.PdmsMessage message);
+        public abstract void PassObjectToCPP(int pos, Melnovo.Core.Utilities.Messaging.PdmsMessage message);
 
 		public static DbElementType GetElementType(int hash)
 		{

@@ -3,9 +3,9 @@
 //
 using System.Collections;
 using System.Globalization;
-using Melnovo.Pdms.Database;
+using Melnovo.Core.Database;
 
-namespace Melnovo.Pdms.Database
+namespace Melnovo.Core.Database
 {
 	// For sorting lists of nouns by given field(s)
 	public class DbElementTypeComparer : IComparer

@@ -1,7 +1,7 @@
 using System.Collections;
-using Melnovo.Pdms.Database;
+using Melnovo.Core.Database;
 
-namespace Melnovo.Pdms.Database
+namespace Melnovo.Core.Database
 {
 	// class to hold, maintain and apply formatting rules to database attributes and special fields
 	// specialised field formatting arrangements may be specified

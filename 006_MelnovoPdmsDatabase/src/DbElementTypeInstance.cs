@@ -1,4 +1,4 @@
-namespace Melnovo.Pdms.Database
+namespace Melnovo.Core.Database
 {
     /// <summary>
     /// The Pdms Element Types
@@ -141,6 +141,8 @@ namespace Melnovo.Pdms.Database
         public static DbElementType CMPTYPE;
         public static DbElementType CMPWORLD;
         public static DbElementType CMRE;
+        public static DbElementType CMTPOS;
+        public static DbElementType CMTTHR;
         public static DbElementType COATING;
         public static DbElementType COCDES;
         public static DbElementType COCO;
@@ -249,6 +251,7 @@ namespace Melnovo.Pdms.Database
         public static DbElementType ELCONN;
         public static DbElementType ELFITTING;
         public static DbElementType ELLIPSE;
+        public static DbElementType ENDATUM;
         public static DbElementType EPLA;
         public static DbElementType EQUIPMENT;
         public static DbElementType ETRIANGLE;

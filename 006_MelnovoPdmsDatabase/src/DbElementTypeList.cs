@@ -1,8 +1,8 @@
 using System;
 using System.Collections;
-using Melnovo.Pdms.Database;
+using Melnovo.Core.Database;
 
-namespace Melnovo.Pdms.Database
+namespace Melnovo.Core.Database
 {
 	// class to manage ordered lists of nouns
 	public class DbElementTypeList: IEnumerable

@@ -1,7 +1,7 @@
-using Melnovo.Pdms.Geometry;
+using Melnovo.Core.Geometry;
 
 
-namespace Melnovo.Pdms.Database
+namespace Melnovo.Core.Database
 {
 	/// <summary>
 	/// Formats lists of element types as strings according to the settings

@@ -1,6 +1,6 @@
-using Melnovo.Pdms.Utilities.Messaging;
+using Melnovo.Core.Utilities.Messaging;
 
-namespace Melnovo.Pdms.Database
+namespace Melnovo.Core.Database
 {
     /// <summary>
     /// A static registry of handler lists for database events. Handlers are only ever added, and

@@ -1,6 +1,6 @@
 using System;
 
-namespace Melnovo.Pdms.Database
+namespace Melnovo.Core.Database
 {
 
 	/// <summary>

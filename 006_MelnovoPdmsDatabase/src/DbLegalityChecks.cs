@@ -1,7 +1,7 @@
 using System;
-using Melnovo.Pdms.Utilities.Messaging;
+using Melnovo.Core.Utilities.Messaging;
 
-namespace Melnovo.Pdms.Database
+namespace Melnovo.Core.Database
 {
 	/// <summary>
 	/// Abstract class defining the DbLegalityChecks interface.

@@ -1,6 +1,6 @@
-using Melnovo.Pdms.Geometry;
+using Melnovo.Core.Geometry;
 
-namespace Melnovo.Pdms.Database
+namespace Melnovo.Core.Database
 {
     /// <summary>
     /// Abstract class defining the DbPostElementChange interface.

@@ -1,11 +1,11 @@
 #region
 
 using System;
-using Melnovo.Pdms.Geometry;
+using Melnovo.Core.Geometry;
 
 #endregion
 
-namespace Melnovo.Pdms.Database
+namespace Melnovo.Core.Database
 {
   /// <summary>
   /// An abstract class that allows you add pseudo attributes to PDMS. A Pseudo attribute is a attribute that
@@ -341,7 +341,7 @@ namespace Melnovo.Pdms.Database
     public static void AddGetPositionAttribute(DbAttribute att, GetPositionDelegate plug)
     {
       // Position, Direction and Orientation attributes use geometry types from
-      // Melnovo.Pdms.Geometry for both the getter return value and the setter argument.
+      // Melnovo.Core.Geometry for both the getter return value and the setter argument.
       internalAbstractClass.InternalAddGetPositionAttribute(att, plug);
     }
 

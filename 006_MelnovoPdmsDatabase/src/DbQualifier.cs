@@ -1,10 +1,10 @@
 #region
 
-using Melnovo.Pdms.Geometry;
+using Melnovo.Core.Geometry;
 
 #endregion
 
-namespace Melnovo.Pdms.Database
+namespace Melnovo.Core.Database
 {
   /// <summary>
   /// An object that is used to collect arguments to an attribute getter or setter operation.

@@ -1,4 +1,4 @@
-namespace Melnovo.Pdms.Database
+namespace Melnovo.Core.Database
 {
   /// <summary>
   /// Class to store the lists change changes of a single element for a single database session.

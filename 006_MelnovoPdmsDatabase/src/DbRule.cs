@@ -1,4 +1,4 @@
-namespace Melnovo.Pdms.Database
+namespace Melnovo.Core.Database
 {
   /// <summary>
   /// A stored database rule. Once you have manually (through the DbRule.CreateDbRule method) or via

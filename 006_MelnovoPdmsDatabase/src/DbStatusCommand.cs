@@ -5,7 +5,7 @@ using System.Collections;
 
 #endregion
 
-namespace Melnovo.Pdms.Database
+namespace Melnovo.Core.Database
 {
   /// <summary>
   /// A Class to find the status command associated with an element.

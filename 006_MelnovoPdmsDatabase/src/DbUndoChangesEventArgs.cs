@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 #endregion
 
-namespace Melnovo.Pdms.Database
+namespace Melnovo.Core.Database
 {
   /// <summary>
   /// Constructs that value that is passed when the UndoEvent is raised

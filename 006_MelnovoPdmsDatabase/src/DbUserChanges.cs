@@ -1,4 +1,4 @@
-namespace Melnovo.Pdms.Database
+namespace Melnovo.Core.Database
 {
   /// <summary>
   /// The changes a user has made, reported as arrays grouped by kind. Per the comment on

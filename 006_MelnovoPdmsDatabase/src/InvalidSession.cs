@@ -4,7 +4,7 @@ using System;
 
 #endregion
 
-namespace Melnovo.Pdms.Database
+namespace Melnovo.Core.Database
 {
   /// <summary>
   /// (Internal)

@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
-using Melnovo.Pdms.Geometry;
-using Melnovo.Pdms.Utilities.Messaging;
+using Melnovo.Core.Geometry;
+using Melnovo.Core.Utilities.Messaging;
 
 internal class AssemblyVersion
 {
@@ -18,7 +18,7 @@ internal class AssemblyVersion
 	public const string kAssemblyVersion = "12.1.0.0";
 }
 
-namespace Melnovo.Pdms.Database
+namespace Melnovo.Core.Database
 {
 	/// <summary>
 	/// The Pdms MDB object represents an MDB. Access to PDMS data requires an MDB to be open.
@@ -2983,4 +2983,333 @@ namespace Melnovo.Pdms.Database
 			return internalGetHashCode();
 		}
 	}
+
+	/// <summary>
+	/// Element type (noun) field. The values are the host's name hashes.
+	/// </summary>
+	public enum DbNounField
+	{
+		BUIC = 597620,
+		CATC = 605100,
+		CATDEP = 232864500,
+		CHANGE = 76272573,
+		CHOL = 778791,
+		COMC = 600375,
+		CSIG = 676299,
+		DBTP = 861007,
+		DBTYPE = 81285745,
+		DEFI = 713101,
+		DESDEP = 232863880,
+		DTLNAM = 187883527,
+		DTSC = 604885,
+		DTXC = 608530,
+		EQUC = 606263,
+		FITC = 605319,
+		FRMC = 600459,
+		GCODE = 3278401,
+		GMSC = 604699,
+		GMTC = 605428,
+		GRAPH = 5099119,
+		HNGC = 595979,
+		HOLC = 599651,
+		HULC = 599813,
+		IMAP = 847458,
+		ISDATTR = -1318204268,
+		ISFATTR = -1318202810,
+		JOIC = 597466,
+		MANUAL = 173673355,
+		NAME = 639374,
+		NGMC = 600170,
+		PFRC = 603790,
+		PIPC = 602413,
+		PLNC = 601036,
+		PRFC = 595366,
+		PSFRST = 297966157,
+		PSKC = 599038,
+		PSNEXT = 300373315,
+		PSOWNR = 266716114,
+		PTSC = 604897,
+		SAVED = 2771704,
+		SECOND = 65664829,
+		SYNO = 837586,
+		VALIDC = 45889870,
+		VISI = 722704
+	}
+
+	/// <summary>
+	/// Element type fields that are worked out rather than stored.
+	/// </summary>
+	public enum DbNounSpecialField
+	{
+		ALLSYSTEMATTRIBUTES = 1,
+		ASCENDANTTYPES = 2,
+		BASETYPE = 3,
+		CAPITALISEDNAME = 4,
+		DESCENDANTTYPES = 5,
+		HARDTYPE = 6,
+		HASHCODE = 7,
+		INTERNALNAME = 8,
+		ISPSEUDO = 9,
+		MEMBERTYPES = 10,
+		OWNERTYPES = 11,
+		PRIMARYTYPE = 12,
+		SHORTNAME = 13,
+		SYSATTSANDDESC = 14,
+		SYSTEMATTRIBUTES = 15
+	}
+
+	/// <summary>
+	/// Attribute fields that are worked out rather than stored.
+	/// </summary>
+	public enum DbAttributeSpecialField
+	{
+		TYPESIZE = 1,
+		HASHCODE = 2,
+		INTERNALNAME = 3,
+		CAPITALISEDNAME = 4
+	}
+
+	/// <summary>
+	/// Value type of an attribute or element type field.
+	/// </summary>
+	public enum DbFieldType
+	{
+		LOGICAL = 1,
+		INTEGER = 2,
+		INTEGERARRAY = 3,
+		TEXT = 4
+	}
+
+	/// <summary>
+	/// Value type of an attribute; the numbers are those of the TYPE field.
+	/// </summary>
+	public enum DbAttributeType
+	{
+		INTEGER = 1,
+		DOUBLE = 2,
+		REAL = 2,
+		BOOLEAN = 3,
+		BOOL = 3,
+		STRING = 4,
+		ELEMENT = 5,
+		DATETIME = 10
+	}
+
+	/// <summary>
+	/// Units of an attribute value.
+	/// </summary>
+	public enum DbAttributeUnit
+	{
+		ANY = 0
+	}
+
+	/// <summary>
+	/// Physical dimension of a value.
+	/// </summary>
+	public enum DbDimension
+	{
+		BORE = 1
+	}
+
+	/// <summary>
+	/// What a field format writes for a field that has no format of its own.
+	/// </summary>
+	public enum DbFieldFormatDefaultAction
+	{
+		GET_AS_STRING = 1,
+		FIXED_STRING = 2
+	}
+
+	/// <summary>
+	/// Type of a parameter in a parameter list.
+	/// </summary>
+	public enum DbParameterType
+	{
+		DbParameterNone = 0
+	}
+
+	/// <summary>
+	/// Manual classification of an element type.
+	/// </summary>
+	public enum DbNounManual
+	{
+		SYNO = 1
+	}
+
+	/// <summary>
+	/// Database type.
+	/// </summary>
+	public enum DbType
+	{
+		[System.ComponentModel.Description("Unknown")]
+		Unknown = 0,
+		[System.ComponentModel.Description("Design")]
+		DESIGN = 1,
+		[System.ComponentModel.Description("Master")]
+		MASTER = 2,
+		[System.ComponentModel.Description("Miscellaneous")]
+		Miscellaneous = 3,
+		[System.ComponentModel.Description("Communications")]
+		Communications = 4
+	}
+
+	/// <summary>
+	/// Units of a database value.
+	/// </summary>
+	public enum DbUnits
+	{
+	}
+
+	/// <summary>
+	/// Value type of an expression.
+	/// </summary>
+	public enum DbExpressionType
+	{
+	}
+
+	/// <summary>
+	/// Status of a rule.
+	/// </summary>
+	public enum DbRuleStatus
+	{
+	}
+
+	/// <summary>
+	/// Write mode of a database type.
+	/// </summary>
+	public enum DbWriteMode
+	{
+	}
+
+	/// <summary>
+	/// Type of a project.
+	/// </summary>
+	public enum DbProjectType
+	{
+	}
+
+	/// <summary>
+	/// Query type of an attribute (ITYP field).
+	/// </summary>
+	public enum DbAttributeIntrepidQueryType
+	{
+	}
+
+	/// <summary>
+	/// Precision code of an attribute.
+	/// </summary>
+	public enum DbAttributePrecisionCode
+	{
+	}
+
+	/// <summary>
+	/// Where the code of a pseudo attribute lives.
+	/// </summary>
+	public enum DbAttributePseudoCodeLocation
+	{
+	}
+
+	/// <summary>
+	/// Qualifier kind of an attribute.
+	/// </summary>
+	public enum DbAttributeQualifier
+	{
+	}
+
+	/// <summary>
+	/// Definition kind of an element type.
+	/// </summary>
+	public enum DbNounDefinition
+	{
+	}
+
+	/// <summary>
+	/// Secondary hierarchy kind of an element type.
+	/// </summary>
+	public enum DbNounSecondaryHier
+	{
+	}
+
+	/// <summary>
+	/// Map kind of an element type.
+	/// </summary>
+	public enum DbNounMap
+	{
+	}
+
+	/// <summary>
+	/// Claim significance of an element type.
+	/// </summary>
+	public enum DbNounClaimSignificance
+	{
+	}
+
+	/// <summary>
+	/// Graphics kind of an element type.
+	/// </summary>
+	public enum DbNounGraphics
+	{
+	}
+
+	/// <summary>
+	/// Validity code of an element type.
+	/// </summary>
+	public enum DbNounValidC
+	{
+	}
+
+	/// <summary>
+	/// Component flag of an element type.
+	/// </summary>
+	public enum DbNounComponentFlag
+	{
+	}
+
+	/// <summary>
+	/// Pseudo owner code of an element type.
+	/// </summary>
+	public enum DbNounPsOwnr
+	{
+	}
+
+	/// <summary>
+	/// Pseudo next code of an element type.
+	/// </summary>
+	public enum DbNounPsNext
+	{
+	}
+
+	/// <summary>
+	/// Pseudo first member code of an element type.
+	/// </summary>
+	public enum DbNounPsFrst
+	{
+	}
+
+	/// <summary>
+	/// Draft graphical code of an element type.
+	/// </summary>
+	public enum DbNounDraftGraphicalCode
+	{
+	}
+
+	/// <summary>
+	/// Handles the Changes event of DatabaseService.
+	/// </summary>
+	public delegate void DbChangesEventHandler(object sender, DbChangesEventArgs e);
+
+	/// <summary>
+	/// Handles the Claim and Release events of DatabaseService.
+	/// </summary>
+	public delegate void DbClaimEventHandler(object sender, DbClaimEventArgs e);
+
+	/// <summary>
+	/// Handles the PreGetWork and PostGetWork events of DatabaseService.
+	/// </summary>
+	public delegate void DbGetWorkEventHandler(object sender, DbGetWorkChangesEventArgs e);
+
+	/// <summary>
+	/// Handles the undo and redo events of DatabaseService.
+	/// </summary>
+	public delegate void DbUndoEventHandler(object sender, DbUndoChangesEventArgs e);
 }

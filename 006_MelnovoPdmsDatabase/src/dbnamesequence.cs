@@ -1,6 +1,6 @@
-using Melnovo.Pdms.Utilities.Messaging;
+using Melnovo.Core.Utilities.Messaging;
 
-namespace Melnovo.Pdms.Database
+namespace Melnovo.Core.Database
 {
     /// <summary>
     /// Abstract class defining the DbNameSequence interface.

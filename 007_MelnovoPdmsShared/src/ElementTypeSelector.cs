@@ -2,7 +2,7 @@ using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Melnovo.Pdms.Database;
+using Melnovo.Core.Database;
 
 namespace Melnovo.Pdms.Shared
 {

@@ -7,7 +7,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinListView;
-using Melnovo.Pdms.Database;
+using Melnovo.Core.Database;
 using Infragistics.Win;
 
 namespace Melnovo.Pdms.Shared

@@ -8,10 +8,10 @@ namespace Melnovo.Pdms.Shared
     using System.Drawing;
     using System.Windows.Forms;
 
-    using Melnovo.Pdms.Database;
+    using Melnovo.Core.Database;
     using Melnovo.Pdms.Indexing;
-    using Melnovo.Pdms.Utilities.Messaging;
-    using Melnovo.Pdms.Utilities.CommandLine;
+    using Melnovo.Core.Utilities.Messaging;
+    using Melnovo.Core.Utilities.CommandLine;
     using Melnovo.Pdms.Shared;
     using Infragistics.Win;
     using Infragistics.Win.Misc;

@@ -1,4 +1,4 @@
-namespace Melnovo.Pdms.Maths.Geometry
+namespace Melnovo.Core.Maths.Geometry
 {
 	using System;
 	/// <summary>

@@ -1,6 +1,6 @@
 using System;
 
-namespace Melnovo.Pdms.Maths.Geometry
+namespace Melnovo.Core.Maths.Geometry
 {
     #region D2Matrix
 

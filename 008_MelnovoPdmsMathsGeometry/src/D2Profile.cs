@@ -1,6 +1,6 @@
 using System;
 
-namespace Melnovo.Pdms.Maths.Geometry
+namespace Melnovo.Core.Maths.Geometry
 {
 	/// <summary>
 	/// Abstract front for 2D profiles. Instances come only from the static Create overloads, which

@@ -1,6 +1,6 @@
 using System;
 
-namespace Melnovo.Pdms.Maths.Geometry
+namespace Melnovo.Core.Maths.Geometry
 {
 	/// <summary>
 	/// Abstract front for a regular 2D grid built from an oriented plane with separate X and Y

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 
-namespace Melnovo.Pdms.Maths.Geometry
+namespace Melnovo.Core.Maths.Geometry
 {
 	/// <summary>
 	/// Abstract front for a 2D span described by a first point, a bulge and a last point. Instances

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 
-namespace Melnovo.Pdms.Maths.Geometry
+namespace Melnovo.Core.Maths.Geometry
 {
 	/// <summary>
 	/// Abstract front for 2D transforms. They are built from an array, from a D2Matrix plus a

@@ -1,6 +1,6 @@
 using System;
 
-namespace Melnovo.Pdms.Maths.Geometry
+namespace Melnovo.Core.Maths.Geometry
 {
 	/// <summary>
 	/// Abstract front for 2D vectors with value operators. Instances come only from the static

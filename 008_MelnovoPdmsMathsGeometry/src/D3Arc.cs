@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 
-namespace Melnovo.Pdms.Maths.Geometry
+namespace Melnovo.Core.Maths.Geometry
 {
 	/// <summary>
 	/// Abstract front for 3D arcs in an oriented plane. Instances come only from the static Create

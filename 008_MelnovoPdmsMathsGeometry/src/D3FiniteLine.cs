@@ -1,6 +1,6 @@
 using System;
 
-namespace Melnovo.Pdms.Maths.Geometry
+namespace Melnovo.Core.Maths.Geometry
 {
 	/// <summary>
 	/// Abstract front for a 3D line segment between a start point and an end point. Instances come

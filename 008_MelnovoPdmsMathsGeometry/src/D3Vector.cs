@@ -1,6 +1,6 @@
-namespace Melnovo.Pdms.Maths.Geometry
+namespace Melnovo.Core.Maths.Geometry
 {
-    using Melnovo.Pdms.Utilities.Messaging;
+    using Melnovo.Core.Utilities.Messaging;
 
     /// <summary>
     /// Common base class for all D3Vector implementations, containing common static methods only.

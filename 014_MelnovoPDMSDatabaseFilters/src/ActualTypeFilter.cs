@@ -1,7 +1,7 @@
 using System.Collections;
-using Melnovo.Pdms.Database;
+using Melnovo.Core.Database;
 
-namespace Melnovo.PDMS.Database.Filters
+namespace Melnovo.Core.Database.Filters
 {
     /// <summary>
     /// This filter class tests only for the actual type attribute (#). 

@@ -1,8 +1,8 @@
 using System;
 using System.Collections;
-using Melnovo.Pdms.Database;
+using Melnovo.Core.Database;
 
-namespace Melnovo.PDMS.Database.Filters
+namespace Melnovo.Core.Database.Filters
 {
     /// <summary>
     /// This filter class takes a list of other filters and combines their Valid and ScanBelow logic using a boolean AND, as you can see from the semantics of how it works. 

@@ -1,7 +1,7 @@
-using Melnovo.Pdms.Database;
-using Melnovo.Pdms.Utilities.Tracing;
+using Melnovo.Core.Database;
+using Melnovo.Core.Utilities.Tracing;
 
-namespace Melnovo.PDMS.Database.Filters
+namespace Melnovo.Core.Database.Filters
 {
     /// <summary>
     /// Provides a filter class to use in assembly planning.

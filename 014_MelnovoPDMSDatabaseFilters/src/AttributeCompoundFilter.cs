@@ -1,10 +1,10 @@
 using System.Text;
-using Melnovo.Pdms.Database;
+using Melnovo.Core.Database;
 using System.Collections;
-using Melnovo.Pdms.Database.Filters;
-using Melnovo.Pdms.Utilities.Messaging;
+using Melnovo.Core.Database.Filters;
+using Melnovo.Core.Utilities.Messaging;
 
-namespace Melnovo.PDMS.Database.Filters
+namespace Melnovo.Core.Database.Filters
 {
 	/// <summary>
 	/// Defines t logical operations to be performed on sets of tests
@@ -158,7 +158,7 @@ namespace Melnovo.PDMS.Database.Filters
 				}
 				return false;
 			}
-			catch(Melnovo.Pdms.Utilities.Messaging.PdmsException)
+			catch(Melnovo.Core.Utilities.Messaging.PdmsException)
 			{
 				//This Valid method is intended to be used in query loops to improve performance.
 				//It should not Throw exceptions if there are issues with the filter (validation 

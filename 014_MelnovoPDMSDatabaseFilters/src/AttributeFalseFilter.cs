@@ -1,8 +1,8 @@
 using System;
-using Melnovo.Pdms.Database;
-using Melnovo.Pdms.Utilities.Messaging;
+using Melnovo.Core.Database;
+using Melnovo.Core.Utilities.Messaging;
 
-namespace Melnovo.PDMS.Database.Filters
+namespace Melnovo.Core.Database.Filters
 {
     /// <summary>
     /// This filter performs a test to see if the value of the particular attribute supplied is false. 

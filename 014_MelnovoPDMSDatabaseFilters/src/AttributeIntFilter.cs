@@ -1,6 +1,6 @@
-namespace Melnovo.PDMS.Database.Filters
+namespace Melnovo.Core.Database.Filters
 {
-    using Melnovo.Pdms.Database;
+    using Melnovo.Core.Database;
     using System;
     using System.Collections;
 

@@ -1,9 +1,9 @@
 using System;
-using Melnovo.Pdms.Database;
-using Melnovo.Pdms.Utilities.Messaging;
+using Melnovo.Core.Database;
+using Melnovo.Core.Utilities.Messaging;
 using Melnovo.Pdms.Graphics;
 
-namespace Melnovo.PDMS.Database.Filters
+namespace Melnovo.Core.Database.Filters
 {
     /// <summary>
     /// A very nice example is the SCTN:BORE and this works well because BORE has a finite set of values. 

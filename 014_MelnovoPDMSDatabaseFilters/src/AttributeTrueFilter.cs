@@ -1,7 +1,7 @@
-namespace Melnovo.PDMS.Database.Filters
+namespace Melnovo.Core.Database.Filters
 {
-    using Melnovo.Pdms.Database;
-    using Melnovo.Pdms.Utilities.Messaging;
+    using Melnovo.Core.Database;
+    using Melnovo.Core.Utilities.Messaging;
     using System;
 
     /// <summary>

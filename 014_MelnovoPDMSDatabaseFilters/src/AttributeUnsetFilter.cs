@@ -1,6 +1,6 @@
-namespace Melnovo.PDMS.Database.Filters
+namespace Melnovo.Core.Database.Filters
 {
-    using Melnovo.Pdms.Database;
+    using Melnovo.Core.Database;
     using System;
 
     /// <summary>
@@ -81,7 +81,7 @@ namespace Melnovo.PDMS.Database.Filters
                 if (m_notFlag)
                     val = !val;
             }
-            catch (Melnovo.Pdms.Utilities.Messaging.PdmsException)
+            catch (Melnovo.Core.Utilities.Messaging.PdmsException)
             {
             }
             // Stays false when reading threw, whatever the Not flag.

@@ -1,9 +1,9 @@
-using Melnovo.Pdms.Database;
-using Melnovo.Pdms.Utilities.Messaging;
+using Melnovo.Core.Database;
+using Melnovo.Core.Utilities.Messaging;
 using System;
 using System.Collections.Generic;
 
-namespace Melnovo.PDMS.Database.Filters
+namespace Melnovo.Core.Database.Filters
 {
     #region BaseAttributeFilter
 

@@ -1,7 +1,7 @@
 using System;
-using Melnovo.Pdms.Database;
+using Melnovo.Core.Database;
 
-namespace Melnovo.PDMS.Database.Filters
+namespace Melnovo.Core.Database.Filters
 {
     #region BelowFilter
     /// <summary>

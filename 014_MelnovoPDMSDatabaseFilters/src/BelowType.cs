@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
-using Melnovo.Pdms.Database;
-using Melnovo.Pdms.Utilities.Tracing;
+using Melnovo.Core.Database;
+using Melnovo.Core.Utilities.Tracing;
 
-namespace Melnovo.PDMS.Database.Filters
+namespace Melnovo.Core.Database.Filters
 {
     #region BelowType
 

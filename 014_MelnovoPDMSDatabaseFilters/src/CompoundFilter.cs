@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
-using Melnovo.Pdms.Database;
+using Melnovo.Core.Database;
 
-namespace Melnovo.PDMS.Database.Filters
+namespace Melnovo.Core.Database.Filters
 {
     #region CompoundFilter
 

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 
-using Melnovo.Pdms.Database;
+using Melnovo.Core.Database;
 
-namespace Melnovo.PDMS.Database.Filters
+namespace Melnovo.Core.Database.Filters
 {
     /// <summary>
     /// Provides a collection of elements within the PDMS database.

@@ -1,11 +1,11 @@
 using System;
 using System.Collections;
-using Melnovo.Pdms.Database;
-using Melnovo.Pdms.Utilities.CommandLine;
-using Melnovo.Pdms.Utilities.Tracing;
-using Melnovo.Pdms.Utilities.UI;
+using Melnovo.Core.Database;
+using Melnovo.Core.Utilities.CommandLine;
+using Melnovo.Core.Utilities.Tracing;
+using Melnovo.Core.Utilities.UI;
 
-namespace Melnovo.PDMS.Database.Filters
+namespace Melnovo.Core.Database.Filters
 {
     /// <summary>
     /// Enumerator for a database collection

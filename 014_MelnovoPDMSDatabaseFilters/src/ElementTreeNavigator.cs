@@ -1,7 +1,7 @@
 using System.Collections;
-using Melnovo.Pdms.Database;
+using Melnovo.Core.Database;
 
-namespace Melnovo.PDMS.Database.Filters
+namespace Melnovo.Core.Database.Filters
 {
     /// <summary>
     /// Work out the related 'parent/child' for a filter
@@ -137,7 +137,7 @@ namespace Melnovo.PDMS.Database.Filters
                     // A PDMS error reading the secondary members is taken as no members.
                     members = ele.GetElementArray(DbAttributeInstance.SMEMB);
                 }
-                catch (Melnovo.Pdms.Utilities.Messaging.PdmsException)
+                catch (Melnovo.Core.Utilities.Messaging.PdmsException)
                 {
                     members = new DbElement[0];
                 }

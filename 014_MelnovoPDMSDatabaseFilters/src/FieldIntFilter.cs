@@ -1,8 +1,8 @@
 using System;
-using Melnovo.Pdms.Database;
-using Melnovo.Pdms.Utilities.CommandLine;
+using Melnovo.Core.Database;
+using Melnovo.Core.Utilities.CommandLine;
 
-namespace Melnovo.PDMS.Database.Filters
+namespace Melnovo.Core.Database.Filters
 {
     /// <summary>
     /// Filter for an INT field
@@ -79,7 +79,7 @@ namespace Melnovo.PDMS.Database.Filters
         /// </summary>
         /// <param name="ele">Element to do filter on</param>
         /// <returns>True if element passed filter</returns>
-        public override bool Valid(Melnovo.Pdms.Database.DbElement ele)
+        public override bool Valid(Melnovo.Core.Database.DbElement ele)
         {
             try
             {
@@ -90,7 +90,7 @@ namespace Melnovo.PDMS.Database.Filters
                 // A PDMS error reading the field makes the element fail the filter.
                 return (val == m_val);
             }
-            catch (Melnovo.Pdms.Utilities.Messaging.PdmsException)
+            catch (Melnovo.Core.Utilities.Messaging.PdmsException)
             {
             }
             return false;
@@ -100,7 +100,7 @@ namespace Melnovo.PDMS.Database.Filters
         /// </summary>
         /// <param name="ele">Element to do filter on</param>
         /// <returns></returns>
-        public override bool ScanBelow(Melnovo.Pdms.Database.DbElement ele)
+        public override bool ScanBelow(Melnovo.Core.Database.DbElement ele)
         {
             return true;
         }

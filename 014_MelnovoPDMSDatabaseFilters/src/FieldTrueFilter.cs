@@ -1,8 +1,8 @@
 using System;
-using Melnovo.Pdms.Database;
-using Melnovo.Pdms.Utilities.CommandLine;
+using Melnovo.Core.Database;
+using Melnovo.Core.Utilities.CommandLine;
 
-namespace Melnovo.PDMS.Database.Filters
+namespace Melnovo.Core.Database.Filters
 {
     /// <summary>
     /// Filter for a field that must be set to true
@@ -73,7 +73,7 @@ namespace Melnovo.PDMS.Database.Filters
         /// </summary>
         /// <param name="ele">Element to do filter on</param>
         /// <returns>True if element passed filter</returns>
-        public override bool Valid(Melnovo.Pdms.Database.DbElement ele)
+        public override bool Valid(Melnovo.Core.Database.DbElement ele)
         {
             try
             {
@@ -83,7 +83,7 @@ namespace Melnovo.PDMS.Database.Filters
                 bool val = et.GetBool(m_field);
                 return (val);
             }
-            catch (Melnovo.Pdms.Utilities.Messaging.PdmsException)
+            catch (Melnovo.Core.Utilities.Messaging.PdmsException)
             {
             }
             return false;
@@ -93,7 +93,7 @@ namespace Melnovo.PDMS.Database.Filters
         /// </summary>
         /// <param name="ele">Element to do filter on</param>
         /// <returns></returns>
-        public override bool ScanBelow(Melnovo.Pdms.Database.DbElement ele)
+        public override bool ScanBelow(Melnovo.Core.Database.DbElement ele)
         {
             return true;
         }

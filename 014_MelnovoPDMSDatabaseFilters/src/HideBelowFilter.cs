@@ -1,7 +1,7 @@
 using System;
-using Melnovo.Pdms.Database;
+using Melnovo.Core.Database;
 
-namespace Melnovo.PDMS.Database.Filters
+namespace Melnovo.Core.Database.Filters
 {
     /// <summary>
     /// Filter for element type. Will allow through any type. But will not allows it's children.
@@ -30,7 +30,7 @@ namespace Melnovo.PDMS.Database.Filters
         /// </summary>
         /// <param name="ele">Element to test</param>
         /// <returns>True if is valid, false if not</returns>
-        public override bool Valid(Melnovo.Pdms.Database.DbElement ele)
+        public override bool Valid(Melnovo.Core.Database.DbElement ele)
         {
             // Every element passes here; the listed types only stop the scan from entering their
             // members.
@@ -42,7 +42,7 @@ namespace Melnovo.PDMS.Database.Filters
         /// </summary>
         /// <param name="ele">Element to do filter on</param>
         /// <returns></returns>
-        public override bool ScanBelow(Melnovo.Pdms.Database.DbElement ele)
+        public override bool ScanBelow(Melnovo.Core.Database.DbElement ele)
         {
             // Members of a listed type are never scanned, although the element itself is kept.
             return !base.Valid(ele);

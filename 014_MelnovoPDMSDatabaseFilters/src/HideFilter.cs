@@ -1,7 +1,7 @@
 using System;
-using Melnovo.Pdms.Database;
+using Melnovo.Core.Database;
 
-namespace Melnovo.PDMS.Database.Filters
+namespace Melnovo.Core.Database.Filters
 {
     /// <summary>
     /// Filter for element type. Will filter out a type and its children.
@@ -30,7 +30,7 @@ namespace Melnovo.PDMS.Database.Filters
         /// </summary>
         /// <param name="ele">Element to test</param>
         /// <returns>True if is valid, false if not</returns>
-        public override bool Valid(Melnovo.Pdms.Database.DbElement ele)
+        public override bool Valid(Melnovo.Core.Database.DbElement ele)
         {
             // Inverts the type test, so listed types are rejected and every other type passes.
             return !base.Valid(ele);
@@ -41,7 +41,7 @@ namespace Melnovo.PDMS.Database.Filters
         /// </summary>
         /// <param name="ele">Element to do filter on</param>
         /// <returns></returns>
-        public override bool ScanBelow(Melnovo.Pdms.Database.DbElement ele)
+        public override bool ScanBelow(Melnovo.Core.Database.DbElement ele)
         {
             // A rejected element's members are not scanned, so the whole branch is hidden.
             return Valid(ele);

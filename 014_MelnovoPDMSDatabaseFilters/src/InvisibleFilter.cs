@@ -1,9 +1,9 @@
-using Melnovo.Pdms.Database;
-using Melnovo.Pdms.Utilities.Tracing;
-using Melnovo.Pdms.Utilities.Messaging;
-using Melnovo.Pdms.Utilities.CommandLine;
+using Melnovo.Core.Database;
+using Melnovo.Core.Utilities.Tracing;
+using Melnovo.Core.Utilities.Messaging;
+using Melnovo.Core.Utilities.CommandLine;
 
-namespace Melnovo.PDMS.Database.Filters
+namespace Melnovo.Core.Database.Filters
 {
     /// <summary>
     /// Filter to remove invisible elements

@@ -1,6 +1,6 @@
 using System;
 
-namespace Melnovo.PDMS.PMLNet
+namespace Melnovo.Core.PMLNet
 {
 	#region PMLNetAny
 	public unsafe partial class PMLNetAny : IDisposable

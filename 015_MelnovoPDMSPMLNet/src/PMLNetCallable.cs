@@ -1,7 +1,7 @@
 using System;
 using System.Reflection;
 
-namespace Melnovo.PDMS.PMLNet
+namespace Melnovo.Core.PMLNet
 {
 	#region PMLNetCallable Attribute
 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 
-namespace Melnovo.PDMS.PMLNet
+namespace Melnovo.Core.PMLNet
 {
 	#region Delegate
 	// Provide .NET specific callback

@@ -7,7 +7,7 @@ using System.IO;
 using System.Windows.Forms;
 using System.Reflection;
 
-namespace Melnovo.PDMS.PMLNet
+namespace Melnovo.Core.PMLNet
 {
 	public partial class PMLNetEngine : IDisposable
 	{

@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 
-namespace Melnovo.PDMS.PMLNet
+namespace Melnovo.Core.PMLNet
 {
 	#region PMLNetException
 

@@ -1,4 +1,4 @@
-namespace Melnovo.PDMS.PMLNet
+namespace Melnovo.Core.PMLNet
 {
 	#region PMLNetReal - internal class used by PMLNetAny
 

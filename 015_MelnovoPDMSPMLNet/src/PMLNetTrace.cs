@@ -3,7 +3,7 @@ using System.Diagnostics;
 using System.Configuration;
 using System.IO;
 
-namespace Melnovo.PDMS.PMLNet
+namespace Melnovo.Core.PMLNet
 {
 	#region PMLNetTrace
 	// Trace output is controlled by the "PMLNetTraceSwitch" TraceSwitch.

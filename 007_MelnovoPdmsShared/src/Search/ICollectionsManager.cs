@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Melnovo.Pdms.Database;
+using Melnovo.Core.Database;
 
 namespace Melnovo.Pdms.Shared.Search
 {

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
-using Melnovo.Pdms.Utilities.Messaging;
+using Melnovo.Core.Utilities.Messaging;
 
-namespace Melnovo.Pdms.Utilities.CommandLine
+namespace Melnovo.Core.Utilities.CommandLine
 {
     #region Command Class
     /// <summary>
@@ -78,11 +78,21 @@ namespace Melnovo.Pdms.Utilities.CommandLine
         }
 
         /// <summary>
+        /// Turns the user interface updates on or off, for example while .NET handlers run.
+        /// </summary>
+        /// <param name="on">True to turn updates on, false to turn them off.</param>
+        public static void UpdateOn(bool on)
+        {
+            internalCommand.internalUpdateOn(on);
+        }
+
+        /// <summary>
         /// These statics forward to these instance methods, which makes each implementation the
         /// owner of the update behaviour.
         /// </summary>
         protected abstract void internalUpdate();
         protected abstract void internalFormRefresh();
+        protected abstract void internalUpdateOn(bool on);
 
         /// <summary>
         /// Retrieve the value of a PML variable as a bool.

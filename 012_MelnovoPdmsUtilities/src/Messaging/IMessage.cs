@@ -1,4 +1,4 @@
-namespace Melnovo.Pdms.Utilities.Messaging
+namespace Melnovo.Core.Utilities.Messaging
 {
     /// <summary>
     /// Implemented by objects that can be embedded in a slot of a PdmsMessage

@@ -1,6 +1,6 @@
 using System;
 
-namespace Melnovo.Pdms.Utilities.Messaging
+namespace Melnovo.Core.Utilities.Messaging
 {
     /// <summary>
     /// Builds an embedded object for slot position pos of a message

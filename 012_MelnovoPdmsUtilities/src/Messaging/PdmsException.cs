@@ -1,6 +1,6 @@
 using System;
 
-namespace Melnovo.Pdms.Utilities.Messaging
+namespace Melnovo.Core.Utilities.Messaging
 {
     #region PdmsException Class
     /// <summary>

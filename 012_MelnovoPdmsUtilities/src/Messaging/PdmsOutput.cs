@@ -1,7 +1,7 @@
 using System;
-using Melnovo.Pdms.Utilities.Messaging;
+using Melnovo.Core.Utilities.Messaging;
 
-namespace Melnovo.Pdms.Utilities.Messaging
+namespace Melnovo.Core.Utilities.Messaging
 {
 	public abstract class PdmsOutput
 	{

@@ -1,6 +1,6 @@
 using System.Collections;
 
-namespace Melnovo.Pdms.Utilities.Messaging
+namespace Melnovo.Core.Utilities.Messaging
 {
 	public abstract class PdmsOutputEvents
 	{

@@ -1,6 +1,6 @@
 using System.Reflection;
 
-namespace Melnovo.Pdms.Utilities.ModuleInfo
+namespace Melnovo.Core.Utilities.ModuleInfo
 {
     #region Module Class
     /// <summary>

@@ -1,6 +1,6 @@
 using System;
 
-namespace Melnovo.Pdms.Utilities.ModuleInfo
+namespace Melnovo.Core.Utilities.ModuleInfo
 {
   /// <summary>
   /// A ModuleManager object has information about PDMS modules and used to switch modules.

@@ -1,4 +1,4 @@
-namespace Melnovo.Pdms.Utilities.StringUtilities
+namespace Melnovo.Core.Utilities.StringUtilities
 {
     /// <summary>
     /// Used when dealing with PDMS Attributes.

@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 
-namespace Melnovo.Pdms.Utilities.Tracing
+namespace Melnovo.Core.Utilities.Tracing
 {
     /// <summary>
     /// Class providing low level tracing support
@@ -83,6 +83,27 @@ namespace Melnovo.Pdms.Utilities.Tracing
             internalPdmsTrace.internalTrace(val);
         }
         protected abstract void internalTrace(String val);
+
+        public static void TraceLine(String val)
+        {
+            internalPdmsTrace.internalTraceLine(val);
+        }
+        protected abstract void internalTraceLine(String val);
+
+        /// <summary>
+        /// Writes one line to the trace output when the flag of traceNumber is set.
+        /// </summary>
+        public static void OutputLine(String val, TraceNumber traceNumber)
+        {
+            internalPdmsTrace.internalOutputLine(val, traceNumber);
+        }
+        protected abstract void internalOutputLine(String val, TraceNumber traceNumber);
+
+        public static void Flush()
+        {
+            internalPdmsTrace.internalFlush();
+        }
+        protected abstract void internalFlush();
 
         public static Boolean CPUTraceStarted
         {

@@ -1,6 +1,6 @@
 using System;
 
-namespace Melnovo.Pdms.Utilities.Tracing
+namespace Melnovo.Core.Utilities.Tracing
 {
     /// <summary>
     /// Class providing tracing support

@@ -1,4 +1,4 @@
-namespace Melnovo.Pdms.Utilities.Tracing
+namespace Melnovo.Core.Utilities.Tracing
 {
   /// <summary>
   /// Class holding static constants for Trace Numbers
@@ -81,6 +81,11 @@ namespace Melnovo.Pdms.Utilities.Tracing
     TRACE_SPOOL_NUMBER = 8,
     TRACE_SPOOLER = 25,
     TRACE_SYSTEM_DB = 49,
-    TRACE_WIGWAM_WARN_NOIGNORE = 42
+    TRACE_WIGWAM_WARN_NOIGNORE = 42,
+    TRACE_ASSEMBLY_PLANNING = 52,
+    Database = 4,
+    PdmsCollectionFilterClasses = 4,
+    Pfc_BypassInvisibleFilter = 8,
+    MCM_0024 = 53
   }
 }

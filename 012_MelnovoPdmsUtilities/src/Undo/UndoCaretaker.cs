@@ -1,4 +1,4 @@
-namespace Melnovo.Pdms.Utilities.Undo
+namespace Melnovo.Core.Utilities.Undo
 {
   /// <summary>
   /// The undo caretaker arbitrates between undo subscribers capturing their state and issues reversible transactions when 

@@ -1,4 +1,4 @@
-namespace Melnovo.Pdms.Utilities.Undo
+namespace Melnovo.Core.Utilities.Undo
 {
     /// <summary>
     /// UndoSubscriber is used to enable an object to be aware of PDMS transactions. The object can

@@ -1,6 +1,6 @@
 using System;
 
-namespace Melnovo.Pdms.Utilities.Undo
+namespace Melnovo.Core.Utilities.Undo
 {
     /// <summary>
     /// UndoTransaction provides methods for initializing drafting and modelling undo/redo mechanism. It also

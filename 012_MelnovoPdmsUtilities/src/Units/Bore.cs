@@ -1,4 +1,4 @@
-namespace Melnovo.Pdms.Utilities.Units
+namespace Melnovo.Core.Utilities.Units
 {
   /// <summary>
   /// Bore class to convert imperial bore sizes into the appropriate nominal

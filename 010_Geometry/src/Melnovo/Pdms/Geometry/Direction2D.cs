@@ -1,4 +1,4 @@
-namespace Melnovo.Pdms.Geometry
+namespace Melnovo.Core.Geometry
 {
    public enum Axis
    {

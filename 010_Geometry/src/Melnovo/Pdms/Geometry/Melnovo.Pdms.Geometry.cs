@@ -1,7 +1,7 @@
 using System;
-using Melnovo.Pdms.Utilities.Messaging;
+using Melnovo.Core.Utilities.Messaging;
 
-namespace Melnovo.Pdms.Geometry
+namespace Melnovo.Core.Geometry
 {
     /// <summary>
     /// Abstract 3D arc contract. All creation goes through the static Create overloads, which hand

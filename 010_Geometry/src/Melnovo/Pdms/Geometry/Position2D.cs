@@ -1,6 +1,6 @@
 using System;
 
-namespace Melnovo.Pdms.Geometry
+namespace Melnovo.Core.Geometry
 {     
    /// <summary>
    /// Class that represents a 2D position.

@@ -1,6 +1,6 @@
 using System;
 
-namespace Melnovo.Pdms.Geometry
+namespace Melnovo.Core.Geometry
 {
    /// <summary>
    /// Class that represents a Radial grid with a *FIXED* 2D orientation
