@@ -20,6 +20,7 @@ namespace CadHost
             }
             started = true;
             HostApplication.Register();
+            HostMessage.Register();
         }
     }
 }
