@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Runtime.InteropServices;
 
 namespace Melnovo.Core.PMLNet
 {
@@ -43,6 +44,12 @@ namespace Melnovo.Core.PMLNet
 		public static unsafe PMLNetCallback* callback()
 		{
 			return m_callback;
+		}
+		// the handler that PMLNetEngine.AddEventHandler subscribes: runs the PML callback method
+		public unsafe void Callback(ArrayList args)
+		{
+			PMLNetCallback.Handler handler = (PMLNetCallback.Handler)GCHandle.FromIntPtr(m_callback->handler).Target;
+			handler(m_callbackToken, m_callbackMethod, args);
 		}
 
 		#region IDisposable Members

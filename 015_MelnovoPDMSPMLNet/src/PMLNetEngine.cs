@@ -63,15 +63,11 @@ namespace Melnovo.Core.PMLNet
 			string[] sa;
 			string str = null;
 			Assembly assembly = null;
-			string loadFileName, s;
+			string loadFileName;
 			int retcode;
 
-			Type thisType = null;
 			Attribute attribute = null;
 
-			Type[] types = null;
-
-			IEnumerator enumerator = null;
 			FileInfo fi;
 			BadImageFormatException badformat = null;
 
@@ -108,37 +104,7 @@ namespace Melnovo.Core.PMLNet
 						// text is set, and a later call may try the assembly again.
 						if(attribute != null && GetLicense(assembly))
 						{
-							PMLNetTrace.WriteInfo(m_tab+"Loading assembly: " + assembly.ToString());
-							m_assemblyTable.Add(assemblyName.ToUpperInvariant(), assembly);
-							types = assembly.GetTypes();
-							enumerator = types.GetEnumerator();
-							//Loop through assmebly types and test if they have the PMLNetCallable attribute
-							while(enumerator.MoveNext())
-							{
-								thisType = enumerator.Current as Type;
-								if(PMLNetCallable.IsPMLNetCallable(thisType))
-								{
-									PMLNetTrace.WriteInfo(m_tab+m_tab+"Class:"+thisType.FullName+" = "+m_classType);
-									if(IsValidClass(thisType))
-									{
-										// Type numbers continue across all assemblies in load
-										// order: the first valid class gets 8, the next 9, so
-										// m_classArray[i] holds type 8 + i. An invalid class uses
-										// no number, even though the trace above already printed
-										// it.
-										s = thisType.FullName.ToUpperInvariant();
-										// Upper-cased full names must be unique over every loaded
-										// assembly, because Hashtable.Add throws on a repeated
-										// key.
-										m_classTypeTable.Add(s, thisType);
-										m_PMLTypeClassTable.Add(m_classType, s);
-										m_classPMLTypeTable.Add(s, m_classType);
-										m_classArray.Add(thisType);
-										classes.Add(s);
-										m_classType = m_classType + 1;
-									}
-								}
-							}
+							RegisterAssembly(assemblyName, assembly, classes);
 						}
 					}
 					else
@@ -257,6 +223,14 @@ namespace Melnovo.Core.PMLNet
 				// NETCONTROL test below is case-sensitive, and the latest NETCONTROL instance
 				// replaces any earlier one in m_Control.
 				thisType = m_classTypeTable[classname] as Type;
+				if(thisType == null)
+				{
+					PMLNetTrace.WriteError(" Unknown class:" + classname);
+					m_moduleNumber = m_PMLNetModule;
+					m_errorNumber = 0;
+					m_errorMessage= InvocationError(m_PMLNetModule, m_errorNumber, " Unknown class:" + classname);
+					return 1;
+				}
 				result = Activator.CreateInstance(thisType);
 				// The token is taken only after the instance exists, so a throwing constructor
 				// uses no token and leaves *token untouched.
@@ -329,6 +303,14 @@ namespace Melnovo.Core.PMLNet
 			try
 			{
 				thisType = m_classTypeTable[classname] as Type;
+				if(thisType == null)
+				{
+					PMLNetTrace.WriteError(" Unknown class:" + classname);
+					m_moduleNumber = m_PMLNetModule;
+					m_errorNumber = 0;
+					m_errorMessage= InvocationError(m_PMLNetModule, m_errorNumber, " Unknown class:" + classname);
+					return 1;
+				}
 				//Construct types and find correct constructor 1324
 				//This is a difficult job if the constructor has default values for parameters
 				//As we dont define which constructor is called from PML
@@ -837,6 +819,49 @@ namespace Melnovo.Core.PMLNet
 		#endregion
 
 		#region Private and utility functions
+		/// <summary>
+		/// The part of LoadAssembly after the licence check: records the assembly and registers its
+		/// PML-callable classes, adding their upper-cased full names to classes.
+		/// </summary>
+		internal static void RegisterAssembly(string assemblyName, Assembly assembly, ArrayList classes)
+		{
+			string s;
+			Type thisType = null;
+			Type[] types = null;
+			IEnumerator enumerator = null;
+
+			PMLNetTrace.WriteInfo(m_tab+"Loading assembly: " + assembly.ToString());
+			m_assemblyTable.Add(assemblyName.ToUpperInvariant(), assembly);
+			types = assembly.GetTypes();
+			enumerator = types.GetEnumerator();
+			//Loop through assmebly types and test if they have the PMLNetCallable attribute
+			while(enumerator.MoveNext())
+			{
+				thisType = enumerator.Current as Type;
+				if(PMLNetCallable.IsPMLNetCallable(thisType))
+				{
+					PMLNetTrace.WriteInfo(m_tab+m_tab+"Class:"+thisType.FullName+" = "+m_classType);
+					if(IsValidClass(thisType))
+					{
+						// Type numbers continue across all assemblies in load
+						// order: the first valid class gets 8, the next 9, so
+						// m_classArray[i] holds type 8 + i. An invalid class uses
+						// no number, even though the trace above already printed
+						// it.
+						s = thisType.FullName.ToUpperInvariant();
+						// Upper-cased full names must be unique over every loaded
+						// assembly, because Hashtable.Add throws on a repeated
+						// key.
+						m_classTypeTable.Add(s, thisType);
+						m_PMLTypeClassTable.Add(m_classType, s);
+						m_classPMLTypeTable.Add(s, m_classType);
+						m_classArray.Add(thisType);
+						classes.Add(s);
+						m_classType = m_classType + 1;
+					}
+				}
+			}
+		}
 		private static void PushToken(int token)
 		{
 			m_freeTokens.Push(token);
