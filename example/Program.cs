@@ -1,7 +1,9 @@
 using System;
 using System.Collections;
 using System.Linq;
+using Dravarix.PmlStd.PmlNet;
 using Melnovo.Core;
+using Melnovo.Core.PMLNet;
 
 namespace Example
 {
@@ -22,6 +24,15 @@ namespace Example
             {
                 Console.WriteLine("  " + id + " = " + projects[id]);
             }
+
+            Console.WriteLine("PML: 1234.5 mm formats as " + PmlCommands.FormatAsDistance(1234.5));
+            double distance;
+            Console.WriteLine("PML: '2.5m' parses: " + PmlCommands.TryParseDistance("2.5m", out distance) + ", " + distance + " mm");
+            PmlCommands.WriteLine("PML: write prints it's $1");
+
+            var classes = new ArrayList();
+            int rc = PMLNetEngine.LoadAssembly("Dravarix.PmlStd", classes);
+            Console.WriteLine("PML.NET: LoadAssembly Dravarix.PmlStd returns " + rc + " with " + classes.Count + " classes (no licence)");
 
             PdmsApplication.Finish();
         }
