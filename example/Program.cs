@@ -1,6 +1,9 @@
 using System;
 using System.Collections;
 using System.Linq;
+using System.Windows.Forms;
+using Melnovo.ApplicationFramework;
+using Melnovo.ApplicationFramework.Presentation;
 using Melnovo.Core;
 
 namespace Example
@@ -23,7 +26,30 @@ namespace Example
                 Console.WriteLine("  " + id + " = " + projects[id]);
             }
 
+            if (args.Contains("forms"))
+            {
+                ShowForms();
+            }
+
             PdmsApplication.Finish();
+        }
+
+        /// <summary>
+        /// Opens the log viewer on the host's main window, lets it lay out, then closes both.
+        /// </summary>
+        private static void ShowForms()
+        {
+            LogViewer.Running = true;
+            Form main = DependencyResolver.GetImplementationOf<IWindowManager>().MainForm;
+            main.Show();
+            var viewer = new LogViewer();
+            viewer.Show(main);
+            Application.DoEvents();
+            Console.WriteLine("Log viewer \"" + viewer.Text + "\" open on \"" + main.Text + "\": " + viewer.Visible + ", size " + viewer.ClientSize);
+            viewer.Close();
+            Console.WriteLine("Log viewer after Close: visible " + viewer.Visible + ", disposed " + viewer.IsDisposed);
+            viewer.Dispose();
+            main.Close();
         }
     }
 }

@@ -5,7 +5,7 @@ namespace Melnovo.ApplicationFramework.Presentation
 	/// <summary>
 	/// Base for the application's single window manager. Concrete classes supply every member.
 	/// </summary>
-	public abstract class WindowManager
+	public abstract class WindowManager : IWindowManager
 	{
 		private static WindowManager _windowManager;
 

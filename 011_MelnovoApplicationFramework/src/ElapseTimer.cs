@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Collections;
 using System.ComponentModel;
+using System.Diagnostics;
 namespace Melnovo.ApplicationFramework
 {
     public class ElapseTimer
@@ -12,16 +13,19 @@ namespace Melnovo.ApplicationFramework
         static long stopTime = 0;
         static long freq = 0;
 
-        [DllImport("Kernel32.dll")]
-        static extern bool QueryPerformanceCounter(out long lpPerformanceCount);
+        // The counter is Stopwatch's, which every runtime has (Kernel32's exists on Windows only).
+        static bool QueryPerformanceCounter(out long lpPerformanceCount)
+        {
+            lpPerformanceCount = Stopwatch.GetTimestamp();
+            return true;
+        }
 
-        [DllImport("Kernel32.dll")]
-        static extern bool QueryPerformanceFrequency(out long lpFrequency);
+        static bool QueryPerformanceFrequency(out long lpFrequency)
+        {
+            lpFrequency = Stopwatch.Frequency;
+            return true;
+        }
 
-        /// <summary>
-        /// If no high-resolution counter exists, this throws. The type initializer then fails, and
-        /// every later use of ElapseTimer throws TypeInitializationException.
-        /// </summary>
         static ElapseTimer()
         {
             startTimes = new Stack(16);

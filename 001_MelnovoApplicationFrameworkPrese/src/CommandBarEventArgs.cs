@@ -1,0 +1,9 @@
+using System;
+
+namespace Melnovo.ApplicationFramework.Presentation
+{
+    /// <summary>
+    /// EventArgs for command bar events.
+    /// </summary>
+    public class CommandBarEventArgs : EventArgs { }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Melnovo.ApplicationFramework.Presentation
+{
+    /// <summary>
+    /// EventArgs for command context events.
+    /// </summary>
+    public class CommandContextEventArgs : EventArgs { }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Melnovo.ApplicationFramework.Presentation
+{
+    /// <summary>
+    /// EventArgs for a command's events.
+    /// </summary>
+    public class CommandEventArgs : EventArgs { }
+}
