@@ -11,7 +11,7 @@ namespace Melnovo.Core.PMLNet
 
 		/// <summary>
 		/// Calls a method of the object; false when the call fails. With saveLastError the host
-		/// keeps the error.
+		/// reports the error.
 		/// </summary>
 		protected internal abstract bool internalInvokeMethod(int token, string methodName, object[] args, int nargs, ref object result, bool saveLastError);
 
