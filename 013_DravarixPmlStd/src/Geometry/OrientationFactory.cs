@@ -47,8 +47,8 @@ namespace Dravarix.PmlStd.Geometry
         public static IOrientation CreateWithXZ(IDirection x, IDirection z)
         {
             // X is kept exactly, and Z is rebuilt orthogonal to X and Y.
-            IDirection y = x.Orthogonal(z);
-            IDirection newZ = y.Orthogonal(x);
+            IDirection y = z.Orthogonal(x);
+            IDirection newZ = x.Orthogonal(y);
             return new Orientation(x, y, newZ);
         }
 

@@ -181,6 +181,18 @@ namespace Dravarix.PmlStd.Geometry
                 return new XYPosition(x, y);
             }
 
+            // Below the base or above the top, a point within that edge's length is nearest to the
+            // point straight up or down on it.
+            if (y < 0 && x >= 0 && x <= BaseLength)
+            {
+                return new XYPosition(x, 0);
+            }
+
+            if (y > Height && x >= TopLeftOffset && x <= TopLeftOffset + TopLength)
+            {
+                return new XYPosition(x, Height);
+            }
+
             double slope;
             double intercept;
             // Check whether the point lies to the left.

@@ -1,5 +1,4 @@
 using Melnovo.Core.Geometry;
-using Melnovo.Core.Utilities.CommandLine.Extensions;
 using Dravarix.PmlStd.Geometry;
 
 namespace Dravarix.PmlStd.Utils
