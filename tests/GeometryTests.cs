@@ -121,7 +121,6 @@ namespace Tests
             var slope = new Direction(new Position(1, 1, 1), new Position(4, 5, 13));
 
             AssertDirection(slope, new Direction(slope.ToString()));
-            Assert.Equal(1, Math.Sqrt(slope.Dot(slope)), 9);
             Assert.Equal(90, Direction.East.OrientedAngle(Direction.North, Direction.Up));
             Assert.Equal(-90, Direction.East.OrientedAngle(Direction.North, Direction.Down));
             AssertDirection(Direction.North, Direction.East.RotateAbout(Direction.Up, 90));

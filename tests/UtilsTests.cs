@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using Dravarix.PmlStd.Geometry;
 using Dravarix.PmlStd.Utils;
 using Xunit;
