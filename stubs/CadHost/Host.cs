@@ -22,6 +22,7 @@ namespace CadHost
             HostApplication.Register();
             HostMessage.Register();
             HostCommand.Register();
+            HostMaths.Register();
             HostServiceManager.Register();
         }
     }
