@@ -294,6 +294,14 @@ namespace Melnovo.Core.Database
 
         public abstract DbElementType GetActualType();
 
+        /// <summary>
+        /// The element's type, as GetElementType returns it.
+        /// </summary>
+        public DbElementType ElementType
+        {
+            get { return GetElementType(); }
+        }
+
         public abstract DbElementType GetElementType(DbAttribute attributeName);
 
         public abstract bool GetValidElementType(DbAttribute attributeName, ref DbElementType attributeValue);

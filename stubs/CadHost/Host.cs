@@ -21,6 +21,7 @@ namespace CadHost
             started = true;
             HostApplication.Register();
             HostMessage.Register();
+            HostDatabase.Register();
         }
     }
 }

@@ -1,0 +1,397 @@
+// Stand-in for the CAD host's open MDB, its databases, the current project and the spatial map.
+// The MDB holds the elements in memory; nothing is written to disk.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Melnovo.Core;
+using Melnovo.Core.Database;
+using Melnovo.Core.Geometry;
+using Melnovo.Core.Utilities.Messaging;
+
+namespace CadHost
+{
+    /// <summary>
+    /// The open MDB: its databases, the names of their elements and the changes since the last save.
+    /// </summary>
+    public class HostMdb : MDB
+    {
+        private readonly string name;
+        private readonly List<HostDb> dbs = new List<HostDb>();
+        private readonly Dictionary<string, HostElement> names = new Dictionary<string, HostElement>();
+        private readonly List<HostElement> created = new List<HostElement>();
+        private readonly List<HostElement> modified = new List<HostElement>();
+        private readonly List<HostElement> deleted = new List<HostElement>();
+
+        /// <summary>
+        /// An MDB with one database of each given name and type, numbered from 1.
+        /// </summary>
+        internal HostMdb(string name, IEnumerable<Tuple<string, DbType>> databases)
+        {
+            this.name = name;
+            Instance = this;
+            foreach (var db in databases)
+            {
+                dbs.Add(new HostDb(db.Item1, dbs.Count + 1, db.Item2));
+            }
+        }
+
+        internal static HostMdb Instance { get; private set; }
+
+        public override string Name
+        {
+            get { return name; }
+        }
+
+        public override DbType DefaultType()
+        {
+            return DbType.DESIGN;
+        }
+
+        public override Db[] GetDBArray()
+        {
+            return dbs.ToArray();
+        }
+
+        public override Db[] GetDBArray(DbType type)
+        {
+            return dbs.Where(db => db.Type == type).ToArray();
+        }
+
+        public override Db GetDB(int dbNumber)
+        {
+            return dbs.FirstOrDefault(db => db.Number == dbNumber);
+        }
+
+        public override Db GetFirstDB(DbType type)
+        {
+            return dbs.FirstOrDefault(db => db.Type == type);
+        }
+
+        /// <summary>
+        /// The world of the first database of the type; the null element when there is none.
+        /// </summary>
+        public override DbElement GetFirstWorld(DbType type)
+        {
+            Db db = GetFirstDB(type);
+            return db == null ? DbElement.GetElement() : db.World;
+        }
+
+        /// <summary>
+        /// Saves the changes made since the last save. Each handler added with
+        /// DbEvents.AddDBFileChangesAllowed may refuse it; the changing and changed handlers are
+        /// told before and after.
+        /// </summary>
+        public override bool SaveWork(string comment)
+        {
+            var changes = new HostRawChanges(created, modified, deleted);
+            if (!HostEvents.Changing(changes, DbEvents.operation.op_savework))
+            {
+                return false;
+            }
+            created.Clear();
+            modified.Clear();
+            deleted.Clear();
+            HostEvents.Changed(changes, DbEvents.operation.op_savework);
+            return true;
+        }
+
+        internal HostElement Find(int[] reference)
+        {
+            HostDb db = reference != null && reference.Length == 2 ? (HostDb)GetDB(reference[0]) : null;
+            return db == null ? null : db.Find(reference[1]);
+        }
+
+        internal HostElement Find(string elementName)
+        {
+            HostElement element;
+            return names.TryGetValue(elementName, out element) ? element : null;
+        }
+
+        /// <summary>
+        /// Gives an element a name that no other element has; "" leaves it unnamed.
+        /// </summary>
+        internal void Rename(HostElement element, string oldName, string newName)
+        {
+            if (newName.Length > 0 && (!newName.StartsWith("/") || newName.Length == 1 || newName.Any(char.IsWhiteSpace)))
+            {
+                throw HostDatabase.Error(HostDatabase.BadName, "Name " + newName + " must be '/' followed by a word.");
+            }
+            HostElement other = Find(newName);
+            if (other != null && other != element)
+            {
+                throw HostDatabase.Error(HostDatabase.BadName, "Name " + newName + " is already used by another element.");
+            }
+            names.Remove(oldName);
+            if (newName.Length > 0)
+            {
+                names[newName] = element;
+            }
+        }
+
+        internal void Created(HostElement element)
+        {
+            created.Add(element);
+        }
+
+        internal void Modified(HostElement element)
+        {
+            if (!created.Contains(element) && !modified.Contains(element))
+            {
+                modified.Add(element);
+            }
+        }
+
+        internal void Deleted(HostElement element)
+        {
+            modified.Remove(element);
+            if (!created.Remove(element))
+            {
+                deleted.Add(element);
+            }
+        }
+
+        /// <summary>
+        /// The elements whose reference attributes, or the given ones, refer to the element.
+        /// </summary>
+        internal DbElement[] ReferencesTo(DbElement element, DbAttribute[] attributes)
+        {
+            return dbs.SelectMany(db => db.Elements).Where(e => e.RefersTo(element, attributes)).ToArray();
+        }
+
+        public override MDBSetup SetUp { get { throw new NotSupportedException(); } }
+        public override DbElement MdbElement { get { throw new NotSupportedException(); } }
+        public override PdmsMessage[] RetrieveErrors() { throw new NotSupportedException(); }
+        public override PdmsMessage[] RetrieveWarnings() { throw new NotSupportedException(); }
+        public override void Open(MDBSetup setup) { throw new NotSupportedException(); }
+        public override void Close() { throw new NotSupportedException(); }
+        public override Db[] GetDBArray(DbAttribute type) { throw new NotSupportedException(); }
+        public override Db GetLastDB(DbType type) { throw new NotSupportedException(); }
+        public override Db GetNextDB(Db database, DbType type) { throw new NotSupportedException(); }
+        public override Db GetPreviousDB(Db database, DbType type) { throw new NotSupportedException(); }
+        public override DbWriteMode WriteMode(DbType type) { throw new NotSupportedException(); }
+        public override DbElement[] FindElements(DbType type, DbAttribute att, string key) { throw new NotSupportedException(); }
+        public override DbElement[] FindElements(DbType type, string Name) { throw new NotSupportedException(); }
+        public override DbElement FindElement(DbType type, string Name) { throw new NotSupportedException(); }
+        public override DbElement FindOtherElement(DbType type, string Name) { throw new NotSupportedException(); }
+        public override DbElement FindElement(string Name) { throw new NotSupportedException(); }
+        public override DbElement[] FindElements(DbType type, DbAttribute att, int[] key) { throw new NotSupportedException(); }
+        public override DbElement[] FindElements(DbType type, DbAttribute att, DbElement element) { throw new NotSupportedException(); }
+        public override bool SaveWork(Db[] dbs, string comment) { throw new NotSupportedException(); }
+        public override bool GetWork() { throw new NotSupportedException(); }
+        public override bool GetWork(Db[] dbs) { throw new NotSupportedException(); }
+        public override bool QuitWork() { throw new NotSupportedException(); }
+        public override bool QuitWork(Db[] dbs) { throw new NotSupportedException(); }
+        public override bool Claim(DbElement[] elements) { throw new NotSupportedException(); }
+        public override bool Release(DbElement[] elements) { throw new NotSupportedException(); }
+        public override bool ReleaseAll() { throw new NotSupportedException(); }
+        public override bool ExtractClaim(DbElement[] elements) { throw new NotSupportedException(); }
+        public override bool ExtractRelease(DbElement[] elements) { throw new NotSupportedException(); }
+        public override bool Flush(DbElement[] elements, string comment) { throw new NotSupportedException(); }
+        public override bool Issue(DbElement[] elements, string comment) { throw new NotSupportedException(); }
+        public override bool Drop(DbElement[] elements, string comment) { throw new NotSupportedException(); }
+        public override bool Refresh(Db[] dbs, string comment) { throw new NotSupportedException(); }
+        public override bool Refresh(string comment) { throw new NotSupportedException(); }
+        public override bool FullRefresh(Db[] dbs, string comment) { throw new NotSupportedException(); }
+        public override bool FullRefresh(string comment) { throw new NotSupportedException(); }
+        public override void GetMyClaims(out DbElement[] claimList) { throw new NotSupportedException(); }
+        public override void GetClaimsOther(out DbElement[] claimList, out int[] users) { throw new NotSupportedException(); }
+        public override void GetClaimsTo(out DbElement[] claimList) { throw new NotSupportedException(); }
+        public override void GetClaimsFrom(out DbElement[] claimList, out int[] users) { throw new NotSupportedException(); }
+        public override void GetClaimsDeleted(out DbElement[] claimList) { throw new NotSupportedException(); }
+        public override void GetUserClaims(out int[] users) { throw new NotSupportedException(); }
+        public override void UpdateClaimsToLatest() { throw new NotSupportedException(); }
+    }
+
+    /// <summary>
+    /// A database of the MDB, with its world and the elements made in it.
+    /// </summary>
+    public class HostDb : Db
+    {
+        private readonly string name;
+        private readonly int number;
+        private readonly DbType type;
+        private readonly HostElement world;
+        private readonly Dictionary<int, HostElement> elements = new Dictionary<int, HostElement>();
+
+        internal HostDb(string name, int number, DbType type)
+        {
+            this.name = name;
+            this.number = number;
+            this.type = type;
+            world = new HostElement(this, (HostElementType)DbElementType.GetElementType("WORLD"), null);
+        }
+
+        /// <summary>
+        /// Numbers a new element of this database, the world first.
+        /// </summary>
+        internal int Add(HostElement element)
+        {
+            elements.Add(elements.Count + 1, element);
+            return elements.Count;
+        }
+
+        internal HostElement Find(int elementNumber)
+        {
+            HostElement element;
+            return elements.TryGetValue(elementNumber, out element) ? element : null;
+        }
+
+        internal IEnumerable<HostElement> Elements
+        {
+            get { return elements.Values.Where(e => e.IsValid); }
+        }
+
+        public override string Name
+        {
+            get { return name; }
+        }
+
+        public override int Number
+        {
+            get { return number; }
+        }
+
+        public override DbType Type
+        {
+            get { return type; }
+        }
+
+        public override DbElement World
+        {
+            get { return world; }
+        }
+
+        public override DbElement[] WorldMembers()
+        {
+            return world.Members();
+        }
+
+        public override bool Equals(object obj)
+        {
+            return ReferenceEquals(this, obj);
+        }
+
+        public override int GetHashCode()
+        {
+            return number;
+        }
+
+        public override DbElement DbItem { get { throw new NotSupportedException(); } }
+        public override int ExtractNumber { get { throw new NotSupportedException(); } }
+        public override bool IsExtract { get { throw new NotSupportedException(); } }
+        public override bool IsWorking { get { throw new NotSupportedException(); } }
+        public override bool IsVariant { get { throw new NotSupportedException(); } }
+        public override bool IsPrimary { get { throw new NotSupportedException(); } }
+        public override PdmsMessage ExtractBase(out int extbase, out int sessbase) { throw new NotSupportedException(); }
+        public override PdmsMessage Flush(string inputString) { throw new NotSupportedException(); }
+        public override PdmsMessage Issue(string inputString) { throw new NotSupportedException(); }
+        public override PdmsMessage Drop(string inputString) { throw new NotSupportedException(); }
+        public override PdmsMessage Release() { throw new NotSupportedException(); }
+        public override PdmsMessage ExtractRelease() { throw new NotSupportedException(); }
+        public override bool IsReadOnly { get { throw new NotSupportedException(); } }
+        public override DbElement FindElement(string Name, DbAttribute attributeName) { throw new NotSupportedException(); }
+        public override bool ElementExists(string name, DbAttribute attributeName) { throw new NotSupportedException(); }
+        public override DbSession SessionBeforeDate(DateTime date) { throw new NotSupportedException(); }
+        public override DbSession Session(int sessionNumber) { throw new NotSupportedException(); }
+        public override DbSession Session(int extractNumber, int sessionNumber) { throw new NotSupportedException(); }
+        public override DbSession CurrentSession { get { throw new NotSupportedException(); } }
+        public override bool HasChangedThisSession { get { throw new NotSupportedException(); } }
+        public override DbSession LatestSessionOnDb { get { throw new NotSupportedException(); } }
+        public override bool SwitchToOldSession(int extractNumber, int sessionNumber, bool bSuppressCacheClear) { throw new NotSupportedException(); }
+        public override bool SwitchToOldSession(DbSession oldSession) { throw new NotSupportedException(); }
+        public override bool SwitchBackSession(bool bSuppressCacheClear) { throw new NotSupportedException(); }
+        public override bool SwitchToLatestSession(bool bSuppressCacheClear) { throw new NotSupportedException(); }
+        public override bool IsSwitched() { throw new NotSupportedException(); }
+        public override PdmsMessage ElementsInsertedSince(DbSession PrevSess, out DbElement[] eles) { throw new NotSupportedException(); }
+        public override PdmsMessage ElementsChangedSince(DbSession PrevSess, out DbElement[] eles) { throw new NotSupportedException(); }
+        public override PdmsMessage ElementsDeletedSince(DbSession PrevSess, out DbElement[] eles) { throw new NotSupportedException(); }
+        public override PdmsMessage ElementsInsertedBetween(DbSession Sess1, DbSession Sess2, out DbElement[] eles) { throw new NotSupportedException(); }
+        public override PdmsMessage ElementsChangedBetween(DbSession Sess1, DbSession Sess2, out DbElement[] eles) { throw new NotSupportedException(); }
+        public override PdmsMessage ElementsDeletedBetween(DbSession Sess1, DbSession Sess2, out DbElement[] eles) { throw new NotSupportedException(); }
+    }
+
+    /// <summary>
+    /// The current project: one of those that PdmsApplication.ProjectList finds, opened for a user.
+    /// Its databases are the MDB's; no passwords are kept.
+    /// </summary>
+    public class HostProject : Project
+    {
+        private string name;
+        private string user;
+
+        /// <summary>
+        /// Opens a listed project for the user and raises DatabaseService.PostOpenProject.
+        /// </summary>
+        public override bool Open(string name, string username, string password)
+        {
+            string found = PdmsApplication.ProjectList().Values.Cast<string>().FirstOrDefault(p => string.Equals(p, name, StringComparison.OrdinalIgnoreCase));
+            if (found == null)
+            {
+                return false;
+            }
+            this.name = found;
+            user = username;
+            DatabaseService.RaisePostOpenProject(this, EventArgs.Empty);
+            return true;
+        }
+
+        /// <summary>
+        /// Opens the project for the user logged in to this computer.
+        /// </summary>
+        public override bool Open(string name)
+        {
+            return Open(name, Environment.UserName.ToUpperInvariant(), null);
+        }
+
+        public override bool IsOpen()
+        {
+            return name != null;
+        }
+
+        public override void Close()
+        {
+            name = null;
+            user = null;
+        }
+
+        public override string Name
+        {
+            get { return name ?? ""; }
+        }
+
+        /// <summary>
+        /// "Null Element" while no project is open, as Project.IsLoggedIn expects.
+        /// </summary>
+        public override string UserName
+        {
+            get { return user ?? "Null Element"; }
+        }
+
+        public override bool Login(string username, string password) { throw new NotSupportedException(); }
+        public override bool IsPasswordProtected() { throw new NotSupportedException(); }
+        public override bool IsAuthenticatedUserProject() { throw new NotSupportedException(); }
+        public override string[] GetUserData() { throw new NotSupportedException(); }
+        public override string[] GetMdbData() { throw new NotSupportedException(); }
+        public override bool IsGlobal { get { throw new NotSupportedException(); } }
+        public override Db SystemDB { get { throw new NotSupportedException(); } }
+        public override Db GlobalDB { get { throw new NotSupportedException(); } }
+        public override DbProjectType Type { get { throw new NotSupportedException(); } }
+    }
+
+    /// <summary>
+    /// The spatial map of the elements. No job calls it yet.
+    /// </summary>
+    public class HostSpatial : Spatial
+    {
+        public override DbElement[] ElementsInBox(LimitsBox rbox, bool bFully) { throw new NotSupportedException(); }
+        public override DbElement[] ElementsInBox(LimitsBox rbox, DbElementType[] types, bool bFully) { throw new NotSupportedException(); }
+        public override DbElement[] ElementsInElementExact(DbElement ele, bool bFully) { throw new NotSupportedException(); }
+        public override DbElement[] ElementsInElementExact(DbElement ele, DbElementType[] types, bool bFully) { throw new NotSupportedException(); }
+        public override DbElement[] ElementsInElementBox(DbElement ele, bool bFully) { throw new NotSupportedException(); }
+        public override DbElement[] ElementsInElementBox(DbElement ele, DbElementType[] types, bool bFully) { throw new NotSupportedException(); }
+        public override bool ElementInElementExact(DbElement ele1, DbElement ele2, bool bFully) { throw new NotSupportedException(); }
+        public override bool ElementInBox(DbElement ele, LimitsBox rbox) { throw new NotSupportedException(); }
+        public override bool ElementInElementBox(DbElement ele1, DbElement ele2) { throw new NotSupportedException(); }
+        public override bool LimitsBox(DbElement ele, out LimitsBox rbox) { throw new NotSupportedException(); }
+    }
+}
