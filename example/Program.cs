@@ -1,7 +1,12 @@
 using System;
 using System.Collections;
 using System.Linq;
+using System.Windows.Forms;
+using Dravarix.PmlStd.PmlNet;
+using Melnovo.ApplicationFramework;
+using Melnovo.ApplicationFramework.Presentation;
 using Melnovo.Core;
+using Melnovo.Core.PMLNet;
 
 namespace Example
 {
@@ -23,7 +28,39 @@ namespace Example
                 Console.WriteLine("  " + id + " = " + projects[id]);
             }
 
+            Console.WriteLine("PML: 1234.5 mm formats as " + PmlCommands.FormatAsDistance(1234.5));
+            double distance;
+            Console.WriteLine("PML: '2.5m' parses: " + PmlCommands.TryParseDistance("2.5m", out distance) + ", " + distance + " mm");
+            PmlCommands.WriteLine("PML: write prints it's $1");
+
+            var classes = new ArrayList();
+            int rc = PMLNetEngine.LoadAssembly("Dravarix.PmlStd", classes);
+            Console.WriteLine("PML.NET: LoadAssembly Dravarix.PmlStd returns " + rc + " with " + classes.Count + " classes (no licence)");
+
+            if (args.Contains("forms"))
+            {
+                ShowForms();
+            }
+
             PdmsApplication.Finish();
+        }
+
+        /// <summary>
+        /// Opens the log viewer on the host's main window, lets it lay out, then closes both.
+        /// </summary>
+        private static void ShowForms()
+        {
+            LogViewer.Running = true;
+            Form main = DependencyResolver.GetImplementationOf<IWindowManager>().MainForm;
+            main.Show();
+            var viewer = new LogViewer();
+            viewer.Show(main);
+            Application.DoEvents();
+            Console.WriteLine("Log viewer \"" + viewer.Text + "\" open on \"" + main.Text + "\": " + viewer.Visible + ", size " + viewer.ClientSize);
+            viewer.Close();
+            Console.WriteLine("Log viewer after Close: visible " + viewer.Visible + ", disposed " + viewer.IsDisposed);
+            viewer.Dispose();
+            main.Close();
         }
     }
 }

@@ -21,6 +21,8 @@ namespace CadHost
             started = true;
             HostApplication.Register();
             HostMessage.Register();
+            HostCommand.Register();
+            HostServiceManager.Register();
             HostDatabase.Register();
         }
     }
