@@ -235,7 +235,8 @@ namespace Melnovo.Core.Database.Filters
 					}
 					else
 					{
-						if( boolValue == true )
+						// DoesNotEqual selects the other value: "FLAG != true" selects FLAG false.
+						if( boolValue == ( filterOperator == FilterOperator.Equals ) )
 						{
 							return new Filters.AttributeTrueFilter( dbAtt );
 						}

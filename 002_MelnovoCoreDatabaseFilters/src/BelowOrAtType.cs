@@ -1,4 +1,3 @@
-using Melnovo.Core.Utilities.Debugging;
 using Melnovo.Core.Utilities.Interrupt;
 
 using System;

@@ -1,4 +1,3 @@
-using Melnovo.Core.Utilities.Debugging;
 using Melnovo.Core.Utilities.Interrupt;
 using Melnovo.Core.Utilities.Tracing;
 using System;

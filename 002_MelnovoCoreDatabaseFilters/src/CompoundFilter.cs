@@ -1,8 +1,6 @@
 //    CLASS CompoundFilter
 
 using Melnovo.Core.Utilities.CommandLine;
-using Melnovo.Core.Utilities.Debugging;
-using Melnovo.Core.Utilities.Logging;
 using Melnovo.Core.Utilities.Messaging;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,7 @@
 using System;
 using Melnovo.Core.Database;
 using Melnovo.Core.Utilities.Messaging;
-using Melnovo.Pdms.Graphics;
+using Melnovo.Core3D.Graphics;
 
 namespace Melnovo.Core.Database.Filters
 {

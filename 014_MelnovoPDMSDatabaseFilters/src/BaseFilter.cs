@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
 using Melnovo.Core.Database;
+using Melnovo.Core.Utilities.Interrupt;
+using Melnovo.Core.Utilities.Messaging;
 
 namespace Melnovo.Core.Database.Filters
 {
@@ -22,6 +24,45 @@ namespace Melnovo.Core.Database.Filters
         /// which may require scanning otherwise it must return false 
         /// </summary>
         public abstract bool ScanBelow(DbElement element);
+
+        /// <summary>
+        /// As Valid, and when the element is not valid gives the reason in falseMessage. The
+        /// default gives an empty message.
+        /// </summary>
+        public virtual bool Valid(DbElement element, out string falseMessage)
+        {
+            falseMessage = string.Empty;
+            return Valid(element);
+        }
+
+        /// <summary>
+        /// True when the last Valid call could not test the element. The default is false.
+        /// </summary>
+        public virtual bool ErrorOnValid
+        {
+            get { return false; }
+        }
+
+        /// <summary>
+        /// The error of the last Valid call, or null when there was none.
+        /// </summary>
+        public virtual PdmsMessage GetError()
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// Sets the interrupt that stops a long test of the owners or of a list.
+        /// </summary>
+        public Interrupt Interrupt { get; set; }
+
+        /// <summary>
+        /// True once an interrupt has been asked for through the Interrupt property.
+        /// </summary>
+        protected bool InterruptRequested
+        {
+            get { return Interrupt != null && Interrupt.InterruptRequested; }
+        }
 
         /// <summary>
         /// Clone method for copying objects of this type.
