@@ -1,6 +1,7 @@
 using System.Linq;
 using Dravarix.PmlStd.Elements.Catalogue;
 using Dravarix.PmlStd.Elements.Design;
+using Dravarix.PmlStd.Elements.Helper;
 using Dravarix.PmlStd.Elements.Walls;
 using Dravarix.PmlStd.Geometry;
 

@@ -1,4 +1,5 @@
 using Dravarix.PmlStd.Elements.Design;
+using Dravarix.PmlStd.Elements.Helper;
 using Dravarix.PmlStd.Geometry;
 
 namespace Dravarix.PmlStd.Elements

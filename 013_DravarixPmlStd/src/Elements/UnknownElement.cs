@@ -1,13 +1,5 @@
 using Dravarix.PmlStd.Elements.Catalogue;
-using Dravarix.PmlStd.Elements.Constraints;
 using Dravarix.PmlStd.Elements.Design;
-using Dravarix.PmlStd.Elements.Graphical;
-using Dravarix.PmlStd.Elements.Naming;
-using Dravarix.PmlStd.Elements.Outfitting;
-using Dravarix.PmlStd.Elements.Pipe;
-using Dravarix.PmlStd.Elements.Structural;
-using Dravarix.PmlStd.Elements.Structural.Steel;
-using Dravarix.PmlStd.Elements.Trunking;
 using Melnovo.Core.Database;
 
 namespace Dravarix.PmlStd.Elements

@@ -1,5 +1,4 @@
 using System;
-using Dravarix.PmlStd.Elements.Constraints;
 using Melnovo.Core.Database;
 
 namespace Dravarix.PmlStd.Elements.Catalogue

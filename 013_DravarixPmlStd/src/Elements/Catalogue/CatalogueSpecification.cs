@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Dravarix.PmlStd.Elements.Naming;
 using Melnovo.Core.Database;
 using Melnovo.Core.Database.Filters;
 

@@ -1,4 +1,3 @@
-using Dravarix.PmlStd.Elements.Constraints;
 using Dravarix.PmlStd.Elements.Helper;
 using Melnovo.Core.Database;
 

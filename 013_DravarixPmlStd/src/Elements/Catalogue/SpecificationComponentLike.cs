@@ -1,6 +1,5 @@
 using Melnovo.Core.Database;
 using Dravarix.PmlStd.Elements.Helper;
-using Dravarix.PmlStd.Utility;
 
 namespace Dravarix.PmlStd.Elements.Catalogue
 {

@@ -1,6 +1,3 @@
-using Dravarix.PmlStd.Elements.Manipulator;
-using Dravarix.PmlStd.Elements.Outfitting;
-using Dravarix.PmlStd.Elements.Structural;
 using Melnovo.Core.Database;
 
 namespace Dravarix.PmlStd.Elements.Catalogue

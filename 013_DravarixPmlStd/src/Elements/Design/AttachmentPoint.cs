@@ -42,7 +42,7 @@ namespace Dravarix.PmlStd.Elements.Design {
         // This type test runs before the loop condition, so the element Previous returns is always
         // inspected, including when the walk wraps round to this element.
         if (current.GetElementType() == DbElementTypeInstance.TUBING) {
-          return ElementFactory.Create(current);
+          return ElementFactory.Create<ITubing>(current);
         }
       }
       while (current != DbElement.GetElement());

@@ -16,7 +16,7 @@ namespace Dravarix.PmlStd.Elements.Design {
     /// <inheritdoc/>
     public ISubFramework CreateSubFramework() {
       // Appends the new SBFRAMEWORK as the last member of this framework.
-      return ElementFactory.Create(this.DbElement.CreateLast(DbElementTypeInstance.SBFRAMEWORK));
+      return ElementFactory.Create<ISubFramework>(this.DbElement.CreateLast(DbElementTypeInstance.SBFRAMEWORK));
     }
   }
 }

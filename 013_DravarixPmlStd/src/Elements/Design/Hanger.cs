@@ -54,18 +54,18 @@ namespace Dravarix.PmlStd.Elements.Design
         [SuppressMessage("Microsoft.Naming", "CA1716:IdentifiersShouldNotMatchKeywords", MessageId = "Member", Justification = "reviewed.")]
         public IHangerMember CreatePipeClamp()
         {
-            return this.ElementFactory.Create<IHangerMember>(this.DbElement.CreateLast(DbElementTypeInstance.PCLAMP));
+            return ElementFactory.Create<IHangerMember>(this.DbElement.CreateLast(DbElementTypeInstance.PCLAMP));
         }
 
         [SuppressMessage("Microsoft.Naming", "CA1716:IdentifiersShouldNotMatchKeywords", MessageId = "Member", Justification = "reviewed.")]
         public IHangerMember CreateHangerElement()
         {
-            return this.ElementFactory.Create<IHangerMember>(this.DbElement.CreateLast(DbElementTypeInstance.HELEMENT));
+            return ElementFactory.Create<IHangerMember>(this.DbElement.CreateLast(DbElementTypeInstance.HELEMENT));
         }
 
         public IHangerMember CreateSteelClamp()
         {
-            return this.ElementFactory.Create<IHangerMember>(this.DbElement.CreateLast(DbElementTypeInstance.SCLAMP));
+            return ElementFactory.Create<IHangerMember>(this.DbElement.CreateLast(DbElementTypeInstance.SCLAMP));
         }
 
         /// <summary>

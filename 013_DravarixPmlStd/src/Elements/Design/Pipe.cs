@@ -22,7 +22,7 @@ namespace Dravarix.PmlStd.Elements.Design
         /// </summary>
         public IRestraint CreateRestraint()
         {
-            return this.ElementFactory.Create<IRestraint>(this.DbElement.CreateLast(DbElementTypeInstance.RESTRAINT));
+            return ElementFactory.Create<IRestraint>(this.DbElement.CreateLast(DbElementTypeInstance.RESTRAINT));
         }
     }
 }

@@ -31,7 +31,7 @@ namespace Dravarix.PmlStd.Elements.Design {
     /// <inheritdoc/>
     public IPrimaryJointLike CreatePrimaryJoint() {
       // Appends the new PJOINT as the last member of this node.
-      return ElementFactory.Create(this.DbElement.CreateLast(DbElementTypeInstance.PJOINT));
+      return ElementFactory.Create<IPrimaryJointLike>(this.DbElement.CreateLast(DbElementTypeInstance.PJOINT));
     }
   }
 }

@@ -13,7 +13,7 @@ namespace Dravarix.PmlStd.Elements.Design
     /// Pyramid primitive whose six faces can be searched and picked; every face is recomputed from
     /// the current attributes on each access.
     /// </summary>
-    internal class Pyramid : OrientedElement, IPyramid
+    internal class Pyramid : OrientedElement, IPyramid, IWall
     {
         [SuppressMessage("StyleCop.CSharp.ReadabilityRules", "SA1101:PrefixLocalCallsWithThis", Justification = "Reviewed.")]
         public Pyramid(DbElement dbElement)

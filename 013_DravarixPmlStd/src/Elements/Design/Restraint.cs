@@ -16,7 +16,7 @@ namespace Dravarix.PmlStd.Elements.Design
         [SuppressMessage("Microsoft.Naming", "CA1716:IdentifiersShouldNotMatchKeywords", MessageId = "Member", Justification = "reviewed.")]
         public IHanger CreateHanger()
         {
-            return this.ElementFactory.Create<IHanger>(this.DbElement.CreateLast(DbElementTypeInstance.HANGER));
+            return ElementFactory.Create<IHanger>(this.DbElement.CreateLast(DbElementTypeInstance.HANGER));
         }
     }
 }

@@ -32,7 +32,7 @@ namespace Dravarix.PmlStd.Elements.Design {
     /// <inheritdoc/>
     public ISectionLike OwningSection {
       // The owning section is two levels up: the section owns the SNODE, which owns this joint.
-      get { return ElementFactory.Create(this.DbElement.Owner.Owner); }
+      get { return ElementFactory.Create<ISectionLike>(this.DbElement.Owner.Owner); }
     }
 
     public IPLine PositioningLine {

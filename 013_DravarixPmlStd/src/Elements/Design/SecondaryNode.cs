@@ -37,7 +37,7 @@ namespace Dravarix.PmlStd.Elements.Design {
     /// <inheritdoc/>
     public ISecondaryJointLike CreateSecondaryJoint() {
       // Appends the new SJOINT as the last member of this node.
-      return ElementFactory.Create(this.DbElement.CreateLast(DbElementTypeInstance.SJOINT));
+      return ElementFactory.Create<ISecondaryJointLike>(this.DbElement.CreateLast(DbElementTypeInstance.SJOINT));
     }
   }
 }

@@ -141,6 +141,11 @@ namespace Dravarix.PmlStd.Elements.Design
             return fixing;
         }
 
+        public IPrimaryJointLike CreateCrossPrimaryJointLike()
+        {
+            return CreatePrimaryJointLike(ConnectionSide.Cross);
+        }
+
         /// <summary>
         /// The attached section and side are unused, so the fixing is left unconnected.
         /// </summary>

@@ -7,9 +7,7 @@ namespace Dravarix.PmlStd.Elements.Design {
 
   using Dravarix.PmlStd.Elements.Helper;
   using Dravarix.PmlStd.Elements.Walls;
-  using Dravarix.PmlStd.Elements.Walls.Targets;
   using Dravarix.PmlStd.Geometry;
-  using Dravarix.PmlStd.Presentation.PickActions;
   using Dravarix.PmlStd.Utils;
 
   /// <summary>
@@ -18,7 +16,8 @@ namespace Dravarix.PmlStd.Elements.Design {
   /// </summary>
   internal class StructuralWall
       : CatalogueDefinedElement
-          , IStructuralWall {
+          , IStructuralWall
+          , IWall {
     public StructuralWall(DbElement element)
         : base(element, DbElementTypeInstance.STWALL) {
     }

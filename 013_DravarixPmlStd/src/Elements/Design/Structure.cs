@@ -21,17 +21,17 @@ namespace Dravarix.PmlStd.Elements.Design {
     /// <inheritdoc/>
     public IFramework CreateFramework() {
       // Each Create method appends a new child after the existing members of this structure.
-      return ElementFactory.Create(this.DbElement.CreateLast(DbElementTypeInstance.FRMWORK));
+      return ElementFactory.Create<IFramework>(this.DbElement.CreateLast(DbElementTypeInstance.FRMWORK));
     }
 
     /// <inheritdoc/>
     public IBox CreateBox() {
-      return ElementFactory.Create(this.DbElement.CreateLast(DbElementTypeInstance.BOX));
+      return ElementFactory.Create<IBox>(this.DbElement.CreateLast(DbElementTypeInstance.BOX));
     }
 
     /// <inheritdoc/>
     public ICylinder CreateCylinder() {
-      return ElementFactory.Create(this.DbElement.CreateLast(DbElementTypeInstance.CYLINDER));
+      return ElementFactory.Create<ICylinder>(this.DbElement.CreateLast(DbElementTypeInstance.CYLINDER));
     }
   }
 }

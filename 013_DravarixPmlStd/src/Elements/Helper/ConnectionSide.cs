@@ -45,5 +45,38 @@ namespace Dravarix.PmlStd.Elements.Helper {
     /// </summary>
     Start = RegularStart | BracingStart | CapStart, // 1 | 8 | 32 = 41
     End = RegularEnd | BracingEnd | CapEnd, // 2 | 16 | 64 = 82
+
+    /// <summary>
+    /// Sides of a section's face: Right and Top go with Start, Left and Bottom with End.
+    /// </summary>
+    Right = (1 << 7), // 128
+    Top = (1 << 8), // 256
+    Left = (1 << 9), // 512
+    Bottom = (1 << 10), // 1024
+
+    /// <summary>
+    /// Interface connections free the joint (JFRE) and set neither end of the section.
+    /// </summary>
+    TopInterface = (1 << 11), // 2048
+    BottomInterface = (1 << 12), // 4096
+    LeftInterface = (1 << 13), // 8192
+    RightInterface = (1 << 14), // 16384
+
+    /// <summary>
+    /// Joint positions: at the start or end of the connected section, or Auto (the start).
+    /// </summary>
+    AtStart = Start,
+    AtEnd = End,
+    Auto = (1 << 15), // 32768
+
+    /// <summary>
+    /// Fitting sides: Main, Alpha and Beta at the start of the positioning line, Branch and
+    /// Delta at its end.
+    /// </summary>
+    Main = (1 << 16),
+    Alpha = (1 << 17),
+    Beta = (1 << 18),
+    Branch = (1 << 19),
+    Delta = (1 << 20),
   }
 }

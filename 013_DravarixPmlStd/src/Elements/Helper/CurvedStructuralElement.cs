@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using Dravarix.PmlStd.DbAccess;
 using Dravarix.PmlStd.Elements;
 using Dravarix.PmlStd.Elements.Catalogue;
 using Dravarix.PmlStd.Elements.Design;

@@ -1,4 +1,3 @@
-using Dravarix.PmlStd.DbAccess;
 using Dravarix.PmlStd.Elements;
 using Dravarix.PmlStd.Elements.Design;
 using Dravarix.PmlStd.Geometry;

@@ -1,4 +1,3 @@
-using Dravarix.PmlStd.AACode;
 using Dravarix.PmlStd.Elements.Design;
 using Dravarix.PmlStd.Geometry;
 using Melnovo.Core.Database;

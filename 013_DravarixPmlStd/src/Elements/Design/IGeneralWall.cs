@@ -1,0 +1,11 @@
+namespace Dravarix.PmlStd.Elements.Design
+{
+    using Dravarix.PmlStd.Elements.Helper;
+
+    /// <summary>
+    /// A general wall (GWALL).
+    /// </summary>
+    public interface IGeneralWall : IPanelLike
+    {
+    }
+}
