@@ -25,6 +25,7 @@ namespace CadHost
             HostMaths.Register();
             HostServiceManager.Register();
             HostDatabase.Register();
+            HostDesign.Register();
         }
     }
 }

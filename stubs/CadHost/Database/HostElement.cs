@@ -14,7 +14,7 @@ namespace CadHost
     /// <summary>
     /// An element, or the null element (reference =0/0) that stands for no element.
     /// </summary>
-    public class HostElement : DbElement
+    public partial class HostElement : DbElement
     {
         private static readonly HostElement nullElement = new HostElement();
 
@@ -70,7 +70,7 @@ namespace CadHost
         public override bool Equals(object type)
         {
             var other = type as HostElement;
-            return other != null && other.db == db && other.number == number;
+            return other != null && other.db == db && other.number == number && other.type.Equals(this.type);
         }
 
         public override int GetHashCode()
@@ -96,6 +96,10 @@ namespace CadHost
             {
                 return "/*";
             }
+            if (IsTube)
+            {
+                return "ileave tube of " + Caster;
+            }
             return type.Name + " " + (owner.members.Where(m => m.type.Equals(type)).ToList().IndexOf(this) + 1) + " of " + owner;
         }
 
@@ -118,27 +122,27 @@ namespace CadHost
 
         public override DbElement[] Members()
         {
-            return members.ToArray();
+            return Listed().ToArray();
         }
 
         public override DbElement[] Members(DbElementType type)
         {
-            return members.Where(m => m.GetElementType().Equals(type)).ToArray();
+            return Listed().Where(m => m.GetElementType().Equals(type)).ToArray();
         }
 
         public override DbElement FirstMember()
         {
-            return members.FirstOrDefault() ?? nullElement;
+            return Listed().FirstOrDefault() ?? nullElement;
         }
 
         public override DbElement FirstMember(DbElementType type)
         {
-            return members.FirstOrDefault(m => m.GetElementType().Equals(type)) ?? nullElement;
+            return Listed().FirstOrDefault(m => m.GetElementType().Equals(type)) ?? nullElement;
         }
 
         public override DbElement LastMember()
         {
-            return members.LastOrDefault() ?? nullElement;
+            return Listed().LastOrDefault() ?? nullElement;
         }
 
         public override DbElement Next()
@@ -155,8 +159,9 @@ namespace CadHost
         {
             get
             {
-                int index = owner == null ? -1 : owner.members.IndexOf(this);
-                return index > 0 ? owner.members[index - 1] : nullElement;
+                List<HostElement> listed = owner == null ? new List<HostElement>() : owner.Listed().ToList();
+                int index = listed.IndexOf(this);
+                return index > 0 ? listed[index - 1] : nullElement;
             }
         }
 
@@ -165,7 +170,7 @@ namespace CadHost
         /// </summary>
         private IEnumerable<HostElement> Siblings()
         {
-            return owner == null ? Enumerable.Empty<HostElement>() : owner.members.SkipWhile(m => m != this);
+            return owner == null ? Enumerable.Empty<HostElement>() : owner.Listed().SkipWhile(m => !m.Equals(this));
         }
 
         /// <summary>
@@ -452,6 +457,10 @@ namespace CadHost
         private static DbElement Find(string name, DbElement ce)
         {
             name = name.Trim();
+            if (name.StartsWith(TubeOf, StringComparison.OrdinalIgnoreCase))
+            {
+                return Tube(Find(name.Substring(TubeOf.Length), ce));
+            }
             if (name == "/*")
             {
                 return ce.IsValid ? ((HostElement)ce).db.World : nullElement;

@@ -18,7 +18,7 @@ namespace CadHost
         private V3 y;
         private V3 z;
 
-        private HostOrientation(V3 x, V3 y, V3 z)
+        internal HostOrientation(V3 x, V3 y, V3 z)
         {
             this.x = x;
             this.y = y;
