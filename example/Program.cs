@@ -6,6 +6,7 @@ using Dravarix.PmlStd.PmlNet;
 using Melnovo.ApplicationFramework;
 using Melnovo.ApplicationFramework.Presentation;
 using Melnovo.Core;
+using Melnovo.Core.Database;
 using Melnovo.Core.PMLNet;
 
 namespace Example
@@ -27,6 +28,18 @@ namespace Example
             {
                 Console.WriteLine("  " + id + " = " + projects[id]);
             }
+
+            DbElement site = DbElement.GetElement("/*").CreateLast(DbElementTypeInstance.SITE);
+            site.SetAttribute(DbAttributeInstance.NAME, "/EXAMPLE");
+            DbElement box = site.CreateLast(DbElementTypeInstance.ZONE).CreateLast(DbElementTypeInstance.EQUIPMENT).CreateLast(DbElementTypeInstance.BOX);
+            box.SetAttribute(DbAttributeInstance.XLEN, 1500.0);
+            Console.WriteLine("Database: " + box + " has XLEN " + box.GetAsString(DbAttributeInstance.XLEN));
+            var types = new DbElementTypeList();
+            types.AddAll(DbNounField.DBTP, (int)DbType.Communications);
+            var typeFormat = new DbElementTypeFormat { DbRestriction = (int)DbType.Communications };
+            typeFormat.AddItem(DbNounField.NAME, 8);
+            typeFormat.AddItem(DbNounSpecialField.MEMBERTYPES);
+            Console.Write(new DbElementTypeListFormat(typeFormat) { TextAtStart = "Types of the communications database and their members:\n", TextBeforeElementType = "  " }.Format(types));
 
             Console.WriteLine("PML: 1234.5 mm formats as " + PmlCommands.FormatAsDistance(1234.5));
             double distance;

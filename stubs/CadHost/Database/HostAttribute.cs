@@ -169,7 +169,7 @@ namespace CadHost
 
         public override string QueryText
         {
-            get { return description; }
+            get { return name; }
         }
 
         public override int HashValue
@@ -239,7 +239,7 @@ namespace CadHost
             {
                 case DbAttributeField.NAME: return name;
                 case DbAttributeField.DESTEX: return description;
-                case DbAttributeField.QTXT: return description;
+                case DbAttributeField.QTXT: return name;
                 case DbAttributeField.TYPE: return kind;
                 case DbAttributeField.SIZE: return size;
                 case DbAttributeField.DEFI: return (int)(pseudo ? DbAttributeDefinition.PSEUDO : DbAttributeDefinition.DDL);
