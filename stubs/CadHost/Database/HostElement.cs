@@ -84,13 +84,13 @@ namespace CadHost
         /// </summary>
         public override string ToString()
         {
-            if (StoredName.Length > 0)
-            {
-                return StoredName;
-            }
             if (!IsValid)
             {
                 return "=" + RefNo()[0] + "/" + number;
+            }
+            if (StoredName.Length > 0)
+            {
+                return StoredName;
             }
             if (owner == null)
             {
