@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using CadHost;
 using Melnovo.Core.Database;
+using Melnovo.Core.Geometry;
 using Melnovo.Core.Utilities.Messaging;
 using Xunit;
 
@@ -43,6 +44,8 @@ namespace Tests
             box.SetAttribute(DbAttributeInstance.DESP, new[] { 1.0, 2.0 });
             box.SetAttribute(DbAttributeInstance.DIAREF, new[] { equi, zone });
             equi.SetAttribute(DbAttributeInstance.DESC, "Pump");
+            box.SetAttribute(DbAttributeInstance.POS, Position.Create(1, 2, 3));
+            box.SetAttribute(DbAttributeInstance.ORI, Orientation.Create("Y is E and Z is U"));
 
             Assert.Equal(100.5, box.GetDouble(DbAttributeInstance.XLEN));
             Assert.Equal(200.0, box.GetDouble(DbAttributeInstance.YLEN));
@@ -50,6 +53,9 @@ namespace Tests
             Assert.Equal(new[] { 1.0, 2.0 }, box.GetDoubleArray(DbAttributeInstance.DESP));
             Assert.Equal("1 2", box.GetAsString(DbAttributeInstance.DESP));
             Assert.Equal("Pump", equi.GetString(DbAttributeInstance.DESC));
+            Assert.Equal("E 1 N 2 U 3", box.GetPosition(DbAttributeInstance.POS).ToString());
+            Assert.Equal("Y is E and Z is U", box.GetAsString(DbAttributeInstance.ORI));
+            Assert.Equal("E 0 N 0 U 0", equi.GetAsString(DbAttributeInstance.POS));
             Assert.Equal(new[] { equi, zone }, box.GetElementArray(DbAttributeInstance.DIAREF));
             Assert.Equal("BOX 1 of EQUIPMENT 1 of ZONE 1 of /J13SITE", box.ToString());
             Assert.Equal(box, DbElement.GetElement(box.RefNo()));
@@ -78,6 +84,7 @@ namespace Tests
             Error(201, () => box.GetString(DbAttributeInstance.AREA));
             Error(202, () => box.SetAttribute(DbAttributeInstance.XLEN, "long"));
             Error(202, () => box.GetString(DbAttributeInstance.XLEN));
+            Error(202, () => box.SetAttribute(DbAttributeInstance.POS, Direction.Create("N")));
             Error(208, () => box.SetAttribute(DbAttributeInstance.FLNM, "/X"));
             Assert.Throws<NotSupportedException>(() => box.GetString(DbAttributeInstance.FLNM));
 
