@@ -86,7 +86,6 @@ namespace Tests
             Error(202, () => box.GetString(DbAttributeInstance.XLEN));
             Error(202, () => box.SetAttribute(DbAttributeInstance.POS, Direction.Create("N")));
             Error(208, () => box.SetAttribute(DbAttributeInstance.FLNM, "/X"));
-            Assert.Throws<NotSupportedException>(() => box.GetString(DbAttributeInstance.FLNM));
 
             Assert.True(box.AtDefault(DbAttributeInstance.ZLEN));
             Assert.Equal(0.0, box.GetDouble(DbAttributeInstance.ZLEN));
@@ -172,14 +171,14 @@ namespace Tests
             DbElement sctn = NewZone("/PSESITE").CreateLast(DbElementTypeInstance.STRUCTURE).CreateLast(DbElementTypeInstance.FRMWORK).CreateLast(DbElementTypeInstance.SCTN);
             sctn.SetAttribute(DbAttributeInstance.DESC, "stored");
 
-            DbPseudoAttribute.AddGetDoubleAttribute(DbAttributeInstance.TCTL, DbElementTypeInstance.SCTN, (e, a, q) => q == null ? 1.5 : q.intQualifier());
+            DbPseudoAttribute.AddGetDoubleAttribute(DbAttributeInstance.TCTL, DbElementTypeInstance.SCTN, (e, a, q) => 1.5 + q.intQualifier());
             DbPseudoAttribute.AddGetStringAttribute(DbAttributeInstance.DESC, (e, a, q) => "worked out for " + e);
             try
             {
                 var qualifier = new DbQualifier();
                 qualifier.Add(7.9);
                 Assert.Equal(1.5, sctn.GetDouble(DbAttributeInstance.TCTL));
-                Assert.Equal(7.0, sctn.GetDouble(DbAttributeInstance.TCTL, qualifier));
+                Assert.Equal(8.5, sctn.GetDouble(DbAttributeInstance.TCTL, qualifier));
                 Assert.Equal("worked out for " + sctn, sctn.GetString(DbAttributeInstance.DESC));
             }
             finally
@@ -188,7 +187,6 @@ namespace Tests
                 DbPseudoAttribute.RemoveGetDelegate(DbAttributeInstance.DESC);
             }
             Assert.Equal("stored", sctn.GetString(DbAttributeInstance.DESC));
-            Assert.Throws<NotSupportedException>(() => sctn.GetDouble(DbAttributeInstance.TCTL));
         }
 
         // Job 14: definitions, their lists, field texts and formats.

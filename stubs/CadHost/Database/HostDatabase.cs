@@ -48,7 +48,7 @@ namespace CadHost
             MDB.CurrentMDB = new HostMdb("/STANDIN", new[] { Tuple.Create("STANDIN/DESIGN", DbType.DESIGN), Tuple.Create("STANDIN/COMMS", DbType.Communications) });
             Project.CurrentProject = new HostProject();
             Spatial.Instance = new HostSpatial();
-            HostPseudoAttribute.Add(DbAttributeInstance.BACKRE, null, (ele, att, q) => HostMdb.Instance.ReferencesTo(ele, q == null ? null : q.attributeQualifiers));
+            HostPseudoAttribute.Add(DbAttributeInstance.BACKRE, null, (ele, att, q) => HostMdb.Instance.ReferencesTo(ele, q.attributeQualifiers));
         }
 
         /// <summary>

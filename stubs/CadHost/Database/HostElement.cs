@@ -239,8 +239,9 @@ namespace CadHost
         #region Attributes
 
         /// <summary>
-        /// The value of an attribute: from its pseudo-attribute delegate if one is registered,
-        /// else the stored value or the attribute's default. An attribute that the element's type
+        /// The value of an attribute: from its pseudo-attribute delegate if one is registered
+        /// (given an empty qualifier when the read has none), else the stored value or the
+        /// attribute's default. An attribute that the element's type
         /// does not have throws error (2,201).
         /// </summary>
         private object Read(DbAttribute att, DbQualifier qualifier)
@@ -249,7 +250,7 @@ namespace CadHost
             Func<DbElement, DbAttribute, DbQualifier, object> getter = HostPseudoAttribute.Getter(att, type);
             if (getter != null)
             {
-                return getter(this, att, qualifier);
+                return getter(this, att, qualifier ?? new DbQualifier());
             }
             HostAttribute definition = Definition(att);
             if (definition.IsPseudo)
