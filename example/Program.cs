@@ -4,7 +4,9 @@ using System.Linq;
 using System.Windows.Forms;
 using Melnovo.ApplicationFramework;
 using Melnovo.ApplicationFramework.Presentation;
+using Dravarix.PmlStd.PmlNet;
 using Melnovo.Core;
+using Melnovo.Core.PMLNet;
 
 namespace Example
 {
@@ -25,6 +27,15 @@ namespace Example
             {
                 Console.WriteLine("  " + id + " = " + projects[id]);
             }
+
+            Console.WriteLine("PML: 1234.5 mm formats as " + PmlCommands.FormatAsDistance(1234.5));
+            double distance;
+            Console.WriteLine("PML: '2.5m' parses: " + PmlCommands.TryParseDistance("2.5m", out distance) + ", " + distance + " mm");
+            PmlCommands.WriteLine("PML: write prints it's $1");
+
+            var classes = new ArrayList();
+            int rc = PMLNetEngine.LoadAssembly("Dravarix.PmlStd", classes);
+            Console.WriteLine("PML.NET: LoadAssembly Dravarix.PmlStd returns " + rc + " with " + classes.Count + " classes (no licence)");
 
             if (args.Contains("forms"))
             {
