@@ -2,6 +2,9 @@ using System;
 using Melnovo.Core.Database;
 using Melnovo.Core.PMLNet;
 
+// PMLNetEngine.LoadAssembly loads only assemblies that carry this mark.
+[assembly: PMLNetCallable]
+
 namespace Melnovo.Core.Presentation
 {
     /// <summary>

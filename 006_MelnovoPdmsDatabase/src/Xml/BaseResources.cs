@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Resources;
@@ -7,8 +8,8 @@ using System.Resources;
 namespace Melnovo.Core.Database.Xml
 {
     /// <summary>
-    /// Reads the texts of a resource set. A set is the string table "&lt;set&gt;.resources" embedded in
-    /// the assembly of the same name, e.g. Melnovo.Core.Database.Filters.
+    /// Reads the texts, icons and images of a resource set. A set is the table "&lt;set&gt;.resources"
+    /// embedded in the assembly of the same name, e.g. Melnovo.Core.Database.Filters.
     /// </summary>
     public static class BaseResources
     {
@@ -20,6 +21,28 @@ namespace Melnovo.Core.Database.Xml
         /// </summary>
         public static string GetStringFromResourceSet(string resourceSet, string resourceID, params object[] args)
         {
+            string text = Manager(resourceSet).GetString(resourceID);
+            return args.Length == 0 ? text : string.Format(text, args);
+        }
+
+        /// <summary>
+        /// The icon resourceID in the set; null when the set has no such resource.
+        /// </summary>
+        public static Icon GetIconFromResourceSet(string resourceSet, string resourceID)
+        {
+            return (Icon)Manager(resourceSet).GetObject(resourceID);
+        }
+
+        /// <summary>
+        /// The image resourceID in the set; null when the set has no such resource.
+        /// </summary>
+        public static Image GetImageFromResourceSet(string resourceSet, string resourceID)
+        {
+            return (Image)Manager(resourceSet).GetObject(resourceID);
+        }
+
+        private static ResourceManager Manager(string resourceSet)
+        {
             ResourceManager manager;
             lock (managers)
             {
@@ -30,8 +53,7 @@ namespace Melnovo.Core.Database.Xml
                     managers.Add(resourceSet, manager);
                 }
             }
-            string text = manager.GetString(resourceID);
-            return args.Length == 0 ? text : string.Format(text, args);
+            return manager;
         }
     }
 }
