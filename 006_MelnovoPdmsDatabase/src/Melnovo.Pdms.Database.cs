@@ -2033,9 +2033,9 @@ namespace Melnovo.Core.Database
 		public abstract bool TrailZeros { get; set;}
 
 		/// <summary>
-		/// The format chained after this one, as PML's NEXTFORMAT names it; null when there is none.
+		/// The next format in a chain of formats; null when there is none.
 		/// </summary>
-		public abstract DbFormat NextFormat { get; set; }
+		public abstract DbFormat NextFormat { get; set;}
 
 		/// <summary>
 		/// Makes a deep copy of the instance, Value in the default units of the values dimension.
