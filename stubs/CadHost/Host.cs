@@ -23,6 +23,8 @@ namespace CadHost
             HostMessage.Register();
             HostServiceManager.Register();
             HostCommand.Register();
+            HostFormat.Register();
+            HostSelection.Register();
         }
     }
 }
