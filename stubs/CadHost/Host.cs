@@ -21,8 +21,9 @@ namespace CadHost
             started = true;
             HostApplication.Register();
             HostMessage.Register();
-            HostServiceManager.Register();
             HostCommand.Register();
+            HostMaths.Register();
+            HostServiceManager.Register();
             HostFormat.Register();
             HostSelection.Register();
         }
