@@ -26,6 +26,8 @@ namespace CadHost
             HostServiceManager.Register();
             HostDatabase.Register();
             HostDesign.Register();
+            HostFormat.Register();
+            HostSelection.Register();
         }
     }
 }
