@@ -67,6 +67,11 @@ namespace CadHost
             get { return db == null ? DbType.Unknown : db.Type; }
         }
 
+        public override Db Db
+        {
+            get { return db; }
+        }
+
         public override bool Equals(object type)
         {
             var other = type as HostElement;
@@ -543,7 +548,6 @@ namespace CadHost
         public override bool GetValidBoolArray(DbAttribute attributeName, DbQualifier qualifier, ref bool[] attributeValue) { throw new NotSupportedException(); }
         public override DateTime GetDate(DbAttribute attributeName) { throw new NotSupportedException(); }
         public override bool GetValidDate(DbAttribute attributeName, ref DateTime attributeValue) { throw new NotSupportedException(); }
-        public override Db Db { get { throw new NotSupportedException(); } }
         public override DbDouble GetDbDouble(DbAttribute attributeName) { throw new NotSupportedException(); }
         public override bool GetValidDouble(DbAttribute attributeName, ref double dval) { throw new NotSupportedException(); }
         public override bool GetValidDbDouble(DbAttribute attributeName, ref DbDouble dval) { throw new NotSupportedException(); }

@@ -59,7 +59,7 @@ namespace Dravarix.PmlStd.Elements.Design {
     /// <inheritdoc/>
     public override IPosition Position {
       get {
-        return this.DbElement.GetPosition(DbAttributeInstance.POS).ToIPosition();
+        return this.DbElement.GetWorldPosition(DbAttributeInstance.POS);
       }
 
       // The joint follows its node: setting a position moves the owning PNODE and resets DELP to
