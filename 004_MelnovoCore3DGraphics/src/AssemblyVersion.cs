@@ -28,6 +28,9 @@ using System.Security.Permissions;
 [assembly: AssemblyMetadata ( "BuildDate"     , AssemblyVersion.kBuildDate )]
 [assembly: AssemblyMetadata ( "BuildNumber"   , AssemblyVersion.kBuildNumber )]
 
+// PML.NET loads only assemblies that carry PMLNetCallable (GFXInteractionEventManager).
+[assembly: Melnovo.Core.PMLNet.PMLNetCallable]
+
 // Assembly versioning used in Windows.
 [assembly: AssemblyVersion ( AssemblyVersion.kAssemblyVersion )]
 

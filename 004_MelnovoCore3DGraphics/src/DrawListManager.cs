@@ -23,29 +23,6 @@ namespace Melnovo.Core3D.Graphics
     }
 
     /// <summary>
-    /// The different types of actions that can happen to a DrawList.
-    /// These values are provided in the DrawListEventArgs when the Changed event is fired.
-    /// </summary>
-    public enum DrawListChange
-    {
-        Selected,
-        Deselected,
-        ColourChanged,
-        EdgesChanged,
-        TransparencyChanged,
-        VisibilityChanged,
-        ShallowRendering,
-        ElementAdded,
-        ElementRemoved,
-        ElementModified,
-        ElementHighlighted,
-        ElementUnhighlighted
-    }
-
-    // Delegate to use when Change is triggered.
-    public delegate void DrawListEventHandler(object sender, DrawListEventArgs e);
-
-    /// <summary>
     /// Provides access to DrawList.
     /// </summary>
     public abstract class DrawListManager

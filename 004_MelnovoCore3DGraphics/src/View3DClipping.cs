@@ -510,7 +510,7 @@ namespace Melnovo.Core3D.Graphics
             var yplus = D3Point.Create(position[0], position[1] + xyzlen[1] / 2, position[2]);                  // N clipplane (+y direction, generating normal 0 -1 0)
             var yminus = D3Point.Create(position[0], position[1] - xyzlen[1] / 2, position[2]);                // S clipplane (-y direction, generating normal 0 +1 0)
             
-            // The rotation is applied to the normals only; the face points stay unrotated.
+            // The rotation turns the face points about the position and the face normals with them.
             SetClipBoxPlanes(zplus, zminus, xplus, xminus, yplus, yminus, xyzrotation, state);
         }
 
@@ -761,8 +761,8 @@ namespace Melnovo.Core3D.Graphics
                 clipPlanes.Remove(obj);
             }
 
-            // This condition can never be true, so every index reaches the delete below.
-            if (sglPlaneIndex <= 0 && sglPlaneIndex > MaxSGLClipPlanes)
+            // An index outside 1 to the view maximum names no plane of the view.
+            if (sglPlaneIndex <= 0 || sglPlaneIndex > MaxSGLClipPlanes)
             {
                 return;
             }
@@ -895,6 +895,15 @@ namespace Melnovo.Core3D.Graphics
                 rotMatrix.BeIdentity();
                 rotMatrix.RotateBy(xyzrotation[0], xyzrotation[1], xyzrotation[2]);
 
+                // the face points turn about the box centre, half way between the U and D points
+                var centre = D3Point.Create((xyTop.X + xyBot.X) / 2, (xyTop.Y + xyBot.Y) / 2, (xyTop.Z + xyBot.Z) / 2);
+                xyTop = RotateAbout(rotMatrix, centre, xyTop);
+                xyBot = RotateAbout(rotMatrix, centre, xyBot);
+                yzTop = RotateAbout(rotMatrix, centre, yzTop);
+                yzBot = RotateAbout(rotMatrix, centre, yzBot);
+                xzTop = RotateAbout(rotMatrix, centre, xzTop);
+                xzBot = RotateAbout(rotMatrix, centre, xzBot);
+
                 normalU = rotMatrix.Multiply(normalU);
                 normalD = rotMatrix.Multiply(normalD);
                 normalE = rotMatrix.Multiply(normalE);
@@ -921,6 +930,13 @@ namespace Melnovo.Core3D.Graphics
             UseCache = false;
 
             AutoUpdateView = autoUpdate;
+        }
+
+        private static D3Point RotateAbout(D3Matrix rotMatrix, D3Point centre, D3Point point)
+        {
+            var offset = rotMatrix.Multiply(point - centre);
+
+            return D3Point.Create(centre.X + offset.X, centre.Y + offset.Y, centre.Z + offset.Z);
         }
 
         private void SetClipPlaneForBoxFace(View3DClipping.BoxFace boxFace, D3Point point, D3Vector normal, View3DClipping.Active state)

@@ -56,7 +56,7 @@ namespace Dravarix.PmlStd.Graphics
         {
             // Runs only while at least one handler is attached, because the host event is unhooked
             // once the last handler leaves.
-            ChangedHandler(sender, new DrawListChangedEventArgs(e));
+            ChangedHandler(sender, new DrawListChangedEventArgs((DrawListChangeType)e.EventType));
         }
 
         /// <summary>
