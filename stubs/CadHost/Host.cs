@@ -21,6 +21,8 @@ namespace CadHost
             started = true;
             HostApplication.Register();
             HostMessage.Register();
+            HostTrace.Register();
+            HostView3DManager.Register();
         }
     }
 }
