@@ -21,6 +21,9 @@ namespace CadHost
             started = true;
             HostApplication.Register();
             HostMessage.Register();
+            HostCommand.Register();
+            HostMaths.Register();
+            HostServiceManager.Register();
             HostTrace.Register();
             HostView3DManager.Register();
         }
