@@ -27,6 +27,8 @@ namespace CadHost
             HostDatabase.Register();
             HostTrace.Register();
             HostView3DManager.Register();
+            HostFormat.Register();
+            HostSelection.Register();
         }
     }
 }
