@@ -26,6 +26,8 @@ namespace CadHost
             HostServiceManager.Register();
             HostDatabase.Register();
             HostTrace.Register();
+            HostTraceEntry.Register();
+            HostDouble.Register();
             HostView3DManager.Register();
             HostFormat.Register();
             HostSelection.Register();

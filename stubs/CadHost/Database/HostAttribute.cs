@@ -187,6 +187,14 @@ namespace CadHost
             get { return (DbAttributeType)kind; }
         }
 
+        /// <summary>
+        /// Definitions.txt gives attributes no dimension, so their values are plain numbers.
+        /// </summary>
+        public override DbDoubleDimension Dimension
+        {
+            get { return null; }
+        }
+
         public override bool IsArray
         {
             get { return array; }
@@ -325,7 +333,6 @@ namespace CadHost
         public override bool IsAllowed(DbElementType elementType, double value) { throw new NotSupportedException(); }
         public override bool IsAllowed(DbElementType elementType, string value) { throw new NotSupportedException(); }
         public override DbAttributeUnit Units { get { throw new NotSupportedException(); } }
-        public override DbDoubleDimension Dimension { get { throw new NotSupportedException(); } }
         public override string Category { get { throw new NotSupportedException(); } }
         public override bool Hyperlink { get { throw new NotSupportedException(); } }
         public override string[] AllowedValues(DbElementType type) { throw new NotSupportedException(); }

@@ -49,6 +49,7 @@ namespace CadHost
             Project.CurrentProject = new HostProject();
             Spatial.Instance = new HostSpatial();
             HostPseudoAttribute.Add(DbAttributeInstance.BACKRE, null, (ele, att, q) => HostMdb.Instance.ReferencesTo(ele, q.attributeQualifiers));
+            HostPseudoAttribute.Add(DbAttributeInstance.LASTM, null, (ele, att, q) => ((HostElement)ele).LastModified);
         }
 
         /// <summary>

@@ -25,6 +25,7 @@ namespace CadHost
         private readonly List<HostElement> members = new List<HostElement>();
         private readonly Dictionary<DbAttribute, object> values = new Dictionary<DbAttribute, object>();
         private bool deleted;
+        private DateTime lastModified = DateTime.Now;
 
         private HostElement()
         {
@@ -299,7 +300,33 @@ namespace CadHost
                 HostMdb.Instance.Rename(this, StoredName, (string)value);
             }
             values[att] = value;
+            lastModified = DateTime.Now;
             HostMdb.Instance.Modified(this);
+        }
+
+        /// <summary>
+        /// When the element was created or an attribute of it last set (LASTM).
+        /// </summary>
+        internal DateTime LastModified
+        {
+            get { return lastModified; }
+        }
+
+        /// <summary>
+        /// A read for the GetValid members: false, with the value left as it was, when the read
+        /// gives a database error.
+        /// </summary>
+        private static bool TryGet<T>(Func<T> read, ref T value)
+        {
+            try
+            {
+                value = read();
+                return true;
+            }
+            catch (PdmsException)
+            {
+                return false;
+            }
         }
 
         private string StoredName
@@ -390,6 +417,14 @@ namespace CadHost
         public override double[] GetDoubleArray(DbAttribute attributeName) { return Get<double[]>(attributeName); }
         public override int[] GetIntegerArray(DbAttribute attributeName) { return Get<int[]>(attributeName); }
         public override bool[] GetBoolArray(DbAttribute attributeName) { return Get<bool[]>(attributeName); }
+        public override bool GetValidAsString(DbAttribute attributeName, ref string attributeValue) { return TryGet(() => GetAsString(attributeName), ref attributeValue); }
+        public override bool GetValidBool(DbAttribute attributeName, ref bool attributeValue) { return TryGet(() => GetBool(attributeName), ref attributeValue); }
+        public override bool GetValidDouble(DbAttribute attributeName, ref double dval) { return TryGet(() => GetDouble(attributeName), ref dval); }
+        public override bool GetValidRef(DbAttribute attributeName, ref DbElement attributeValue) { return TryGet(() => GetElement(attributeName), ref attributeValue); }
+        public override bool GetValidInteger(DbAttribute attributeName, ref int intVal) { return TryGet(() => GetInteger(attributeName), ref intVal); }
+        public override bool GetValidString(DbAttribute attributeName, ref string attributeValue) { return TryGet(() => GetString(attributeName), ref attributeValue); }
+        public override DateTime GetDateTime(DbAttribute attributeName) { return Get<DateTime>(attributeName); }
+        public override bool GetValidDateTime(DbAttribute attributeName, ref DateTime attributeValue) { return TryGet(() => GetDateTime(attributeName), ref attributeValue); }
 
         public override bool GetValidRefArray(DbAttribute attributeName, DbQualifier qualifier, ref DbElement[] attributeValue)
         {
@@ -509,7 +544,6 @@ namespace CadHost
         public override void ExecuteAllRules() { throw new NotSupportedException(); }
         public override void ExecuteRule(DbAttribute attributeName) { throw new NotSupportedException(); }
         public override bool ExistRule(DbAttribute attributeName) { throw new NotSupportedException(); }
-        public override bool GetValidAsString(DbAttribute attributeName, ref string attributeValue) { throw new NotSupportedException(); }
         public override string GetAsString(DbAttribute attributeName, DbAttribute qualifier) { throw new NotSupportedException(); }
         public override string GetAsString(DbAttribute attributeName, DbElementType qualifier) { throw new NotSupportedException(); }
         public override string GetAsString(DbAttribute attributeName, int qualifier) { throw new NotSupportedException(); }
@@ -525,7 +559,6 @@ namespace CadHost
         public override bool GetValidAttributeArray(DbAttribute attributeName, DbQualifier qualifier, ref DbAttribute[] attributeValue) { throw new NotSupportedException(); }
         public override DbAttribute[] GetAttributes() { throw new NotSupportedException(); }
         public override DbAttribute[] GetAttributesWithRules() { throw new NotSupportedException(); }
-        public override bool GetValidBool(DbAttribute attributeName, ref bool attributeValue) { throw new NotSupportedException(); }
         public override bool GetBool(DbAttribute attributeName, DbAttribute qualifier) { throw new NotSupportedException(); }
         public override bool GetBool(DbAttribute attributeName, DbQualifier qualifier) { throw new NotSupportedException(); }
         public override bool GetValidBool(DbAttribute attributeName, DbQualifier qualifier, ref bool attributeValue) { throw new NotSupportedException(); }
@@ -536,7 +569,6 @@ namespace CadHost
         public override bool GetValidDate(DbAttribute attributeName, ref DateTime attributeValue) { throw new NotSupportedException(); }
         public override Db Db { get { throw new NotSupportedException(); } }
         public override DbDouble GetDbDouble(DbAttribute attributeName) { throw new NotSupportedException(); }
-        public override bool GetValidDouble(DbAttribute attributeName, ref double dval) { throw new NotSupportedException(); }
         public override bool GetValidDbDouble(DbAttribute attributeName, ref DbDouble dval) { throw new NotSupportedException(); }
         public override bool GetValidDouble(DbAttribute attributeName, DbQualifier qualifier, ref double dval) { throw new NotSupportedException(); }
         public override DbDouble GetDbDouble(DbAttribute attributeName, DbQualifier qualifier) { throw new NotSupportedException(); }
@@ -548,7 +580,6 @@ namespace CadHost
         public override bool GetValidDoubleArray(DbAttribute attributeName, DbQualifier qualifier, ref double[] dvals) { throw new NotSupportedException(); }
         public override DbDouble[] GetDbDoubleArray(DbAttribute attributeName, DbQualifier qualifier) { throw new NotSupportedException(); }
         public override bool GetValidDbDoubleArray(DbAttribute attributeName, DbQualifier qualifier, ref DbDouble[] dvals) { throw new NotSupportedException(); }
-        public override bool GetValidRef(DbAttribute attributeName, ref DbElement attributeValue) { throw new NotSupportedException(); }
         public override DbElement GetBoundElement(DbElementType typeName, int number) { throw new NotSupportedException(); }
         public override DbElement GetBoundElement(DbElementType typeName) { throw new NotSupportedException(); }
         public override DbElement[] GetBoundElements() { throw new NotSupportedException(); }
@@ -575,7 +606,6 @@ namespace CadHost
         public override PdmsMessage GetError() { throw new NotSupportedException(); }
         public override DbExpression GetExpression(DbAttribute attributeName) { throw new NotSupportedException(); }
         public override bool GetValidExpression(DbAttribute attributeName, ref DbExpression attributeValue) { throw new NotSupportedException(); }
-        public override bool GetValidInteger(DbAttribute attributeName, ref int intVal) { throw new NotSupportedException(); }
         public override int GetInteger(DbAttribute attributeName, DbAttribute qualifier) { throw new NotSupportedException(); }
         public override int GetInteger(DbAttribute attributeName, DbElementType qualifier) { throw new NotSupportedException(); }
         public override bool GetValidInteger(DbAttribute attributeName, DbQualifier qualifier, ref int attributeValue) { throw new NotSupportedException(); }
@@ -585,7 +615,6 @@ namespace CadHost
         public override int[] GetIntegerArray(DbAttribute attributeName, DbQualifier qualifier) { throw new NotSupportedException(); }
         public override bool GetValidIntegerArray(DbAttribute attributeName, DbQualifier qualifier, ref int[] attributeValue) { throw new NotSupportedException(); }
         public override DbRule GetRule(DbAttribute attributeName) { throw new NotSupportedException(); }
-        public override bool GetValidString(DbAttribute attributeName, ref string attributeValue) { throw new NotSupportedException(); }
         public override string GetString(DbAttribute attributeName, DbAttribute qualifier) { throw new NotSupportedException(); }
         public override bool GetValidString(DbAttribute attributeName, DbQualifier qualifier, ref string attributeValue) { throw new NotSupportedException(); }
         public override string GetString(DbAttribute attributeName, string qualifier) { throw new NotSupportedException(); }
@@ -598,8 +627,6 @@ namespace CadHost
         public override bool GetValidOrientation(DbAttribute attributeName, ref Orientation attributeValue) { throw new NotSupportedException(); }
         public override bool GetValidOrientation(DbAttribute attributeName, DbQualifier qualifier, ref Orientation attributeValue) { throw new NotSupportedException(); }
         public override Orientation GetOrientation(DbAttribute attributeName, int qualifier, DbElement wrt) { throw new NotSupportedException(); }
-        public override DateTime GetDateTime(DbAttribute attributeName) { throw new NotSupportedException(); }
-        public override bool GetValidDateTime(DbAttribute attributeName, ref DateTime attributeValue) { throw new NotSupportedException(); }
         public override ParameterList GetParameterList(DbAttribute attributeName) { throw new NotSupportedException(); }
         public override void InsertAfter(DbElement element) { throw new NotSupportedException(); }
         public override void InsertAfterLast(DbElement owner) { throw new NotSupportedException(); }
