@@ -9,7 +9,6 @@ namespace Melnovo.Pdms.Shared
     using System.Windows.Forms;
 
     using Melnovo.Core.Database;
-    using Melnovo.Pdms.Indexing;
     using Melnovo.Core.Utilities.Messaging;
     using Melnovo.Core.Utilities.CommandLine;
     using Melnovo.Pdms.Shared;
@@ -104,7 +103,7 @@ namespace Melnovo.Pdms.Shared
                 bool isValid;
                 DbExpression expression;
                 PdmsMessage msg;
-                if (singleLineExections.Contains(lineExections))
+                if (Array.IndexOf(singleLineExections.Split(','), lineExections) >= 0)
                 {
                     isValid = true;
                     msg = null;

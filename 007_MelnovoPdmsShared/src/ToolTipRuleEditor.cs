@@ -5,7 +5,6 @@ namespace Melnovo.Pdms.Shared
 	using System.Windows.Forms;
 
 	using Melnovo.Core.Database;
-	using Melnovo.Pdms.Indexing;
 	using Melnovo.Core.Utilities.Messaging;
 	using Melnovo.Core.Utilities.CommandLine;
 	using Melnovo.Pdms.Shared;
