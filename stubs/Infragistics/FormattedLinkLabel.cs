@@ -94,6 +94,14 @@ namespace Infragistics.Win.FormattedLinkLabel
         }
 
         /// <summary>
+        /// With no text there is nothing to show, so an auto-sized label takes no room.
+        /// </summary>
+        public override Size GetPreferredSize(Size proposedSize)
+        {
+            return Text.Length == 0 ? Size.Empty : base.GetPreferredSize(proposedSize);
+        }
+
+        /// <summary>
         /// The size that shows the whole text: on one line unless it wraps at the current width.
         /// </summary>
         public Size CalcIdealSize()

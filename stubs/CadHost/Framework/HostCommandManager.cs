@@ -12,7 +12,7 @@ namespace CadHost
     /// <summary>
     /// The commands of the loaded add-ins, by key.
     /// </summary>
-    public static class HostCommands
+    public static class HostCommandManager
     {
         private static readonly Dictionary<string, Command> commands = new Dictionary<string, Command>();
 

@@ -1,0 +1,4 @@
+using System.Runtime.CompilerServices;
+
+// The tests drive the internal controls (ListEditor, ToolTipControl) as the forms do.
+[assembly: InternalsVisibleTo("Tests")]
