@@ -24,6 +24,7 @@ namespace CadHost
             HostCommand.Register();
             HostMaths.Register();
             HostServiceManager.Register();
+            HostDatabase.Register();
         }
     }
 }
