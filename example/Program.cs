@@ -1,14 +1,18 @@
 using System;
 using System.Collections;
+using System.IO;
 using System.Linq;
 using Dravarix.PmlStd.Geometry;
 using Dravarix.PmlStd.Utils;
 using System.Windows.Forms;
+using Infragistics.Win.UltraWinListView;
 using Dravarix.PmlStd.PmlNet;
 using Melnovo.ApplicationFramework;
 using Melnovo.ApplicationFramework.Presentation;
 using Melnovo.Core;
+using Melnovo.Core.Database;
 using Melnovo.Core.PMLNet;
+using Melnovo.Pdms.Shared;
 
 namespace Example
 {
@@ -69,7 +73,68 @@ namespace Example
             viewer.Close();
             Console.WriteLine("Log viewer after Close: visible " + viewer.Visible + ", disposed " + viewer.IsDisposed);
             viewer.Dispose();
+            ShowTypePicker(main);
+            ShowToolTipRuleEditor();
             main.Close();
+        }
+
+        /// <summary>
+        /// Opens the element type picker on the main window with PIPE chosen, adds BRANCH as a user
+        /// does (select it, Add, OK) and prints the chosen types.
+        /// </summary>
+        private static void ShowTypePicker(Form main)
+        {
+            var dialog = new ElementTypesSelector(new ArrayList { DbElementType.GetElementType("PIPE") });
+            dialog.Shown += (sender, e) =>
+            {
+                var selector = (ElementTypeSelector)dialog.Controls.Find("ElementTypeSelector", true)[0];
+                Console.WriteLine("Type picker \"" + dialog.Text + "\" open on \"" + dialog.Owner.Text + "\" with " + selector.ListView.Items.Count + " types");
+                selector.SelectedType = DbElementType.GetElementType("BRANCH");
+                ((Button)dialog.Controls.Find("buttonAdd", true)[0]).PerformClick();
+                ((Button)dialog.Controls.Find("buttonOK", true)[0]).PerformClick();
+            };
+            DialogResult result = dialog.ShowDialog(main);
+            Console.WriteLine("Type picker: " + result + ", chosen " + string.Join(", ", dialog.SelectedTypes.Cast<DbElementType>().Select(t => t.Name)));
+            dialog.Dispose();
+        }
+
+        /// <summary>
+        /// Picks the commands of the tooltip rule editor and of showing tooltips as the host does
+        /// for their tools, with one rule in a rule file in the temporary folder; prints the rows
+        /// and their checks that the editor shows, then presses OK, which saves the rule file.
+        /// </summary>
+        private static void ShowToolTipRuleEditor()
+        {
+            ToolTipManager.ToolTipRuleFilePath = Path.Combine(Path.GetTempPath(), "ExampleToolTipRules.xml");
+            ToolTipManager.LoadRules();
+            ToolTipManager.ToolTipRules.Clear();
+            var rule = new ToolTipRule { Value = "ALL PIPE BRANCH WITH TEMP GT 100" };
+            foreach (string line in new[] { "[HEADER]", "NAME", "TEMP *" })
+            {
+                rule.ToolTipLines.Add(new ToolTipLine { Value = line });
+            }
+            ToolTipManager.ToolTipRules.Add(rule);
+
+            CadHost.HostCommandManager.Load(typeof(ToolTipRuleEditor).Assembly);
+            Console.WriteLine("Show tooltips: " + CadHost.HostCommandManager.Pick("Melnovo.ShowToolTips", false).Checked + " gives " + ToolTipManager.ToolTipsEnabled);
+            CadHost.HostCommandManager.Pick("Melnovo.ShowToolTipRuleEditor");
+            ToolTipRuleEditor editor = ToolTipRuleEditor.Instance;
+            var rules = (UltraListView)editor.Controls.Find("selectionRuleList", true).First(c => c is UltraListView);
+            rules.Items[0].Selected = true;
+            Application.DoEvents();
+            Console.WriteLine("Tooltip rule editor \"" + editor.Text + "\" open on \"" + editor.Owner.Text + "\": " + editor.Visible);
+            foreach (string list in new[] { "selectionRuleList", "linesList" })
+            {
+                var view = (UltraListView)editor.Controls.Find(list, true).First(c => c is UltraListView);
+                for (int i = 0; i < view.Items.Count; i++)
+                {
+                    Console.WriteLine("  " + list + ": " + view.Items[i].Text + " -> " + view.Items[i].SubItems["Status"].Value);
+                }
+            }
+            ((Button)editor.Controls.Find("okButton", true)[0]).PerformClick();
+            Console.WriteLine("Rule file after OK (editor visible " + editor.Visible + "):");
+            Console.WriteLine(File.ReadAllText(ToolTipManager.ToolTipRuleFilePath));
+            File.Delete(ToolTipManager.ToolTipRuleFilePath);
         }
     }
 }

@@ -26,6 +26,7 @@ namespace CadHost
         internal const int NotFound = 206;
         internal const int NotDeletable = 207;
         internal const int ReadOnly = 208;
+        internal const int BadExpression = 209;
 
         /// <summary>
         /// Registers the database's implementations and opens its MDB.
@@ -36,6 +37,8 @@ namespace CadHost
             HostAttribute.Register();
             HostElement.Register();
             HostPseudoAttribute.Register();
+            HostExpression.Register();
+            HostCollection.Register();
             Load();
             foreach (FieldInfo f in typeof(DbElementTypeInstance).GetFields())
             {

@@ -310,6 +310,14 @@ namespace CadHost
             return all.ToArray();
         }
 
+        /// <summary>
+        /// The types that differ from their base type; Definitions.txt defines none.
+        /// </summary>
+        protected override DbElementType[] internalGetAllUdets()
+        {
+            return all.Where(t => t.IsUDET()).ToArray();
+        }
+
         public override DbElementType[] DerivedTypes() { throw new NotSupportedException(); }
         public override DbElementType[] GetElementTypeArray(DbNounField field) { throw new NotSupportedException(); }
         public override DbElementType[] BoundTypes() { throw new NotSupportedException(); }
@@ -321,6 +329,5 @@ namespace CadHost
         protected override DbElementType internalGetElementType(DbElement definition) { throw new NotSupportedException(); }
         public override void PassObjectToCPP(int pos, PdmsMessage message) { throw new NotSupportedException(); }
         public override DbAttribute[] getUDAs() { throw new NotSupportedException(); }
-        protected override DbElementType[] internalGetAllUdets() { throw new NotSupportedException(); }
     }
 }
