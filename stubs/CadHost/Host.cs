@@ -26,6 +26,10 @@ namespace CadHost
             HostServiceManager.Register();
             HostDatabase.Register();
             HostDesign.Register();
+            HostTrace.Register();
+            HostTraceEntry.Register();
+            HostDouble.Register();
+            HostView3DManager.Register();
             HostFormat.Register();
             HostSelection.Register();
         }
