@@ -139,11 +139,12 @@ namespace Tests
             DbElement flange = branch.CreateLast(DbElementTypeInstance.FLANGE);
             DbElement first = flange.CreateBefore(DbElementTypeInstance.ATTACHMENT);
             DbElement last = flange.CreateAfter(DbElementTypeInstance.ATTACHMENT);
-            Assert.Equal(new[] { first, flange, last }, branch.Members());
+            // A branch also lists its implied tubes: one from its head, one after the flange.
+            Assert.Equal(new[] { first, flange, last }, branch.Members().Where(m => !m.ElementType.Equals(DbElementTypeInstance.TUBING)));
             Assert.Equal(new[] { first, last }, branch.Members(DbElementTypeInstance.ATTACHMENT));
             Assert.Equal(last, first.Next(DbElementTypeInstance.ATTACHMENT));
             Assert.Equal(first, flange.Previous);
-            Assert.True(last.Next().IsNull && first.Previous.IsNull);
+            Assert.True(last.Next().IsNull && first.Previous.ElementType.Equals(DbElementTypeInstance.TUBING));
             Assert.Equal("ATTACHMENT 2 of BRANCH 1 of PIPE 1 of ZONE 1 of /CRESITE", last.ToString());
         }
 
@@ -171,19 +172,19 @@ namespace Tests
             DbElement sctn = NewZone("/PSESITE").CreateLast(DbElementTypeInstance.STRUCTURE).CreateLast(DbElementTypeInstance.FRMWORK).CreateLast(DbElementTypeInstance.SCTN);
             sctn.SetAttribute(DbAttributeInstance.DESC, "stored");
 
-            DbPseudoAttribute.AddGetDoubleAttribute(DbAttributeInstance.TCTL, DbElementTypeInstance.SCTN, (e, a, q) => 1.5 + q.intQualifier());
+            DbPseudoAttribute.AddGetDoubleAttribute(DbAttributeInstance.RPRO, DbElementTypeInstance.SCTN, (e, a, q) => 1.5 + q.intQualifier());
             DbPseudoAttribute.AddGetStringAttribute(DbAttributeInstance.DESC, (e, a, q) => "worked out for " + e);
             try
             {
                 var qualifier = new DbQualifier();
                 qualifier.Add(7.9);
-                Assert.Equal(1.5, sctn.GetDouble(DbAttributeInstance.TCTL));
-                Assert.Equal(8.5, sctn.GetDouble(DbAttributeInstance.TCTL, qualifier));
+                Assert.Equal(1.5, sctn.GetDouble(DbAttributeInstance.RPRO));
+                Assert.Equal(8.5, sctn.GetDouble(DbAttributeInstance.RPRO, qualifier));
                 Assert.Equal("worked out for " + sctn, sctn.GetString(DbAttributeInstance.DESC));
             }
             finally
             {
-                DbPseudoAttribute.RemoveGetDelegate(DbAttributeInstance.TCTL, DbElementTypeInstance.SCTN);
+                DbPseudoAttribute.RemoveGetDelegate(DbAttributeInstance.RPRO, DbElementTypeInstance.SCTN);
                 DbPseudoAttribute.RemoveGetDelegate(DbAttributeInstance.DESC);
             }
             Assert.Equal("stored", sctn.GetString(DbAttributeInstance.DESC));

@@ -374,6 +374,11 @@ namespace CadHost
             return values.Any(v => (attributes == null || attributes.Contains(v.Key)) && (element.Equals(v.Value) || (v.Value is DbElement[] && ((DbElement[])v.Value).Contains(element))));
         }
 
+        public override bool IsAttributeValid(DbAttribute attributeName)
+        {
+            return type.IsAttributeValid(attributeName);
+        }
+
         public override bool AtDefault(DbAttribute attributeName)
         {
             CheckValid();
@@ -651,7 +656,6 @@ namespace CadHost
         public override void InsertIntoSecondaryListBeforeFirst(DbElement group) { throw new NotSupportedException(); }
         protected override DbElement internalGetElement(int[] reference, DbElementType type) { throw new NotSupportedException(); }
         public override bool IsAttributeSetable(DbAttribute attributeName) { throw new NotSupportedException(); }
-        public override bool IsAttributeValid(DbAttribute attributeName) { throw new NotSupportedException(); }
         public override bool IsCopyable(DbElement elementToCopyFrom) { throw new NotSupportedException(); }
         public override bool IsDeleteable { get { throw new NotSupportedException(); } }
         public override bool IsDeleted { get { throw new NotSupportedException(); } }
