@@ -2,6 +2,12 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
+using Dravarix.PmlStd.Attributes;
+using Dravarix.PmlStd.Elements;
+using Dravarix.PmlStd.Elements.Catalogue;
+using Dravarix.PmlStd.Elements.Design;
+using Dravarix.PmlStd.Elements.Helper;
+using Dravarix.PmlStd.Elements.Walls;
 using Dravarix.PmlStd.Geometry;
 using Dravarix.PmlStd.Utils;
 using System.Windows.Forms;
@@ -45,6 +51,7 @@ namespace Example
             typeFormat.AddItem(DbNounField.NAME, 8);
             typeFormat.AddItem(DbNounSpecialField.MEMBERTYPES);
             Console.Write(new DbElementTypeListFormat(typeFormat) { TextAtStart = "Types of the communications database and their members:\n", TextBeforeElementType = "  " }.Format(types));
+            PrintModel();
 
             Console.WriteLine("Geometry:");
             var beam = new BoundedLine(new Position(0, 0, 0), new Position(10, 0, 5));
@@ -68,6 +75,118 @@ namespace Example
             }
 
             PdmsApplication.Finish();
+        }
+
+        private static DbElement New(DbElement owner, DbElementType type, string name = null)
+        {
+            DbElement element = owner.CreateLast(type);
+            if (name != null)
+            {
+                element.SetAttribute(DbAttributeInstance.NAME, name);
+            }
+            return element;
+        }
+
+        /// <summary>
+        /// Builds a small model through the database API and the library: a catalogue with a
+        /// flange and a beam profile and a specification of both; a site and zone with an
+        /// equipment (a box and a cylinder), a pipe whose branch holds two flanges, and a structure
+        /// whose framework holds two sections and a joint. Prints what the library works out on it.
+        /// </summary>
+        private static void PrintModel()
+        {
+            DbElement world = DbElement.GetElement("/*");
+            DbElement category = New(New(world, DbElementTypeInstance.SECTION, "/CATA"), DbElementTypeInstance.STCATEGORY);
+            DbElement points = New(category, DbElementTypeInstance.PTSET);
+            foreach (int number in new[] { 1, 2 })
+            {
+                DbElement point = New(points, DbElementTypeInstance.PTPOS);
+                point.SetAttribute(DbAttributeInstance.NUMB, number);
+                point.SetAttribute(DbAttributeInstance.PZ, number == 1 ? -50.0 : 50.0);
+                point.SetAttribute(DbAttributeInstance.PTDI, Melnovo.Core.Geometry.Direction.Create(number == 1 ? "D" : "U"));
+                point.SetAttribute(DbAttributeInstance.PBOR, 100.0);
+                point.SetAttribute(DbAttributeInstance.PCON, "FBD");
+                point.SetAttribute(DbAttributeInstance.OD, 114.3);
+            }
+            DbElement flange = New(category, DbElementTypeInstance.SCOMPONENT, "/FLANGE-100");
+            flange.SetAttribute(DbAttributeInstance.GTYP, "FLAN");
+            flange.SetAttribute(DbAttributeInstance.PTRE, points);
+            DbElement lines = New(category, DbElementTypeInstance.PTSSET);
+            foreach (string key in new[] { "NA", "TOS" })
+            {
+                DbElement line = New(lines, DbElementTypeInstance.PLINE);
+                line.SetAttribute(DbAttributeInstance.PKEY, key);
+                line.SetAttribute(DbAttributeInstance.PY, key == "NA" ? 0.0 : 95.0);
+                line.SetAttribute(DbAttributeInstance.PLAX, Melnovo.Core.Geometry.Direction.Create("N"));
+            }
+            DbElement properties = New(category, DbElementTypeInstance.DTSET);
+            New(properties, DbElementTypeInstance.DATA).SetAttribute(DbAttributeInstance.DKEY, "DEPT");
+            properties.FirstMember().SetAttribute(DbAttributeInstance.DPRO, 190.0);
+            DbElement profile = New(category, DbElementTypeInstance.SPRFILE, "/HEA200");
+            profile.SetAttribute(DbAttributeInstance.GTYP, "BEAM");
+            profile.SetAttribute(DbAttributeInstance.PSTR, lines);
+            profile.SetAttribute(DbAttributeInstance.DTRE, properties);
+            DbElement spec = New(world, DbElementTypeInstance.SPECIFICATION, "/SPEC");
+            New(spec, DbElementTypeInstance.SPCOMPONENT, "/SPEC/FLANGE").SetAttribute(DbAttributeInstance.CATR, flange);
+            New(spec, DbElementTypeInstance.SPCOMPONENT, "/SPEC/BEAM").SetAttribute(DbAttributeInstance.CATR, profile);
+
+            Console.WriteLine("Elements:");
+            ISite site = ElementFactory.Create<IDesignWorld>(world).CreateSite();
+            site.Attributes["NAME"].StringValue = "/PLANT";
+            DbElement zone = DbElement.GetElement(site.CreateZone().RefNo);
+            DbElement equi = New(zone, DbElementTypeInstance.EQUIPMENT, "/PUMP");
+            equi.SetAttribute(DbAttributeInstance.POS, Melnovo.Core.Geometry.Position.Create(1000, 2000, 0));
+            equi.SetAttribute(DbAttributeInstance.ORI, Melnovo.Core.Geometry.Orientation.Create("Y is W and Z is U"));
+            var box = ElementFactory.Create<IBox>(New(equi, DbElementTypeInstance.BOX));
+            box.XLength = 400;
+            box.YLength = 200;
+            box.ZLength = 300;
+            box.Position = new Position(1000, 2200, 150);
+            var cylinder = ElementFactory.Create<ICylinder>(New(equi, DbElementTypeInstance.CYLINDER));
+            cylinder.Diameter = 250;
+            new AttributeProvider().GetAttribute(":VOLUME").RegisterPseudoAttribute(e => e is IBox ? ((IBox)e).XLength * ((IBox)e).YLength * ((IBox)e).ZLength : 0);
+            Console.WriteLine("  " + ElementFactory.CreateFromString("/PUMP") + " in " + site + " holds " + string.Join(", ", ElementFactory.CreateFromString("/PUMP").Members.Select(m => m.Type)));
+            Console.WriteLine("  " + box + ": world position " + box.Position + ", orientation " + box.Orientation + ", POS in its owner " + box.Attributes["POS"].StringValue + ", :VOLUME " + box.Attributes[":VOLUME"].DoubleValue);
+            Console.WriteLine("  its wall face nearest to E 1000 N 2500 U 150: " + box.AsWall().FindNearestFace(new Position(1000, 2500, 150)));
+
+            DbElement branch = New(New(zone, DbElementTypeInstance.PIPE, "/PIPE"), DbElementTypeInstance.BRANCH, "/PIPE/B1");
+            branch.SetAttribute(DbAttributeInstance.HPOS, Melnovo.Core.Geometry.Position.Create(0, 0, 0));
+            branch.SetAttribute(DbAttributeInstance.HDIR, Melnovo.Core.Geometry.Direction.Create("D"));
+            branch.SetAttribute(DbAttributeInstance.HBOR, 100.0);
+            branch.SetAttribute(DbAttributeInstance.HCON, "FBD");
+            branch.SetAttribute(DbAttributeInstance.LHEA, true);
+            branch.SetAttribute(DbAttributeInstance.TPOS, Melnovo.Core.Geometry.Position.Create(0, 0, -2000));
+            foreach (int i in new[] { 1, 2 })
+            {
+                DbElement member = New(branch, DbElementTypeInstance.FLANGE);
+                member.SetAttribute(DbAttributeInstance.SPRE, spec.FirstMember());
+                member.SetAttribute(DbAttributeInstance.ARRI, 1);
+                member.SetAttribute(DbAttributeInstance.LEAV, 2);
+                member.SetAttribute(DbAttributeInstance.POS, Melnovo.Core.Geometry.Position.Create(0, 0, -1500));
+            }
+            var pipeBranch = ElementFactory.Create<IBranch>(branch);
+            var first = (IBranchMember)pipeBranch.FirstMemberOrNull.NextOrNull;
+            first.ConnectToPrevious();
+            Console.WriteLine("  " + pipeBranch + ": head " + pipeBranch.Head.Position + " " + pipeBranch.Head.Direction + ", tail " + pipeBranch.Tail.Position);
+            Console.WriteLine("  members with implied tubes: " + string.Join(", ", branch.Members().Select(m => m.ToString())));
+            Console.WriteLine("  " + first + " connected: arrive " + first.ArrivePoint.Position + ", leave " + first.LeavePoint.Position + " " + first.LeavePoint.Direction);
+            Console.WriteLine("  " + first.GetNextTubing() + " runs " + first.GetNextTubing().Length + " mm to " + first.GetNextTubing().LeavePoint.Position);
+
+            DbElement frmw = New(New(zone, DbElementTypeInstance.STRUCTURE, "/STRU"), DbElementTypeInstance.FRMWORK, "/FRMW");
+            var beam = ElementFactory.Create<IStructuralSection>(New(frmw, DbElementTypeInstance.SCTN, "/BEAM"));
+            beam.SetPosition(new Position(0, 0, 3000), new Position(6000, 0, 3000), Direction.Up);
+            var column = ElementFactory.Create<IStructuralSection>(New(frmw, DbElementTypeInstance.SCTN, "/COLUMN"));
+            column.SetPosition(new Position(0, 0, 0), new Position(0, 0, 3000), Direction.North);
+            foreach (IStructuralSection section in new[] { beam, column })
+            {
+                section.SpecificationComponent = ElementFactory.CreateFromString<ISpecificationComponent>("/SPEC/BEAM");
+                Console.WriteLine("  " + section + ": " + section.StartPosition + " to " + section.EndPosition + ", length " + section.TrueCutLength + ", orientation " + section.Orientation + ", " + section.GenericType + " depth " + section.Depth + ", TOS from " + section.PLines["TOS"].Start);
+            }
+            IPrimaryJointLike joint = beam.CreatePrimaryJointLike(ConnectionSide.RegularStart);
+            joint.SetPosition(ConnectionSide.AtStart);
+            Console.WriteLine("  " + joint + " at " + joint.Position + " joins " + joint.ConnectedStructualSection + ", whose JOIS is " + beam.JointStart);
+            Console.WriteLine("  sections below " + site + ": " + string.Join(", ", site.FindDescendantsWithType("SCTN")));
+            Console.WriteLine("  " + spec + " lists " + string.Join(", ", ElementFactory.Create<ICatalogueSpecification>(spec).FindAllComponents().Select(c => c.Name + " (" + c.CatRef.GenericType + ")")));
         }
 
         /// <summary>
