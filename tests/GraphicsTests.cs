@@ -1,7 +1,11 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using CadHost;
+using Melnovo.Core.Database;
+using Melnovo.Core.PMLNet;
 using Melnovo.Core3D.Graphics;
 using Xunit;
 
@@ -17,6 +21,37 @@ namespace Tests
         private static HostView3D NewView()
         {
             return ((HostView3DManager)View3DManager.Instance).CreateView();
+        }
+
+        // A zone holding equipment with a box and a cylinder.
+        private static DbElement NewEquipment(string siteName)
+        {
+            DbElement site = DbElement.GetElement("/*").CreateLast(DbElementTypeInstance.SITE);
+            site.SetAttribute(DbAttributeInstance.NAME, siteName);
+            DbElement equi = site.CreateLast(DbElementTypeInstance.ZONE).CreateLast(DbElementTypeInstance.EQUIPMENT);
+            equi.CreateLast(DbElementTypeInstance.BOX);
+            equi.CreateLast(DbElementTypeInstance.CYLINDER);
+            return equi;
+        }
+
+        private static List<DrawListChange> Changes(Action action)
+        {
+            var changes = new List<DrawListChange>();
+            DrawListEventHandler handler = (sender, e) =>
+            {
+                Assert.Same(DrawListManager.Instance.CurrentDrawList, e.DrawList);
+                changes.Add(e.EventType);
+            };
+            DrawListManager.Changed += handler;
+            try
+            {
+                action();
+            }
+            finally
+            {
+                DrawListManager.Changed -= handler;
+            }
+            return changes;
         }
 
         [Fact]
@@ -141,6 +176,69 @@ namespace Tests
         }
 
         [Fact]
+        public void StartPopupGetsTheElementAndMayCancel()
+        {
+            DbElement equi = NewEquipment("/POPUPSITE");
+            DbElement seen = null;
+            View3D.FireEvent2 handler = (element, args) => { seen = element; args.Cancel = true; };
+            View3D.StartPopup += handler;
+            try
+            {
+                Assert.True(View3D.FireStartPopupEvent(equi.RefNo()[0], equi.RefNo()[1]));
+            }
+            finally
+            {
+                View3D.StartPopup -= handler;
+            }
+            Assert.Equal(equi, seen);
+            Assert.False(View3D.FireStartPopupEvent(equi.RefNo()[0], equi.RefNo()[1]));
+        }
+
+        [Fact]
+        public void PrimitivesBelowATypeAreHiddenInTheCurrentView()
+        {
+            DbElement equi = NewEquipment("/HIDESITE");
+            DrawList drawList = DrawListManager.Instance.CurrentDrawList;
+            drawList.Add(equi);
+            try
+            {
+                View3DManager.ShowHidePrimitivesBelowType(DbElementTypeInstance.BOX, false);
+
+                DrawListMember box = drawList.GetDrawListMember(equi.FirstMember());
+                DrawListMember cylinder = drawList.GetDrawListMember(equi.LastMember());
+                Assert.False(box.Primitives.Single().Visibility);
+                Assert.True(box.Visibility);
+                Assert.True(cylinder.Primitives.Single().Visibility);
+            }
+            finally
+            {
+                drawList.RemoveAll();
+            }
+        }
+
+        [Fact]
+        public void DrawListChangesAreFiredWithTheirKind()
+        {
+            DbElement equi = NewEquipment("/DRAWSITE");
+            DrawList drawList = DrawListManager.Instance.CurrentDrawList;
+
+            var changes = Changes(() =>
+            {
+                drawList.Add(equi);
+                drawList.Add(equi);
+                drawList.SetColour(new[] { equi.LastMember() }, 3);
+                drawList.RemoveOnly(equi);
+            });
+
+            Assert.Equal(new[] { DrawListChange.Members, DrawListChange.Visual, DrawListChange.Members }, changes.ToArray());
+            Assert.Equal(new[] { equi.FirstMember(), equi.LastMember() }, drawList.Members().Select(m => m.DbElement));
+            Assert.Equal(3, drawList.GetDrawListMember(equi.LastMember()).Colour);
+
+            drawList.Remove(equi.Owner);
+            Assert.Empty(drawList.Members());
+        }
+
+        [Fact]
         public void ColoursAreFoundByNameAndByHostIndex()
         {
             var blue = Colours.FindPdmsColour("Blue");
@@ -176,6 +274,29 @@ namespace Tests
 
             Assert.Null(manager.GetPrimitive(view.ViewId, second.GetSGLID()));
             Assert.Same(first, manager.GetPrimitive(view.ViewId, first.GetSGLID()));
+        }
+    
+        [Fact]
+        public void InteractionEventsReachTheManagerOfTheirObject()
+        {
+            var classes = new ArrayList();
+            PMLNetEngine.RegisterAssembly("Graphics for PML", typeof(GFXInteractionEventManager).Assembly, classes);
+            Assert.Equal(new object[] { typeof(GFXInteractionEventManager).FullName.ToUpperInvariant() }, classes.ToArray());
+
+            var first = new GFXInteractionEventManager();
+            var seen = new List<string>();
+            first.InteractionStartEvent += args => seen.Add("start " + args.Count);
+            first.InteractionChangeEvent += args => seen.Add("change " + args.Count);
+            first.AssociateGFXObject(42);
+            new GFXInteractionEventManager().AssociateGFXObject(42);
+
+            GFXInteractionEventManager manager = GFXInteractionEventManager.GetInteractionEventManager(42);
+            manager.RaiseChangeEvent();
+            manager.RaiseStopEvent();
+
+            Assert.Same(first, manager);
+            Assert.Null(GFXInteractionEventManager.GetInteractionEventManager(43));
+            Assert.Equal(new[] { "change 0" }, seen);
         }
     }
 }
