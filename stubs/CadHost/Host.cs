@@ -25,6 +25,8 @@ namespace CadHost
             HostMaths.Register();
             HostServiceManager.Register();
             HostDatabase.Register();
+            HostFormat.Register();
+            HostSelection.Register();
             HostTrace.Register();
             HostView3DManager.Register();
         }
