@@ -4,9 +4,11 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using CadHost;
+using Dravarix.PmlStd.Graphics;
 using Melnovo.Core.Database;
 using Melnovo.Core.PMLNet;
 using Melnovo.Core3D.Graphics;
+using DrawList = Melnovo.Core3D.Graphics.DrawList;
 using Xunit;
 
 namespace Tests
@@ -236,6 +238,32 @@ namespace Tests
 
             drawList.Remove(equi.Owner);
             Assert.Empty(drawList.Members());
+        }
+
+        [Fact]
+        public void DrawListWatchGetsTheChangeTypeAndTheMembers()
+        {
+            DbElement equi = NewEquipment("/WATCHSITE");
+            DrawList drawList = DrawListManager.Instance.CurrentDrawList;
+            var types = new List<DrawListChangeType>();
+            EventHandler<DrawListChangedEventArgs> handler = (sender, e) => types.Add(e.Type);
+            Dravarix.PmlStd.Graphics.DrawList.Changed += handler;
+            try
+            {
+                drawList.AddOnly(new[] { equi, equi.LastMember() });
+                drawList.SetVisibility(new[] { equi }, false);
+            }
+            finally
+            {
+                Dravarix.PmlStd.Graphics.DrawList.Changed -= handler;
+            }
+            drawList.RemoveAll();
+
+            Assert.Equal(new[] { DrawListChangeType.Members, DrawListChangeType.Visual }, types.ToArray());
+            Assert.Empty(Dravarix.PmlStd.Graphics.DrawList.Members);
+            drawList.AddOnly(equi.LastMember());
+            Assert.Equal(new[] { "CYLINDER" }, Dravarix.PmlStd.Graphics.DrawList.Members.Select(e => e.Type));
+            drawList.RemoveAll();
         }
 
         [Fact]
