@@ -25,10 +25,12 @@ namespace CadHost
             HostMaths.Register();
             HostServiceManager.Register();
             HostDatabase.Register();
+            HostTrace.Register();
+            HostTraceEntry.Register();
+            HostDouble.Register();
+            HostView3DManager.Register();
             HostFormat.Register();
             HostSelection.Register();
-            HostTrace.Register();
-            HostView3DManager.Register();
         }
     }
 }
