@@ -12,6 +12,7 @@ using Melnovo.ApplicationFramework.Presentation;
 using Melnovo.Core;
 using Melnovo.Core.Database;
 using Melnovo.Core.PMLNet;
+using Melnovo.Core3D.Graphics;
 using Melnovo.Pdms.Shared;
 
 namespace Example
@@ -45,6 +46,17 @@ namespace Example
             typeFormat.AddItem(DbNounField.NAME, 8);
             typeFormat.AddItem(DbNounSpecialField.MEMBERTYPES);
             Console.Write(new DbElementTypeListFormat(typeFormat) { TextAtStart = "Types of the communications database and their members:\n", TextBeforeElementType = "  " }.Format(types));
+
+            Dravarix.PmlStd.Graphics.DrawList.Changed += (sender, e) => Console.WriteLine("  draw list changed: " + e.Type);
+            Console.WriteLine("Graphics:");
+            DrawListManager.Instance.CurrentDrawList.Add(site);
+            Console.WriteLine("  draw list: " + string.Join(", ", Dravarix.PmlStd.Graphics.DrawList.Members.Select(e => e.Type)));
+            View3DManager.ShowHidePrimitivesBelowType(DbElementTypeInstance.BOX, false);
+            var view = (CadHost.HostView3D)View3DManager.Instance.CurrentView;
+            view.Clipping.Clipping = true;
+            view.Clipping.SetClipBoxPlanes(new double[] { 0, 0, 0 }, new double[] { 10, 2, 2 }, new double[] { 0, 0, 90 });
+            Console.WriteLine("  clip box 10 x 2 x 2 turned 90 about Z cuts E 4: " + view.Clips(new double[] { 4, 0, 0 }) + ", N 4: " + view.Clips(new double[] { 0, 4, 0 }));
+            Console.WriteLine("  colour 'orange' is " + Colours.FindColor("orange") + ", colour_8 is " + Colours.FindColor("colour_8"));
 
             Console.WriteLine("Geometry:");
             var beam = new BoundedLine(new Position(0, 0, 0), new Position(10, 0, 5));
