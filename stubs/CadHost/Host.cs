@@ -25,6 +25,10 @@ namespace CadHost
             HostMaths.Register();
             HostServiceManager.Register();
             HostDatabase.Register();
+            HostTrace.Register();
+            HostTraceEntry.Register();
+            HostDouble.Register();
+            HostView3DManager.Register();
             HostFormat.Register();
             HostSelection.Register();
         }
