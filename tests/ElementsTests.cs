@@ -310,6 +310,23 @@ namespace Tests
             Assert.Throws<ArgumentException>(() => joint.SetPosition(ConnectionSide.Cross));
         }
 
+        // Job 5: the generic section that a framework creates, and a joint on its end datum.
+        [Fact]
+        public void GenericSectionJointStandsOnItsEndDatum()
+        {
+            var frmw = ElementFactory.Create<IFramework>(New(New(Zone("/ELSITE9"), DbElementTypeInstance.STRUCTURE), DbElementTypeInstance.FRMWORK));
+            ISectionLike section = frmw.CreateSection(new Position(0, 0, 1000), new Position(0, 4000, 1000), Direction.Up);
+            section.SpecificationComponent = ElementFactory.CreateFromString<ISpecificationComponent>("/ELSPEC/BEAM");
+
+            Assert.Equal(4000, section.TrueCutLength, 6);
+            AssertPosition(0, 4000, 1100, section.PLines["TOS"].End);
+            IPrimaryJointLike joint = section.CreatePrimaryJointLike(ConnectionSide.RegularEnd);
+            joint.SetPosition(ConnectionSide.RegularEnd);
+            AssertPosition(0, 4000, 1000, joint.Position);
+            Assert.Equal("NA", joint.JoiningLine.Name);
+            Assert.Equal(joint, section.JointEnd);
+        }
+
         // Job 6: a specification's components and the catalogue behind them.
         [Fact]
         public void SpecificationListsItsComponentsAndTheirCatalogue()

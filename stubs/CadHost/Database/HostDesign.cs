@@ -1,7 +1,7 @@
 // Stand-in for the attributes that the CAD host works out for design and catalogue elements from
 // their own data: the world transformation (WTRANS), names, p-points and p-lines from the
-// catalogue, reference properties, the placement and cut length of straight sections and the
-// length of implied tubes.
+// catalogue, reference properties, the placement and cut length of straight sections, the
+// places of nodes, joints and end datums, and the length of implied tubes.
 //
 // The catalogue that a design element uses is found through SPRE (a specification component or
 // a catalogue component), else through CATR. A catalogue component (SCOMPONENT, SPRFILE, JOINT,
@@ -56,13 +56,18 @@ namespace CadHost
             {
                 HostPseudoAttribute.Add(DbAttributeInstance.POS, section, (e, a, q) => e.GetPosition(DbAttributeInstance.POSS));
                 HostPseudoAttribute.Add(DbAttributeInstance.ORI, section, (e, a, q) => SectionAxes(e).Orientation);
-                HostPseudoAttribute.Add(DbAttributeInstance.TCTL, section, (e, a, q) => e.GetPosition(DbAttributeInstance.POSS).Distance(e.GetPosition(DbAttributeInstance.POSE)));
+            }
+            foreach (DbElementType section in new[] { DbElementTypeInstance.SCTN, DbElementTypeInstance.STWALL, DbElementTypeInstance.GENSEC })
+            {
+                HostPseudoAttribute.Add(DbAttributeInstance.TCTL, section, (e, a, q) => (End(e, DbAttributeInstance.POSE) - End(e, DbAttributeInstance.POSS)).Length());
             }
             // A node stands at its NPOS; a primary joint stands DELP away from its node; a
             // secondary node stands ZDIS along its section.
             HostPseudoAttribute.Add(DbAttributeInstance.POS, DbElementTypeInstance.PNODE, (e, a, q) => e.GetPosition(DbAttributeInstance.NPOS));
             HostPseudoAttribute.Add(DbAttributeInstance.POS, DbElementTypeInstance.PJOINT, (e, a, q) => e.GetPosition(DbAttributeInstance.DELP));
             HostPseudoAttribute.Add(DbAttributeInstance.POS, DbElementTypeInstance.SNODE, (e, a, q) => Position.Create(0, 0, e.GetDouble(DbAttributeInstance.ZDIS)));
+            // An end datum stands PKDI of the way along its section's p-line POSL.
+            HostPseudoAttribute.Add(DbAttributeInstance.POS, DbElementTypeInstance.ENDATUM, (e, a, q) => EndDatum(e));
             HostPseudoAttribute.Add(DbAttributeInstance.ITLE, DbElementTypeInstance.TUBING, (e, a, q) => TubeLength(e));
         }
 
@@ -162,15 +167,35 @@ namespace CadHost
         #region Sections
 
         /// <summary>
-        /// A straight section's axes: Z from POSS to POSE, Y the upward direction across it (north
-        /// for an upright section) turned about Z by BANG.
+        /// A section's start (POSS) or end (POSE) in its owner's axes; a generic section's are the
+        /// first and last points of its spine.
+        /// </summary>
+        private static V3 End(DbElement section, DbAttribute end)
+        {
+            if (!section.GetActualType().Equals(DbElementTypeInstance.GENSEC))
+            {
+                return HostPosition.Of(section.GetPosition(end));
+            }
+            DbElement spine = section.FirstMember(DbElementTypeInstance.SPINE);
+            DbElement point = end.Equals(DbAttributeInstance.POSS) ? spine.FirstMember() : spine.LastMember();
+            return Place(section).Then(Place(spine)).Point(HostPosition.Of(point.GetPosition(DbAttributeInstance.POS)));
+        }
+
+        /// <summary>
+        /// A straight section's axes: Z from its start to its end, Y the upward direction across
+        /// it (north for an upright section; a generic section's spine YDIR) turned about Z by BANG.
         /// </summary>
         private static Frame SectionAxes(DbElement section)
         {
-            V3 z = (HostPosition.Of(section.GetPosition(DbAttributeInstance.POSE)) - HostPosition.Of(section.GetPosition(DbAttributeInstance.POSS))).Unit();
+            V3 z = (End(section, DbAttributeInstance.POSE) - End(section, DbAttributeInstance.POSS)).Unit();
             V3 y = z.IsColinear(V3.Up) ? V3.North : (V3.Up - z * z.Dot(V3.Up)).Unit();
+            if (section.GetActualType().Equals(DbElementTypeInstance.GENSEC))
+            {
+                DbElement spine = section.FirstMember(DbElementTypeInstance.SPINE);
+                y = Place(section).Then(Place(spine)).Vector(HostDirection.Of(spine.GetDirection(DbAttributeInstance.YDIR)));
+            }
             y = y.Rotate(z, section.GetDouble(DbAttributeInstance.BANG));
-            return new Frame(y.Cross(z), y, z, HostPosition.Of(section.GetPosition(DbAttributeInstance.POSS)));
+            return new Frame(y.Cross(z), y, z, End(section, DbAttributeInstance.POSS));
         }
 
         /// <summary>
@@ -180,7 +205,19 @@ namespace CadHost
         {
             Frame axes = SectionAxes(section);
             V3 across = axes.Point(Offset(PLineItem(section, qualifier))) - axes.Origin;
-            return new HostPosition(HostPosition.Of(section.GetPosition(end)) + across);
+            return new HostPosition(End(section, end) + across);
+        }
+
+        /// <summary>
+        /// An end datum's place in its section's axes.
+        /// </summary>
+        private static Position EndDatum(DbElement datum)
+        {
+            var qualifier = new DbQualifier();
+            qualifier.Add(datum.GetString(DbAttributeInstance.POSL));
+            V3 start = HostPosition.Of(PLine(datum.Owner, qualifier, DbAttributeInstance.POSS));
+            V3 end = HostPosition.Of(PLine(datum.Owner, qualifier, DbAttributeInstance.POSE));
+            return new HostPosition(Place(datum.Owner).Local(start + (end - start) * datum.GetDouble(DbAttributeInstance.PKDI)));
         }
 
         /// <summary>
@@ -251,6 +288,15 @@ namespace CadHost
             internal V3 Point(V3 local)
             {
                 return Vector(local) + Origin;
+            }
+
+            /// <summary>
+            /// A point of the holding frame in this one's axes, which are at right angles.
+            /// </summary>
+            internal V3 Local(V3 point)
+            {
+                V3 offset = point - Origin;
+                return new V3(offset.Dot(X), offset.Dot(Y), offset.Dot(Z));
             }
 
             /// <summary>

@@ -274,9 +274,9 @@ namespace Dravarix.PmlStd.Elements.Design
         {
             get
             {
-                // The JLIN element is converted to text and used as the key into the connected
-                // section's lines, so a missing connection fails here.
-                return ConnectedStructualSection.PLines[DbElement.GetElement(DbAttributeInstance.JLIN).ToString()];
+                // The JLIN name is the key into the connected section's lines, so a missing
+                // connection fails here.
+                return ConnectedStructualSection.PLines[DbElement.GetString(DbAttributeInstance.JLIN)];
             }
             set
             {
