@@ -68,7 +68,11 @@ namespace CadHost
             HostPseudoAttribute.Add(DbAttributeInstance.POS, DbElementTypeInstance.SNODE, (e, a, q) => Position.Create(0, 0, e.GetDouble(DbAttributeInstance.ZDIS)));
             // An end datum stands PKDI of the way along its section's p-line POSL.
             HostPseudoAttribute.Add(DbAttributeInstance.POS, DbElementTypeInstance.ENDATUM, (e, a, q) => EndDatum(e));
-            HostPseudoAttribute.Add(DbAttributeInstance.ITLE, DbElementTypeInstance.TUBING, (e, a, q) => TubeLength(e));
+            // A tube runs from its start along its Z axis; its specification is its caster's LSTU.
+            HostPseudoAttribute.Add(DbAttributeInstance.ITLE, DbElementTypeInstance.TUBING, (e, a, q) => (TubeEnd(e, false) - TubeEnd(e, true)).Length());
+            HostPseudoAttribute.Add(DbAttributeInstance.POS, DbElementTypeInstance.TUBING, (e, a, q) => new HostPosition(TubeEnd(e, true)));
+            HostPseudoAttribute.Add(DbAttributeInstance.ORI, DbElementTypeInstance.TUBING, (e, a, q) => Axes(TubeEnd(e, true), TubeEnd(e, false), 0).Orientation);
+            HostPseudoAttribute.Add(DbAttributeInstance.SPRE, DbElementTypeInstance.TUBING, (e, a, q) => Caster(e).IsAttributeValid(DbAttributeInstance.LSTU) ? Caster(e).GetElement(DbAttributeInstance.LSTU) : DbElement.GetElement());
         }
 
         /// <summary>
@@ -187,15 +191,26 @@ namespace CadHost
         /// </summary>
         private static Frame SectionAxes(DbElement section)
         {
-            V3 z = (End(section, DbAttributeInstance.POSE) - End(section, DbAttributeInstance.POSS)).Unit();
-            V3 y = z.IsColinear(V3.Up) ? V3.North : (V3.Up - z * z.Dot(V3.Up)).Unit();
-            if (section.GetActualType().Equals(DbElementTypeInstance.GENSEC))
+            Frame axes = Axes(End(section, DbAttributeInstance.POSS), End(section, DbAttributeInstance.POSE), section.GetDouble(DbAttributeInstance.BANG));
+            if (!section.GetActualType().Equals(DbElementTypeInstance.GENSEC))
             {
-                DbElement spine = section.FirstMember(DbElementTypeInstance.SPINE);
-                y = Place(section).Then(Place(spine)).Vector(HostDirection.Of(spine.GetDirection(DbAttributeInstance.YDIR)));
+                return axes;
             }
-            y = y.Rotate(z, section.GetDouble(DbAttributeInstance.BANG));
-            return new Frame(y.Cross(z), y, z, End(section, DbAttributeInstance.POSS));
+            DbElement spine = section.FirstMember(DbElementTypeInstance.SPINE);
+            V3 y = Place(section).Then(Place(spine)).Vector(HostDirection.Of(spine.GetDirection(DbAttributeInstance.YDIR))).Rotate(axes.Z, section.GetDouble(DbAttributeInstance.BANG));
+            return new Frame(y.Cross(axes.Z), y, axes.Z, axes.Origin);
+        }
+
+        /// <summary>
+        /// Axes at start with Z towards end and Y the upward direction across (north when Z is
+        /// upright), turned about Z by the angle.
+        /// </summary>
+        private static Frame Axes(V3 start, V3 end, double angle)
+        {
+            V3 z = (end - start).Unit();
+            V3 y = z.IsColinear(V3.Up) ? V3.North : (V3.Up - z * z.Dot(V3.Up)).Unit();
+            y = y.Rotate(z, angle);
+            return new Frame(y.Cross(z), y, z, start);
         }
 
         /// <summary>
@@ -237,22 +252,29 @@ namespace CadHost
 
         #endregion
 
-        /// <summary>
-        /// The distance from the leave point of the tube's caster (the head of a branch) to the
-        /// arrive point of the next member that breaks tubes (the tail of the branch).
-        /// </summary>
-        private static double TubeLength(DbElement tube)
+        private static DbElement Caster(DbElement tube)
         {
-            DbElement caster = DbElement.GetElement(tube.RefNo());
+            return DbElement.GetElement(tube.RefNo());
+        }
+
+        /// <summary>
+        /// A tube's start, the leave point of its caster (the head of a branch), or its end, the
+        /// arrive point of the next member that breaks tubes (the tail of the branch), in the
+        /// branch's axes.
+        /// </summary>
+        private static V3 TubeEnd(DbElement tube, bool start)
+        {
             DbElement branch = tube.Owner;
-            Position start = caster.Equals(branch) ? branch.GetPosition(DbAttributeInstance.HPOS) : Point(caster, DbAttributeInstance.LEAV);
+            if (start)
+            {
+                return HostPosition.Of(Caster(tube).Equals(branch) ? branch.GetPosition(DbAttributeInstance.HPOS) : Point(Caster(tube), DbAttributeInstance.LEAV));
+            }
             DbElement next = tube.Next();
             while (next.IsValid && !HostElement.CastsTube(next))
             {
                 next = next.Next();
             }
-            Position end = next.IsValid ? Point(next, DbAttributeInstance.ARRI) : branch.GetPosition(DbAttributeInstance.TPOS);
-            return start.Distance(end);
+            return HostPosition.Of(next.IsValid ? Point(next, DbAttributeInstance.ARRI) : branch.GetPosition(DbAttributeInstance.TPOS));
         }
 
         private static Position Point(DbElement member, DbAttribute number)

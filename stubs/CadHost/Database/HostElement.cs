@@ -379,9 +379,17 @@ namespace CadHost
             return type.IsAttributeValid(attributeName);
         }
 
+        /// <summary>
+        /// True when the attribute is not stored; a worked-out one, when it has its default value.
+        /// </summary>
         public override bool AtDefault(DbAttribute attributeName)
         {
             CheckValid();
+            Func<DbElement, DbAttribute, DbQualifier, object> getter = HostPseudoAttribute.Getter(attributeName, type);
+            if (getter != null)
+            {
+                return Equals(getter(this, attributeName, new DbQualifier()), ((HostAttribute)attributeName).Default());
+            }
             Definition(attributeName);
             return !values.ContainsKey(attributeName);
         }
