@@ -268,6 +268,12 @@ namespace Tests
             Assert.Equal(ElementFactory.Create(second), tube.NextOrNull);
             Assert.Equal(0, branch.GetNextTubing().Length, 6);
             Assert.Equal(branch.GetNextTubing(), ElementFactory.CreateFromString("ileave tube of /ELSITE5/B"));
+
+            IAttachmentPoint attachment = tube.CreateAttachmentAt(new Position(0, 0, 300));
+            AssertPosition(0, 0, 300, attachment.Position);
+            Assert.Equal(tube, attachment.GetPreviousTubing());
+            Assert.Equal(ElementFactory.Create(second), attachment.NextOrNull);
+            Assert.Throws<ArgumentException>(() => tube.CreateAttachmentAt(new Position(10, 0, 300)));
         }
 
         // Job 4: a member whose ends fit neither end of what it follows is not connected.
