@@ -11,6 +11,7 @@ using Melnovo.ApplicationFramework;
 using Melnovo.ApplicationFramework.Presentation;
 using Melnovo.Core;
 using Melnovo.Core.Database;
+using Melnovo.Core.Database.Filters;
 using Melnovo.Core.PMLNet;
 using Melnovo.Pdms.Shared;
 
@@ -39,6 +40,10 @@ namespace Example
             DbElement box = site.CreateLast(DbElementTypeInstance.ZONE).CreateLast(DbElementTypeInstance.EQUIPMENT).CreateLast(DbElementTypeInstance.BOX);
             box.SetAttribute(DbAttributeInstance.XLEN, 1500.0);
             Console.WriteLine("Database: " + box + " has XLEN " + box.GetAsString(DbAttributeInstance.XLEN));
+            var filter = new AndFilter(new TypeFilter(DbElementTypeInstance.BOX), new AttributeValueFilter("XLEN >= 1000"));
+            Console.WriteLine("Filters: boxes below /EXAMPLE with XLEN >= 1000: " + string.Join(", ", new DBElementCollection(site, filter).Cast<DbElement>()));
+            var explorer = new ElementTreeNavigator(site, new EquipmentFilter());
+            Console.WriteLine("Filters: " + explorer.Filter + " explorer shows below /EXAMPLE: " + string.Join<DbElement>(", ", explorer.MembersInScan(site)) + "; " + new BelowType(DbElementTypeInstance.ZONE));
             var types = new DbElementTypeList();
             types.AddAll(DbNounField.DBTP, (int)DbType.Communications);
             var typeFormat = new DbElementTypeFormat { DbRestriction = (int)DbType.Communications };

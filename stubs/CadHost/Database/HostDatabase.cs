@@ -53,6 +53,7 @@ namespace CadHost
             Spatial.Instance = new HostSpatial();
             HostPseudoAttribute.Add(DbAttributeInstance.BACKRE, null, (ele, att, q) => HostMdb.Instance.ReferencesTo(ele, q.attributeQualifiers));
             HostPseudoAttribute.Add(DbAttributeInstance.LASTM, null, (ele, att, q) => ((HostElement)ele).LastModified);
+            HostPseudoAttribute.Add(DbAttributeInstance.MEMB, null, (ele, att, q) => ele.Members());
         }
 
         /// <summary>

@@ -63,6 +63,11 @@ namespace CadHost
             return new[] { db == null ? 0 : db.Number, number };
         }
 
+        public override Db Db
+        {
+            get { return db; }
+        }
+
         public override DbType DbType
         {
             get { return db == null ? DbType.Unknown : db.Type; }
@@ -425,6 +430,12 @@ namespace CadHost
         public override bool GetValidString(DbAttribute attributeName, ref string attributeValue) { return TryGet(() => GetString(attributeName), ref attributeValue); }
         public override DateTime GetDateTime(DbAttribute attributeName) { return Get<DateTime>(attributeName); }
         public override bool GetValidDateTime(DbAttribute attributeName, ref DateTime attributeValue) { return TryGet(() => GetDateTime(attributeName), ref attributeValue); }
+        public override bool EvaluateBool(DbExpression expression) { return HostExpression.Evaluate<bool>(expression, this); }
+        public override bool EvaluateValidBool(DbExpression expression, ref bool exprResult) { return TryGet(() => EvaluateBool(expression), ref exprResult); }
+        public override double EvaluateDouble(DbExpression expression, DbAttributeUnit units) { return HostExpression.Evaluate<double>(expression, this); }
+        public override DbElement EvaluateElement(DbExpression expression) { return HostExpression.Evaluate<DbElement>(expression, this); }
+        public override string EvaluateString(DbExpression expression) { return HostExpression.Evaluate<string>(expression, this); }
+        public override PdmsMessage GetError() { return HostExpression.LastError; }
 
         public override bool GetValidRefArray(DbAttribute attributeName, DbQualifier qualifier, ref DbElement[] attributeValue)
         {
@@ -521,9 +532,6 @@ namespace CadHost
         public override void DeleteRule(DbAttribute attributeName) { throw new NotSupportedException(); }
         public override string EvaluateAsString(DbExpression expression) { throw new NotSupportedException(); }
         public override bool EvaluateValidAsString(DbExpression expression, ref string exprResult) { throw new NotSupportedException(); }
-        public override bool EvaluateBool(DbExpression expression) { throw new NotSupportedException(); }
-        public override bool EvaluateValidBool(DbExpression expression, ref bool exprResult) { throw new NotSupportedException(); }
-        public override double EvaluateDouble(DbExpression expression, DbAttributeUnit units) { throw new NotSupportedException(); }
         public override bool EvaluateValidDouble(DbExpression expression, DbAttributeUnit units, ref double exprResult) { throw new NotSupportedException(); }
         public override double EvaluateDouble(DbExpression expression, DbDimension units) { throw new NotSupportedException(); }
         public override bool EvaluateValidDouble(DbExpression expression, DbDimension units, ref double exprResult) { throw new NotSupportedException(); }
@@ -531,9 +539,7 @@ namespace CadHost
         public override bool EvaluateValidDbDouble(DbExpression expression, DbDimension dimreq, ref DbDouble exprResult) { throw new NotSupportedException(); }
         public override DbDouble EvaluateDbDouble(DbExpression expression) { throw new NotSupportedException(); }
         public override bool EvaluateValidDbDouble(DbExpression expression, ref DbDouble exprResult) { throw new NotSupportedException(); }
-        public override DbElement EvaluateElement(DbExpression expression) { throw new NotSupportedException(); }
         public override bool EvaluateValidElement(DbExpression expression, ref DbElement exprResult) { throw new NotSupportedException(); }
-        public override string EvaluateString(DbExpression expression) { throw new NotSupportedException(); }
         public override bool EvaluateValidString(DbExpression expression, ref string exprResult) { throw new NotSupportedException(); }
         public override Position EvaluatePosition(DbExpression expression) { throw new NotSupportedException(); }
         public override bool EvaluateValidPosition(DbExpression expression, ref Position exprResult) { throw new NotSupportedException(); }
@@ -567,7 +573,6 @@ namespace CadHost
         public override bool GetValidBoolArray(DbAttribute attributeName, DbQualifier qualifier, ref bool[] attributeValue) { throw new NotSupportedException(); }
         public override DateTime GetDate(DbAttribute attributeName) { throw new NotSupportedException(); }
         public override bool GetValidDate(DbAttribute attributeName, ref DateTime attributeValue) { throw new NotSupportedException(); }
-        public override Db Db { get { throw new NotSupportedException(); } }
         public override DbDouble GetDbDouble(DbAttribute attributeName) { throw new NotSupportedException(); }
         public override bool GetValidDbDouble(DbAttribute attributeName, ref DbDouble dval) { throw new NotSupportedException(); }
         public override bool GetValidDouble(DbAttribute attributeName, DbQualifier qualifier, ref double dval) { throw new NotSupportedException(); }
@@ -603,7 +608,6 @@ namespace CadHost
         public override bool GetValidElementTypeArray(DbAttribute attributeName, ref DbElementType[] attributeValue) { throw new NotSupportedException(); }
         public override DbElementType[] GetElementTypeArray(DbAttribute attributeName, DbQualifier qualifier) { throw new NotSupportedException(); }
         public override bool GetValidElementTypeArray(DbAttribute attributeName, DbQualifier qualifier, ref DbElementType[] attributeValue) { throw new NotSupportedException(); }
-        public override PdmsMessage GetError() { throw new NotSupportedException(); }
         public override DbExpression GetExpression(DbAttribute attributeName) { throw new NotSupportedException(); }
         public override bool GetValidExpression(DbAttribute attributeName, ref DbExpression attributeValue) { throw new NotSupportedException(); }
         public override int GetInteger(DbAttribute attributeName, DbAttribute qualifier) { throw new NotSupportedException(); }
