@@ -385,6 +385,7 @@ namespace CadHost
                 HostMdb.Instance.Rename(this, StoredName, "");
             }
             values.Remove(attributeName);
+            lastModified = DateTime.Now;
             HostMdb.Instance.Modified(this);
         }
 
