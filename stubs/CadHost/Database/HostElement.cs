@@ -73,11 +73,6 @@ namespace CadHost
             get { return db == null ? DbType.Unknown : db.Type; }
         }
 
-        public override Db Db
-        {
-            get { return db; }
-        }
-
         public override bool Equals(object type)
         {
             var other = type as HostElement;
