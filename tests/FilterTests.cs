@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Melnovo.Core.Database;
 using Melnovo.Core.Database.Filters;
+using Melnovo.Core.Geometry;
 using Melnovo.Core.Utilities.Interrupt;
 using Xunit;
 
@@ -213,6 +214,24 @@ namespace Tests
             Assert.Equal(new[] { box10, cylA }, navigator.MembersInScan(e1));
             Assert.DoesNotContain(linkSet, navigator.MembersInScan(e1));
             Assert.Equal("Equipment", new EquipmentFilter().ToString());
+        }
+
+        // Job 17: elements in a limits box, wholly or in part, and the filter's description.
+        [Fact]
+        public void InLimitsBoxFilterTakesTheElementsInTheBox()
+        {
+            e2.SetAttribute(DbAttributeInstance.POS, Position.Create(-1e6, 0, 0));
+            box2.SetAttribute(DbAttributeInstance.YLEN, 2.0);
+            box2.SetAttribute(DbAttributeInstance.ZLEN, 2.0);
+            LimitsBox limits = LimitsBox.Create(Position.Create(-1e6 - 1.5, -1.5, -1.5), Position.Create(-1e6 + 1.5, 1.5, 1.5));
+
+            var wholly = new InLimitsBoxFilter(limits, true);
+            var inPart = new InLimitsBoxFilter(limits, new[] { DbElementTypeInstance.BOX }, false);
+
+            Assert.Equal(new[] { e2, box2 }, Walk(wholly));
+            Assert.Equal(new[] { box2 }, Walk(inPart));
+            Assert.False(wholly.Valid(box10));
+            Assert.Equal("In limits box " + limits.Minimum + " to " + limits.Maximum + ", completely within True", wholly.ToString());
         }
 
         [Fact]

@@ -32,6 +32,6 @@ public class InLimitsBoxFilter : DbElementListFilter
 
 	public override string ToString()
 	{
-		return Res.GetString("ID_FILT_InLimitsBoxFilter", new object[] { LimitsBox.Minimum.ToString(), LimitsBox.Maximum.ToString() }, CompletelyWithin);
+		return Res.GetString("ID_FILT_InLimitsBoxFilter", LimitsBox.Minimum.ToString(), LimitsBox.Maximum.ToString(), CompletelyWithin);
 	}
 }

@@ -383,8 +383,77 @@ namespace CadHost
     /// </summary>
     public class HostSpatial : Spatial
     {
-        public override DbElement[] ElementsInBox(LimitsBox rbox, bool bFully) { throw new NotSupportedException(); }
-        public override DbElement[] ElementsInBox(LimitsBox rbox, DbElementType[] types, bool bFully) { throw new NotSupportedException(); }
+        /// <summary>
+        /// The design elements whose extent lies in the box (wholly, or in part when bFully is false).
+        /// </summary>
+        public override DbElement[] ElementsInBox(LimitsBox rbox, bool bFully)
+        {
+            return ElementsInBox(rbox, null, bFully);
+        }
+
+        /// <summary>
+        /// The design elements of the given types (any type when null) whose extent lies in the box.
+        /// </summary>
+        public override DbElement[] ElementsInBox(LimitsBox rbox, DbElementType[] types, bool bFully)
+        {
+            double[] box = { rbox.Minimum.X, rbox.Minimum.Y, rbox.Minimum.Z, rbox.Maximum.X, rbox.Maximum.Y, rbox.Maximum.Z };
+            var found = new List<DbElement>();
+            foreach (DbElement member in MDB.CurrentMDB.GetFirstWorld(DbType.DESIGN).Members())
+            {
+                Collect(member, box, types, bFully, found);
+            }
+            return found.ToArray();
+        }
+
+        /// <summary>
+        /// Adds the element and its descendants that lie in the box; gives the element's extent
+        /// (min x, y, z, max x, y, z): a box's or cylinder's corners, its members' extents, else its origin.
+        /// </summary>
+        private static double[] Collect(DbElement element, double[] box, DbElementType[] types, bool fully, List<DbElement> found)
+        {
+            double[] t = element.GetDoubleArray(DbAttributeInstance.WTRANS);
+            double[] half = null;
+            if (element.GetActualType() == DbElementTypeInstance.BOX)
+            {
+                half = new[] { element.GetDouble(DbAttributeInstance.XLEN) / 2, element.GetDouble(DbAttributeInstance.YLEN) / 2, element.GetDouble(DbAttributeInstance.ZLEN) / 2 };
+            }
+            else if (element.GetActualType() == DbElementTypeInstance.CYLINDER)
+            {
+                double r = element.GetDouble(DbAttributeInstance.DIAM) / 2;
+                half = new[] { r, r, element.GetDouble(DbAttributeInstance.HEIG) / 2 };
+            }
+            double[] extent = null;
+            for (int corner = 0; half != null && corner < 8; corner++)
+            {
+                double[] local = { (corner & 1) == 0 ? -half[0] : half[0], (corner & 2) == 0 ? -half[1] : half[1], (corner & 4) == 0 ? -half[2] : half[2] };
+                extent = Grow(extent, Enumerable.Range(0, 3).Select(i => t[9 + i] + local[0] * t[i] + local[1] * t[3 + i] + local[2] * t[6 + i]).ToArray());
+            }
+            // The implied tubes of a branch are not stored elements, so they are not in the map.
+            foreach (DbElement member in element.Members().Where(m => m.GetActualType() != DbElementTypeInstance.TUBING))
+            {
+                double[] inner = Collect(member, box, types, fully, found);
+                extent = Grow(Grow(extent, inner.Take(3).ToArray()), inner.Skip(3).ToArray());
+            }
+            extent = extent ?? Grow(null, new[] { t[9], t[10], t[11] });
+            bool inside = Enumerable.Range(0, 3).All(i => fully ? extent[i] >= box[i] && extent[3 + i] <= box[3 + i] : extent[3 + i] >= box[i] && extent[i] <= box[3 + i]);
+            if (inside && (types == null || types.Contains(element.GetActualType())))
+            {
+                found.Insert(0, element);
+            }
+            return extent;
+        }
+
+        private static double[] Grow(double[] extent, double[] point)
+        {
+            extent = extent ?? new[] { point[0], point[1], point[2], point[0], point[1], point[2] };
+            for (int i = 0; i < 3; i++)
+            {
+                extent[i] = Math.Min(extent[i], point[i]);
+                extent[3 + i] = Math.Max(extent[3 + i], point[i]);
+            }
+            return extent;
+        }
+
         public override DbElement[] ElementsInElementExact(DbElement ele, bool bFully) { throw new NotSupportedException(); }
         public override DbElement[] ElementsInElementExact(DbElement ele, DbElementType[] types, bool bFully) { throw new NotSupportedException(); }
         public override DbElement[] ElementsInElementBox(DbElement ele, bool bFully) { throw new NotSupportedException(); }
