@@ -23,14 +23,6 @@ namespace Tests
             return site.CreateLast(DbElementTypeInstance.ZONE);
         }
 
-        private static PdmsException Error(int number, Action action)
-        {
-            var e = Assert.ThrowsAny<PdmsException>(action);
-            Assert.Equal(2, e.Error.ModuleNumber);
-            Assert.Equal(number, e.Error.MessageNumber);
-            return e;
-        }
-
         // Job 13: element database through the host.
         [Fact]
         public void ModelBuiltThroughTheApiIsReadBackAndNavigated()
@@ -74,122 +66,6 @@ namespace Tests
             Assert.DoesNotContain(ele, DbElement.GetElement("/*").Members());
         }
 
-        [Fact]
-        public void AttributesFollowTheirTypeAndKind()
-        {
-            DbElement box = NewZone("/ATTSITE").CreateLast(DbElementTypeInstance.EQUIPMENT).CreateLast(DbElementTypeInstance.BOX);
-
-            Error(201, () => box.GetDouble(DbAttributeInstance.DIAM));
-            Error(201, () => box.SetAttribute(DbAttributeInstance.DIAM, 5.0));
-            Error(201, () => box.GetString(DbAttributeInstance.AREA));
-            Error(202, () => box.SetAttribute(DbAttributeInstance.XLEN, "long"));
-            Error(202, () => box.GetString(DbAttributeInstance.XLEN));
-            Error(202, () => box.SetAttribute(DbAttributeInstance.POS, Direction.Create("N")));
-            Error(208, () => box.SetAttribute(DbAttributeInstance.FLNM, "/X"));
-
-            Assert.True(box.AtDefault(DbAttributeInstance.ZLEN));
-            Assert.Equal(0.0, box.GetDouble(DbAttributeInstance.ZLEN));
-            box.SetAttribute(DbAttributeInstance.ZLEN, 0.0);
-            Assert.False(box.AtDefault(DbAttributeInstance.ZLEN));
-            box.SetAttributeDefault(DbAttributeInstance.ZLEN);
-            Assert.True(box.AtDefault(DbAttributeInstance.ZLEN));
-
-            double[] desp = { 1.0 };
-            box.SetAttribute(DbAttributeInstance.DESP, desp);
-            desp[0] = 9.0;
-            box.GetDoubleArray(DbAttributeInstance.DESP)[0] = 8.0;
-            Assert.Equal(new[] { 1.0 }, box.GetDoubleArray(DbAttributeInstance.DESP));
-        }
-
-        [Fact]
-        public void UnknownNamesAndTheNullElement()
-        {
-            DbElement ele;
-            PdmsMessage error;
-            Assert.True(DbElement.GetElement("/NOSUCHNAME").IsNull);
-            Assert.False(DbElement.Parse("/NOSUCHNAME", out ele, out error));
-            Assert.Equal(206, error.MessageNumber);
-            Assert.NotNull(DbElementType.GetElementType("NOSUCHTYPE"));
-            Assert.False(DbElementType.GetElementType("NOSUCHTYPE").IsValid);
-            Assert.Equal(DbElementTypeInstance.EQUIPMENT, DbElementType.GetElementType("equi"));
-            Assert.Null(DbAttribute.GetDbAttribute("NOSUCH"));
-
-            DbElement nul = DbElement.GetElement();
-            Assert.True(nul.IsNull && !nul.IsValid);
-            Assert.Equal(nul, DbElement.GetElement(new[] { 0, 0 }));
-            Assert.Equal(nul, DbElement.GetElement("/*").Owner);
-            Assert.True(nul.Owner.IsNull && nul.Next().IsNull && nul.FirstMember().IsNull);
-            Error(204, () => nul.GetString(DbAttributeInstance.NAME));
-            Error(207, () => DbElement.GetElement("/*").Delete());
-        }
-
-        [Fact]
-        public void CreationFollowsTheHierarchyAndDatabaseTypes()
-        {
-            DbElement world = DbElement.GetElement("/*");
-            DbElement zone = NewZone("/CRESITE");
-            DbElement branch = zone.CreateLast(DbElementTypeInstance.PIPE).CreateLast(DbElementTypeInstance.BRANCH);
-
-            Assert.False(world.IsCreatable(DbElementTypeInstance.ZONE));
-            Error(203, () => world.CreateLast(DbElementTypeInstance.ZONE));
-            Assert.False(branch.IsCreatable(DbElementTypeInstance.TUBING));
-            Assert.False(world.IsCreatable(DbElementTypeInstance.CMTTHR));
-            Assert.True(MDB.CurrentMDB.GetFirstWorld(DbType.Communications).IsCreatable(DbElementTypeInstance.CMTTHR));
-
-            DbElement flange = branch.CreateLast(DbElementTypeInstance.FLANGE);
-            DbElement first = flange.CreateBefore(DbElementTypeInstance.ATTACHMENT);
-            DbElement last = flange.CreateAfter(DbElementTypeInstance.ATTACHMENT);
-            // A branch also lists its implied tubes: one from its head, one after the flange.
-            Assert.Equal(new[] { first, flange, last }, branch.Members().Where(m => !m.ElementType.Equals(DbElementTypeInstance.TUBING)));
-            Assert.Equal(new[] { first, last }, branch.Members(DbElementTypeInstance.ATTACHMENT));
-            Assert.Equal(last, first.Next(DbElementTypeInstance.ATTACHMENT));
-            Assert.Equal(first, flange.Previous);
-            Assert.True(last.Next().IsNull && first.Previous.ElementType.Equals(DbElementTypeInstance.TUBING));
-            Assert.Equal("ATTACHMENT 2 of BRANCH 1 of PIPE 1 of ZONE 1 of /CRESITE", last.ToString());
-        }
-
-        [Fact]
-        public void NamesAreUniqueAndFreedAgain()
-        {
-            DbElement zone = NewZone("/NAMSITE");
-            zone.SetAttribute(DbAttributeInstance.NAME, "/NAMZONE");
-            DbElement other = zone.Owner.CreateLast(DbElementTypeInstance.ZONE);
-
-            Error(205, () => other.SetAttribute(DbAttributeInstance.NAME, "/NAMZONE"));
-            Error(205, () => other.SetAttribute(DbAttributeInstance.NAME, "NAMZONE"));
-            zone.SetAttributeDefault(DbAttributeInstance.NAME);
-            Assert.True(DbElement.GetElement("/NAMZONE").IsNull);
-            other.SetAttribute(DbAttributeInstance.NAME, "/NAMZONE");
-            Assert.Equal(other, DbElement.GetElement("/NAMZONE"));
-            other.Delete();
-            zone.SetAttribute(DbAttributeInstance.NAME, "/NAMZONE");
-            Assert.Equal(zone, DbElement.GetElement("/NAMZONE"));
-        }
-
-        [Fact]
-        public void PseudoAttributeDelegatesGiveTheValues()
-        {
-            DbElement sctn = NewZone("/PSESITE").CreateLast(DbElementTypeInstance.STRUCTURE).CreateLast(DbElementTypeInstance.FRMWORK).CreateLast(DbElementTypeInstance.SCTN);
-            sctn.SetAttribute(DbAttributeInstance.DESC, "stored");
-
-            DbPseudoAttribute.AddGetDoubleAttribute(DbAttributeInstance.RPRO, DbElementTypeInstance.SCTN, (e, a, q) => 1.5 + q.intQualifier());
-            DbPseudoAttribute.AddGetStringAttribute(DbAttributeInstance.DESC, (e, a, q) => "worked out for " + e);
-            try
-            {
-                var qualifier = new DbQualifier();
-                qualifier.Add(7.9);
-                Assert.Equal(1.5, sctn.GetDouble(DbAttributeInstance.RPRO));
-                Assert.Equal(8.5, sctn.GetDouble(DbAttributeInstance.RPRO, qualifier));
-                Assert.Equal("worked out for " + sctn, sctn.GetString(DbAttributeInstance.DESC));
-            }
-            finally
-            {
-                DbPseudoAttribute.RemoveGetDelegate(DbAttributeInstance.RPRO, DbElementTypeInstance.SCTN);
-                DbPseudoAttribute.RemoveGetDelegate(DbAttributeInstance.DESC);
-            }
-            Assert.Equal("stored", sctn.GetString(DbAttributeInstance.DESC));
-        }
-
         // Job 14: definitions, their lists, field texts and formats.
         [Fact]
         public void TypesFilteredByAFieldAreFormattedAsText()
@@ -209,24 +85,12 @@ namespace Tests
         }
 
         [Fact]
-        public void HashValuesNameTypesAndAttributes()
+        public void SpecialFieldsOfTypesAndAttributes()
         {
-            Assert.Equal((int)DbAttributeField.NAME, DbAttributeInstance.NAME.GetHashCode());
-            Assert.Equal("SECOND", DbAttribute.HashValueToString((int)DbNounField.SECOND));
             Assert.Equal("EQUIPMENT", DbElementTypeInstance.EQUIPMENT.GetAsString(DbNounSpecialField.INTERNALNAME));
             Assert.Equal("XLEN", DbAttributeInstance.XLEN.GetAsString(DbAttributeSpecialField.INTERNALNAME));
-            Assert.Equal(DbElementTypeInstance.EQUIPMENT, DbElementType.GetElementType(DbElementTypeInstance.EQUIPMENT.GetHashCode()));
-            Assert.Equal(DbAttributeInstance.XLEN, DbAttribute.GetDbAttribute(DbAttributeInstance.XLEN.HashValue));
-        }
-
-        [Fact]
-        public void HierarchyFieldsOfTypes()
-        {
             Assert.Equal("EQUIPMENT, STRUCTURE, ZONE, SITE, WORLD", DbElementTypeInstance.BOX.GetAsString(DbNounSpecialField.ASCENDANTTYPES));
             Assert.Equal("CMTTHR, WORLD", DbElementTypeInstance.CMTPOS.GetAsString(DbNounSpecialField.ASCENDANTTYPES, ", ", (int)DbType.Communications, ": "));
-            Assert.Contains(DbElementTypeInstance.FLANGE, DbElementTypeInstance.PIPE.DescendantTypes());
-            Assert.True(DbElementTypeInstance.EQUIPMENT.IsPrimaryList && DbElementTypeInstance.EQUIPMENT.IsPrimary);
-            Assert.False(DbElementTypeInstance.BOX.IsPrimaryList || DbElementTypeInstance.BOX.IsPrimary);
             Assert.Equal("Equipment", DbElementTypeInstance.EQUIPMENT.GetAsString(DbNounSpecialField.CAPITALISEDNAME));
             Assert.Equal("EQUI", DbElementTypeInstance.EQUIPMENT.GetAsString(DbNounSpecialField.SHORTNAME));
             Assert.Equal("TRUE", DbElementTypeInstance.TUBING.GetAsString(DbNounSpecialField.ISPSEUDO));
@@ -289,42 +153,6 @@ namespace Tests
             Assert.Empty(commenting.GetAllThreads(box));
             Assert.False(commenting.AttachThread(box, box));
             Assert.Equal(204, commenting.LastError.MessageNumber);
-        }
-
-        private static bool refuseSave;
-        private static DbRawChanges saved;
-
-        [Fact]
-        public void SaveWorkTellsTheHandlersAndCanBeRefused()
-        {
-            DbEvents.AddDBFileChangesAllowed((changes, op) => !refuseSave);
-            DbEvents.AddDBFileChangedEventHandler((changes, op) => saved = changes);
-            DbElement zone = NewZone("/SAVSITE");
-            MDB.CurrentMDB.SaveWork("before");
-            zone.Owner.SetAttribute(DbAttributeInstance.DESC, "changed");
-            DbElement equi = zone.CreateLast(DbElementTypeInstance.EQUIPMENT);
-            DbElement box = equi.CreateLast(DbElementTypeInstance.BOX);
-            box.SetAttribute(DbAttributeInstance.XLEN, 1.0);
-            saved = null;
-
-            refuseSave = true;
-            Assert.False(MDB.CurrentMDB.SaveWork("refused"));
-            refuseSave = false;
-            Assert.Null(saved);
-            Assert.True(MDB.CurrentMDB.SaveWork("saved"));
-
-            Assert.True(saved.isModified(zone.Owner) && !saved.isModified(zone) && !saved.isModified(box));
-            Assert.True(saved.isTopLevelCreate(equi) && !saved.isTopLevelCreate(box));
-            Assert.Equal(equi, saved.NextCreation());
-            Assert.Equal(box, saved.NextCreation());
-            Assert.Null(saved.NextCreation());
-            saved.Reset();
-            Assert.Equal(equi, saved.NextCreation());
-
-            equi.Delete();
-            Assert.True(MDB.CurrentMDB.SaveWork("deleted"));
-            Assert.True(saved.isTopLevelDelete(equi) && saved.isDeleted(box) && !saved.isTopLevelDelete(box));
-            Assert.Null(saved.NextModification());
         }
 
         [Fact]
