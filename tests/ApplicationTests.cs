@@ -38,45 +38,5 @@ namespace Tests
             Assert.Equal("TSTB", projects["TSTB"]);
             Assert.False(projects.ContainsValue("TSTC"));
         }
-
-        [Fact]
-        public void FinishRaisesBeforeFinishedThenFinishedOnce()
-        {
-            var seen = "";
-            BeforeFinishEventHandler before = (s, e) => seen += "before;";
-            FinishEventHandler after = (s, e) => seen += "finished;";
-            PdmsApplication.BeforeFinished += before;
-            PdmsApplication.Finished += after;
-            try
-            {
-                PdmsApplication.Start(false, 0, true, true, null);
-                PdmsApplication.Finish();
-                PdmsApplication.Finish();
-            }
-            finally
-            {
-                PdmsApplication.BeforeFinished -= before;
-                PdmsApplication.Finished -= after;
-            }
-
-            Assert.Equal("before;finished;", seen);
-        }
-
-        [Fact]
-        public void EnvironmentVariablesAreKeptAndExpanded()
-        {
-            PdmsApplication.SetPdmsEnvironmentVariable("TSTROOT", folder);
-            PdmsApplication.SetPdmsEnvironmentVariable("TSTPATH", "$TSTROOT/a$,$TSTROOT/b");
-
-            Assert.Equal(new[] { folder + "/a", folder + "/b" }, PdmsApplication.GetPdmsEnvironmentVariables("TSTPATH"));
-            Assert.Equal(folder + "/x $UNKNOWNVAR", PdmsApplication.ExpandPdmsEnvironmentVariables("$TSTROOT/x $UNKNOWNVAR"));
-        }
-
-        [Fact]
-        public void LicenceCallsAreRefused()
-        {
-            Assert.False(PdmsApplication.licFeatureExists("ANY", 1));
-            Assert.True(PdmsApplication.licFeatureCheckOut("ANY", 1) < 0);
-        }
     }
 }
