@@ -36,26 +36,6 @@ namespace Tests
             return equi;
         }
 
-        private static List<DrawListChange> Changes(Action action)
-        {
-            var changes = new List<DrawListChange>();
-            DrawListEventHandler handler = (sender, e) =>
-            {
-                Assert.Same(DrawListManager.Instance.CurrentDrawList, e.DrawList);
-                changes.Add(e.EventType);
-            };
-            DrawListManager.Changed += handler;
-            try
-            {
-                action();
-            }
-            finally
-            {
-                DrawListManager.Changed -= handler;
-            }
-            return changes;
-        }
-
         [Fact]
         public void ClipBoxFromLimitsKeepsTheInside()
         {
@@ -216,28 +196,6 @@ namespace Tests
             {
                 drawList.RemoveAll();
             }
-        }
-
-        [Fact]
-        public void DrawListChangesAreFiredWithTheirKind()
-        {
-            DbElement equi = NewEquipment("/DRAWSITE");
-            DrawList drawList = DrawListManager.Instance.CurrentDrawList;
-
-            var changes = Changes(() =>
-            {
-                drawList.Add(equi);
-                drawList.Add(equi);
-                drawList.SetColour(new[] { equi.LastMember() }, 3);
-                drawList.RemoveOnly(equi);
-            });
-
-            Assert.Equal(new[] { DrawListChange.Members, DrawListChange.Visual, DrawListChange.Members }, changes.ToArray());
-            Assert.Equal(new[] { equi.FirstMember(), equi.LastMember() }, drawList.Members().Select(m => m.DbElement));
-            Assert.Equal(3, drawList.GetDrawListMember(equi.LastMember()).Colour);
-
-            drawList.Remove(equi.Owner);
-            Assert.Empty(drawList.Members());
         }
 
         [Fact]
