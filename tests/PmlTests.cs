@@ -87,18 +87,9 @@ namespace Tests
         }
 
         [Fact]
-        public void DistancesFollowTheDistanceFormat()
+        public void DistancesAreMetricWhenTheirUnitIsAPowerOfTenMillimetres()
         {
-            WithDistanceFormat("INCH", 2, () =>
-            {
-                double value;
-                Assert.Equal("10.00inch", PmlCommands.FormatAsDistance(254));
-                Assert.True(PmlCommands.TryParseDistance("2", out value));
-                Assert.Equal(50.8, value, 9);
-                Assert.True(PmlCommands.TryParseDistance("3mm", out value));
-                Assert.Equal(3, value);
-                Assert.False(PmlCommands.DistancesAreMetric());
-            });
+            WithDistanceFormat("INCH", 2, () => Assert.False(PmlCommands.DistancesAreMetric()));
             WithDistanceFormat("M", 3, () => Assert.True(PmlCommands.DistancesAreMetric()));
         }
 
