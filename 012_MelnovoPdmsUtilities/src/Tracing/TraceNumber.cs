@@ -84,8 +84,6 @@ namespace Melnovo.Core.Utilities.Tracing
     TRACE_WIGWAM_WARN_NOIGNORE = 42,
     TRACE_ASSEMBLY_PLANNING = 52,
     Database = 4,
-    PdmsCollectionFilterClasses = 4,
-    Pfc_BypassInvisibleFilter = 8,
     MCM_0024 = 53
   }
 }
