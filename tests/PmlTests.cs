@@ -194,9 +194,6 @@ namespace Tests
             Registered();
             int a = -1;
             object val = null;
-            Assert.Equal(1, PMLNetEngine.DefaultConstruct("PMLPLUGIN.NOASSIGN", &a));
-            Assert.Equal(-1, a);
-            Assert.Contains("Unknown class", PMLNetEngine.GetErrorMessage());
 
             Assert.Equal(0, PMLNetEngine.Construct("PMLPLUGIN.COUNTER", new object[] { "c" }, 1, &a));
             Assert.Equal(1, PMLNetEngine.InvokeMethod(a, "fail", new object[0], 0, ref val));

@@ -223,14 +223,6 @@ namespace Melnovo.Core.PMLNet
 				// NETCONTROL test below is case-sensitive, and the latest NETCONTROL instance
 				// replaces any earlier one in m_Control.
 				thisType = m_classTypeTable[classname] as Type;
-				if(thisType == null)
-				{
-					PMLNetTrace.WriteError(" Unknown class:" + classname);
-					m_moduleNumber = m_PMLNetModule;
-					m_errorNumber = 0;
-					m_errorMessage= InvocationError(m_PMLNetModule, m_errorNumber, " Unknown class:" + classname);
-					return 1;
-				}
 				result = Activator.CreateInstance(thisType);
 				// The token is taken only after the instance exists, so a throwing constructor
 				// uses no token and leaves *token untouched.
@@ -303,14 +295,6 @@ namespace Melnovo.Core.PMLNet
 			try
 			{
 				thisType = m_classTypeTable[classname] as Type;
-				if(thisType == null)
-				{
-					PMLNetTrace.WriteError(" Unknown class:" + classname);
-					m_moduleNumber = m_PMLNetModule;
-					m_errorNumber = 0;
-					m_errorMessage= InvocationError(m_PMLNetModule, m_errorNumber, " Unknown class:" + classname);
-					return 1;
-				}
 				//Construct types and find correct constructor 1324
 				//This is a difficult job if the constructor has default values for parameters
 				//As we dont define which constructor is called from PML
