@@ -287,18 +287,11 @@ namespace CadHost
         }
 
         /// <summary>
-        /// Stores a value through the attribute's pseudo-attribute delegate if one is registered,
-        /// else keeps it; a name must be unique.
+        /// Keeps a value; a name must be unique.
         /// </summary>
         private void Write(DbAttribute att, object value)
         {
             CheckValid();
-            Action<DbElement, DbAttribute, object> setter = HostPseudoAttribute.Setter(att, type);
-            if (setter != null)
-            {
-                setter(this, att, value);
-                return;
-            }
             HostAttribute definition = Definition(att);
             if (definition.IsPseudo)
             {
