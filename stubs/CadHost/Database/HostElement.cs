@@ -447,18 +447,7 @@ namespace CadHost
         public override string EvaluateString(DbExpression expression) { return HostExpression.Evaluate<string>(expression, this); }
         public override PdmsMessage GetError() { return HostExpression.LastError; }
 
-        public override bool GetValidRefArray(DbAttribute attributeName, DbQualifier qualifier, ref DbElement[] attributeValue)
-        {
-            try
-            {
-                attributeValue = Get<DbElement[]>(attributeName, qualifier);
-                return true;
-            }
-            catch (PdmsException)
-            {
-                return false;
-            }
-        }
+        public override bool GetValidRefArray(DbAttribute attributeName, DbQualifier qualifier, ref DbElement[] attributeValue) { return TryGet(() => Get<DbElement[]>(attributeName, qualifier), ref attributeValue); }
 
         public override void SetAttribute(DbAttribute attributeName, double value) { Write(attributeName, value); }
         public override void SetAttribute(DbAttribute attributeName, int value) { Write(attributeName, value); }
