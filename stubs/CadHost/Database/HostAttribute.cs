@@ -21,7 +21,7 @@ namespace CadHost
         private static readonly List<HostAttribute> all = new List<HostAttribute>();
         private static readonly Dictionary<int, HostAttribute> byHash = new Dictionary<int, HostAttribute>();
         private static readonly Dictionary<DbAttributeField, DbFieldType> fieldTypes = new Dictionary<DbAttributeField, DbFieldType>();
-        private static readonly Dictionary<DbAttributeField, object> fieldDefaults = new Dictionary<DbAttributeField, object>();
+        private static readonly Dictionary<DbAttributeField, object> fieldValues = new Dictionary<DbAttributeField, object>();
 
         private readonly string name;
         private readonly string description;
@@ -31,7 +31,6 @@ namespace CadHost
         private readonly int size;
         private readonly bool array;
         private readonly bool pseudo;
-        private readonly Dictionary<DbAttributeField, object> fields = new Dictionary<DbAttributeField, object>();
 
         /// <summary>
         /// The invalid attribute of an unknown name.
@@ -43,7 +42,7 @@ namespace CadHost
         }
 
         /// <summary>
-        /// An attribute defined in Definitions.txt; flags are ARRAY, PSEUDO and FIELD=value.
+        /// An attribute defined in Definitions.txt; flags are ARRAY and PSEUDO.
         /// </summary>
         internal HostAttribute(string name, string kind, int size, string[] flags, string description)
         {
@@ -55,11 +54,6 @@ namespace CadHost
             valid = this.kind > 0;
             array = flags.Contains("ARRAY");
             pseudo = flags.Contains("PSEUDO");
-            foreach (string[] f in flags.Where(f => f.Contains("=")).Select(f => f.Split('=')))
-            {
-                DbAttributeField field = (DbAttributeField)Enum.Parse(typeof(DbAttributeField), f[0]);
-                fields[field] = HostDatabase.FieldValue(AttributeFieldType(field), f[1]);
-            }
             if (!valid || byHash.ContainsKey(hash))
             {
                 throw new InvalidOperationException("Attribute " + name + " is defined twice or has no kind.");
@@ -73,10 +67,10 @@ namespace CadHost
             internalDbAttribute = new HostAttribute("");
         }
 
-        internal static void AddField(DbAttributeField field, DbFieldType type, string defaultValue)
+        internal static void AddField(DbAttributeField field, DbFieldType type, string value)
         {
             fieldTypes[field] = type;
-            fieldDefaults[field] = HostDatabase.FieldValue(type, defaultValue);
+            fieldValues[field] = HostDatabase.FieldValue(type, value);
         }
 
         internal static HostAttribute Find(int hash)
@@ -229,7 +223,7 @@ namespace CadHost
                 case DbAttributeField.DEFI: return (int)(pseudo ? DbAttributeDefinition.PSEUDO : DbAttributeDefinition.DDL);
             }
             object value;
-            if (fields.TryGetValue(field, out value) || fieldDefaults.TryGetValue(field, out value))
+            if (fieldValues.TryGetValue(field, out value))
             {
                 return value;
             }

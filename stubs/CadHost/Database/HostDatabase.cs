@@ -174,7 +174,6 @@ namespace CadHost
             {
                 case DbFieldType.LOGICAL: return bool.Parse(text);
                 case DbFieldType.INTEGER: return int.Parse(text);
-                case DbFieldType.INTEGERARRAY: return text.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToArray();
                 default: return text;
             }
         }

@@ -17,7 +17,7 @@ namespace CadHost
         private static readonly Dictionary<int, HostElementType> byHash = new Dictionary<int, HostElementType>();
         private static readonly Dictionary<string, HostElementType> byName = new Dictionary<string, HostElementType>();
         private static readonly Dictionary<DbNounField, DbFieldType> fieldTypes = new Dictionary<DbNounField, DbFieldType>();
-        private static readonly Dictionary<DbNounField, object> fieldDefaults = new Dictionary<DbNounField, object>();
+        private static readonly Dictionary<DbNounField, object> fieldValues = new Dictionary<DbNounField, object>();
 
         private readonly string name;
         private readonly string shortName;
@@ -27,7 +27,6 @@ namespace CadHost
         private readonly bool primary;
         private readonly bool pseudo;
         private readonly int[] dbTypes = new int[0];
-        private readonly Dictionary<DbNounField, object> fields = new Dictionary<DbNounField, object>();
         private readonly List<HostElementType> owners = new List<HostElementType>();
         private List<HostElementType> members = new List<HostElementType>();
         private List<HostAttribute> attributes = new List<HostAttribute>();
@@ -43,7 +42,7 @@ namespace CadHost
         }
 
         /// <summary>
-        /// A type defined in Definitions.txt; flags are PRIMARY, PSEUDO and FIELD=value.
+        /// A type defined in Definitions.txt; flags are PRIMARY and PSEUDO.
         /// </summary>
         internal HostElementType(string name, string shortName, int[] dbTypes, string[] flags, string description)
         {
@@ -55,11 +54,6 @@ namespace CadHost
             valid = true;
             primary = flags.Contains("PRIMARY");
             pseudo = flags.Contains("PSEUDO");
-            foreach (string[] f in flags.Where(f => f.Contains("=")).Select(f => f.Split('=')))
-            {
-                DbNounField field = (DbNounField)Enum.Parse(typeof(DbNounField), f[0]);
-                fields[field] = HostDatabase.FieldValue(NounFieldType(field), f[1]);
-            }
             if (byHash.ContainsKey(hash) || byName.ContainsKey(name) || byName.ContainsKey(shortName))
             {
                 throw new InvalidOperationException("Element type " + name + " is defined twice.");
@@ -75,10 +69,10 @@ namespace CadHost
             internalDbElementType = new HostElementType("");
         }
 
-        internal static void AddField(DbNounField field, DbFieldType type, string defaultValue)
+        internal static void AddField(DbNounField field, DbFieldType type, string value)
         {
             fieldTypes[field] = type;
-            fieldDefaults[field] = HostDatabase.FieldValue(type, defaultValue);
+            fieldValues[field] = HostDatabase.FieldValue(type, value);
         }
 
         internal static HostElementType Find(int hash)
@@ -266,7 +260,7 @@ namespace CadHost
                 return dbTypes;
             }
             object value;
-            if (fields.TryGetValue(field, out value) || fieldDefaults.TryGetValue(field, out value))
+            if (fieldValues.TryGetValue(field, out value))
             {
                 return value;
             }
