@@ -104,7 +104,7 @@ namespace CadHost
             }
             if (IsTube)
             {
-                return "ileave tube of " + Caster;
+                return "ileave tube of " + GetElement(RefNo());
             }
             return type.Name + " " + (owner.members.Where(m => m.type.Equals(type)).ToList().IndexOf(this) + 1) + " of " + owner;
         }

@@ -26,11 +26,6 @@ namespace CadHost
             get { return type.Equals(DbElementTypeInstance.TUBING); }
         }
 
-        private HostElement Caster
-        {
-            get { return HostMdb.Instance.Find(RefNo()); }
-        }
-
         /// <summary>
         /// The tube that leaves a branch's head or a member of a branch; the null element for
         /// anything else.
