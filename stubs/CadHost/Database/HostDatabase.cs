@@ -48,7 +48,7 @@ namespace CadHost
             {
                 f.SetValue(null, DbAttribute.GetDbAttribute(f.Name) ?? new HostAttribute(f.Name));
             }
-            MDB.CurrentMDB = new HostMdb("/STANDIN", new[] { Tuple.Create("STANDIN/DESIGN", DbType.DESIGN), Tuple.Create("STANDIN/COMMS", DbType.Communications) });
+            MDB.CurrentMDB = new HostMdb(DbType.DESIGN, DbType.Communications);
             Project.CurrentProject = new HostProject();
             Spatial.Instance = new HostSpatial();
             HostPseudoAttribute.Add(DbAttributeInstance.BACKRE, null, (ele, att, q) => HostMdb.Instance.ReferencesTo(ele, q.attributeQualifiers));

@@ -15,7 +15,6 @@ namespace CadHost
     /// </summary>
     public class HostMdb : MDB
     {
-        private readonly string name;
         private readonly List<HostDb> dbs = new List<HostDb>();
         private readonly Dictionary<string, HostElement> names = new Dictionary<string, HostElement>();
         private readonly List<HostElement> created = new List<HostElement>();
@@ -23,33 +22,22 @@ namespace CadHost
         private readonly List<HostElement> deleted = new List<HostElement>();
 
         /// <summary>
-        /// An MDB with one database of each given name and type, numbered from 1.
+        /// An MDB with one database of each given type, numbered from 1.
         /// </summary>
-        internal HostMdb(string name, IEnumerable<Tuple<string, DbType>> databases)
+        internal HostMdb(params DbType[] types)
         {
-            this.name = name;
             Instance = this;
-            foreach (var db in databases)
+            foreach (DbType type in types)
             {
-                dbs.Add(new HostDb(db.Item1, dbs.Count + 1, db.Item2));
+                dbs.Add(new HostDb(dbs.Count + 1, type));
             }
         }
 
         internal static HostMdb Instance { get; private set; }
 
-        public override string Name
-        {
-            get { return name; }
-        }
-
         public override DbType DefaultType()
         {
             return DbType.DESIGN;
-        }
-
-        public override Db[] GetDBArray()
-        {
-            return dbs.ToArray();
         }
 
         public override Db[] GetDBArray(DbType type)
@@ -158,6 +146,8 @@ namespace CadHost
             return dbs.SelectMany(db => db.Elements).Where(e => e.RefersTo(element, attributes)).ToArray();
         }
 
+        public override string Name { get { throw new NotSupportedException(); } }
+        public override Db[] GetDBArray() { throw new NotSupportedException(); }
         public override MDBSetup SetUp { get { throw new NotSupportedException(); } }
         public override DbElement MdbElement { get { throw new NotSupportedException(); } }
         public override PdmsMessage[] RetrieveErrors() { throw new NotSupportedException(); }
@@ -207,15 +197,13 @@ namespace CadHost
     /// </summary>
     public class HostDb : Db
     {
-        private readonly string name;
         private readonly int number;
         private readonly DbType type;
         private readonly HostElement world;
         private readonly Dictionary<int, HostElement> elements = new Dictionary<int, HostElement>();
 
-        internal HostDb(string name, int number, DbType type)
+        internal HostDb(int number, DbType type)
         {
-            this.name = name;
             this.number = number;
             this.type = type;
             world = new HostElement(this, (HostElementType)DbElementType.GetElementType("WORLD"), null);
@@ -239,11 +227,6 @@ namespace CadHost
         internal IEnumerable<HostElement> Elements
         {
             get { return elements.Values.Where(e => e.IsValid); }
-        }
-
-        public override string Name
-        {
-            get { return name; }
         }
 
         public override int Number
@@ -276,6 +259,7 @@ namespace CadHost
             return number;
         }
 
+        public override string Name { get { throw new NotSupportedException(); } }
         public override DbElement DbItem { get { throw new NotSupportedException(); } }
         public override int ExtractNumber { get { throw new NotSupportedException(); } }
         public override bool IsExtract { get { throw new NotSupportedException(); } }
@@ -343,11 +327,6 @@ namespace CadHost
             return Open(name, Environment.UserName.ToUpperInvariant(), null);
         }
 
-        public override bool IsOpen()
-        {
-            return name != null;
-        }
-
         public override void Close()
         {
             name = null;
@@ -367,6 +346,7 @@ namespace CadHost
             get { return user ?? "Null Element"; }
         }
 
+        public override bool IsOpen() { throw new NotSupportedException(); }
         public override bool Login(string username, string password) { throw new NotSupportedException(); }
         public override bool IsPasswordProtected() { throw new NotSupportedException(); }
         public override bool IsAuthenticatedUserProject() { throw new NotSupportedException(); }
@@ -379,7 +359,7 @@ namespace CadHost
     }
 
     /// <summary>
-    /// The spatial map of the elements. No job calls it yet.
+    /// The spatial map of the elements, through which InLimitsBoxFilter finds its elements.
     /// </summary>
     public class HostSpatial : Spatial
     {
