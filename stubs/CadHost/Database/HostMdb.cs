@@ -6,6 +6,7 @@ using System.Linq;
 using Melnovo.Core;
 using Melnovo.Core.Database;
 using Melnovo.Core.Geometry;
+using Melnovo.Core.Maths.Geometry;
 using Melnovo.Core.Utilities.Messaging;
 
 namespace CadHost
@@ -391,7 +392,7 @@ namespace CadHost
         /// </summary>
         private static double[] Collect(DbElement element, double[] box, DbElementType[] types, bool fully, List<DbElement> found)
         {
-            double[] t = element.GetDoubleArray(DbAttributeInstance.WTRANS);
+            D3Transform world = D3Transform.Create(element.GetDoubleArray(DbAttributeInstance.WTRANS));
             double[] half = null;
             if (element.GetActualType() == DbElementTypeInstance.BOX)
             {
@@ -405,8 +406,7 @@ namespace CadHost
             double[] extent = null;
             for (int corner = 0; half != null && corner < 8; corner++)
             {
-                double[] local = { (corner & 1) == 0 ? -half[0] : half[0], (corner & 2) == 0 ? -half[1] : half[1], (corner & 4) == 0 ? -half[2] : half[2] };
-                extent = Grow(extent, Enumerable.Range(0, 3).Select(i => t[9 + i] + local[0] * t[i] + local[1] * t[3 + i] + local[2] * t[6 + i]).ToArray());
+                extent = Grow(extent, Point(world, (corner & 1) == 0 ? -half[0] : half[0], (corner & 2) == 0 ? -half[1] : half[1], (corner & 4) == 0 ? -half[2] : half[2]));
             }
             // The implied tubes of a branch are not stored elements, so they are not in the map.
             foreach (DbElement member in element.Members().Where(m => m.GetActualType() != DbElementTypeInstance.TUBING))
@@ -414,13 +414,22 @@ namespace CadHost
                 double[] inner = Collect(member, box, types, fully, found);
                 extent = Grow(Grow(extent, inner.Take(3).ToArray()), inner.Skip(3).ToArray());
             }
-            extent = extent ?? Grow(null, new[] { t[9], t[10], t[11] });
+            extent = extent ?? Grow(null, Point(world, 0, 0, 0));
             bool inside = Enumerable.Range(0, 3).All(i => fully ? extent[i] >= box[i] && extent[3 + i] <= box[3 + i] : extent[3 + i] >= box[i] && extent[i] <= box[3 + i]);
             if (inside && (types == null || types.Contains(element.GetActualType())))
             {
                 found.Insert(0, element);
             }
             return extent;
+        }
+
+        /// <summary>
+        /// A point of the element's own axes in the world.
+        /// </summary>
+        private static double[] Point(D3Transform world, double x, double y, double z)
+        {
+            D3Point point = world.Multiply(D3Point.Create(x, y, z));
+            return new[] { point.X, point.Y, point.Z };
         }
 
         private static double[] Grow(double[] extent, double[] point)
