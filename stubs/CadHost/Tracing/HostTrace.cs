@@ -1,19 +1,16 @@
-// Stand-in for the CAD host's trace output: a flag per trace number, and lines written to
-// System.Diagnostics.Trace.
+// Stand-in for the CAD host's trace output. The host sets its trace flags from its own command
+// line, which is not rebuilt here and which no job uses, so no flag is set and nothing is traced.
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using Melnovo.Core.Utilities.Tracing;
 
 namespace CadHost
 {
     /// <summary>
-    /// The host's trace flags and trace output.
+    /// The host's trace flags, none of them set.
     /// </summary>
     public class HostTrace : PdmsTrace
     {
-        private readonly Dictionary<TraceNumber, int> flags = new Dictionary<TraceNumber, int>();
-
         internal static void Register()
         {
             internalPdmsTrace = new HostTrace();
@@ -21,51 +18,22 @@ namespace CadHost
 
         protected override int internalGetTraceFlag(TraceNumber traceNumber)
         {
-            int value;
-            return flags.TryGetValue(traceNumber, out value) ? value : 0;
-        }
-
-        protected override void internalSetTraceFlag(TraceNumber traceNumber, int value)
-        {
-            flags[traceNumber] = value;
-        }
-
-        protected override bool internalTestFlag(TraceNumber traceNumber)
-        {
-            return internalGetTraceFlag(traceNumber) != 0;
-        }
-
-        protected override void internalTrace(string val)
-        {
-            System.Diagnostics.Trace.Write(val);
-        }
-
-        protected override void internalTrace(object val)
-        {
-            System.Diagnostics.Trace.Write(val);
-        }
-
-        protected override void internalTraceLine(string val)
-        {
-            System.Diagnostics.Trace.WriteLine(val);
+            return 0;
         }
 
         /// <summary>
-        /// Writes the line only while the flag of traceNumber is set.
+        /// A line is written only while the flag of traceNumber is set, so none is.
         /// </summary>
         protected override void internalOutputLine(string val, TraceNumber traceNumber)
         {
-            if (internalTestFlag(traceNumber))
-            {
-                System.Diagnostics.Trace.WriteLine(val);
-            }
         }
 
-        protected override void internalFlush()
-        {
-            System.Diagnostics.Trace.Flush();
-        }
-
+        protected override void internalSetTraceFlag(TraceNumber traceNumber, int value) { throw new NotSupportedException(); }
+        protected override bool internalTestFlag(TraceNumber traceNumber) { throw new NotSupportedException(); }
+        protected override void internalTrace(string val) { throw new NotSupportedException(); }
+        protected override void internalTrace(object val) { throw new NotSupportedException(); }
+        protected override void internalTraceLine(string val) { throw new NotSupportedException(); }
+        protected override void internalFlush() { throw new NotSupportedException(); }
         protected override string internalGetTraceback(bool outputToConsole) { throw new NotSupportedException(); }
         protected override void internalStartCPUTrace() { throw new NotSupportedException(); }
         protected override string internalStopCPUTrace(bool outputToConsole) { throw new NotSupportedException(); }
