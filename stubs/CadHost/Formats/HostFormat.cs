@@ -66,7 +66,8 @@ namespace CadHost
             return obj is HostDoubleUnits && ((HostDoubleUnits)obj).number == number;
         }
 
-        // Each unit here is defined by its factor to millimetres, so none is a standard unit.
+        // The stand-in keeps no standard units (StandardUnits), so a unit is written by its own
+        // short name.
         public override bool IsStandard
         {
             get { return false; }
