@@ -21,7 +21,7 @@ namespace CadHost
         private static readonly List<HostAttribute> all = new List<HostAttribute>();
         private static readonly Dictionary<int, HostAttribute> byHash = new Dictionary<int, HostAttribute>();
         private static readonly Dictionary<DbAttributeField, DbFieldType> fieldTypes = new Dictionary<DbAttributeField, DbFieldType>();
-        private static readonly Dictionary<DbAttributeField, object> fieldDefaults = new Dictionary<DbAttributeField, object>();
+        private static readonly Dictionary<DbAttributeField, object> fieldValues = new Dictionary<DbAttributeField, object>();
 
         private readonly string name;
         private readonly string description;
@@ -31,7 +31,6 @@ namespace CadHost
         private readonly int size;
         private readonly bool array;
         private readonly bool pseudo;
-        private readonly Dictionary<DbAttributeField, object> fields = new Dictionary<DbAttributeField, object>();
 
         /// <summary>
         /// The invalid attribute of an unknown name.
@@ -43,7 +42,7 @@ namespace CadHost
         }
 
         /// <summary>
-        /// An attribute defined in Definitions.txt; flags are ARRAY, PSEUDO and FIELD=value.
+        /// An attribute defined in Definitions.txt; flags are ARRAY and PSEUDO.
         /// </summary>
         internal HostAttribute(string name, string kind, int size, string[] flags, string description)
         {
@@ -55,11 +54,6 @@ namespace CadHost
             valid = this.kind > 0;
             array = flags.Contains("ARRAY");
             pseudo = flags.Contains("PSEUDO");
-            foreach (string[] f in flags.Where(f => f.Contains("=")).Select(f => f.Split('=')))
-            {
-                DbAttributeField field = (DbAttributeField)Enum.Parse(typeof(DbAttributeField), f[0]);
-                fields[field] = HostDatabase.FieldValue(AttributeFieldType(field), f[1]);
-            }
             if (!valid || byHash.ContainsKey(hash))
             {
                 throw new InvalidOperationException("Attribute " + name + " is defined twice or has no kind.");
@@ -73,10 +67,10 @@ namespace CadHost
             internalDbAttribute = new HostAttribute("");
         }
 
-        internal static void AddField(DbAttributeField field, DbFieldType type, string defaultValue)
+        internal static void AddField(DbAttributeField field, DbFieldType type, string value)
         {
             fieldTypes[field] = type;
-            fieldDefaults[field] = HostDatabase.FieldValue(type, defaultValue);
+            fieldValues[field] = HostDatabase.FieldValue(type, value);
         }
 
         internal static HostAttribute Find(int hash)
@@ -110,18 +104,14 @@ namespace CadHost
         }
 
         /// <summary>
-        /// The value to store: the given one, a copy of an array, or integers made real for a real
-        /// attribute. A value of another kind throws.
+        /// The value to store: the given one, a copy of an array, or an integer made real for a
+        /// real attribute. A value of another kind throws.
         /// </summary>
         internal object Accept(object value)
         {
             if (kind == 2 && value is int)
             {
                 value = (double)(int)value;
-            }
-            if (kind == 2 && value is int[])
-            {
-                value = ((int[])value).Select(i => (double)i).ToArray();
             }
             Type type = array ? valueTypes[kind].MakeArrayType() : valueTypes[kind];
             if (value == null || !type.IsInstanceOfType(value))
@@ -162,16 +152,6 @@ namespace CadHost
             get { return name; }
         }
 
-        public override string Description
-        {
-            get { return description; }
-        }
-
-        public override string QueryText
-        {
-            get { return name; }
-        }
-
         public override int HashValue
         {
             get { return hash; }
@@ -200,11 +180,6 @@ namespace CadHost
             get { return array; }
         }
 
-        public override int MaximumSize
-        {
-            get { return size; }
-        }
-
         /// <summary>
         /// True for an attribute whose value the host works out rather than stores.
         /// </summary>
@@ -231,11 +206,6 @@ namespace CadHost
             return (int)Field(field);
         }
 
-        public override int[] GetIntegerArray(DbAttributeField field)
-        {
-            return (int[])((int[])Field(field)).Clone();
-        }
-
         public override string GetString(DbAttributeField field)
         {
             return (string)Field(field);
@@ -253,7 +223,7 @@ namespace CadHost
                 case DbAttributeField.DEFI: return (int)(pseudo ? DbAttributeDefinition.PSEUDO : DbAttributeDefinition.DDL);
             }
             object value;
-            if (fields.TryGetValue(field, out value) || fieldDefaults.TryGetValue(field, out value))
+            if (fieldValues.TryGetValue(field, out value))
             {
                 return value;
             }
@@ -303,17 +273,17 @@ namespace CadHost
             return all.ToArray();
         }
 
-        protected override DbAttribute[] internalGetAllUdas()
-        {
-            return all.Where(a => a.IsUDA).ToArray();
-        }
-
         protected override string internalHashValueToString(int hashvalue)
         {
             return HostDatabase.Unhash(hashvalue);
         }
 
         protected override DbAttribute internalGetDbAttribute(DbElement definition) { throw new NotSupportedException(); }
+        protected override DbAttribute[] internalGetAllUdas() { throw new NotSupportedException(); }
+        public override string Description { get { throw new NotSupportedException(); } }
+        public override string QueryText { get { throw new NotSupportedException(); } }
+        public override int MaximumSize { get { throw new NotSupportedException(); } }
+        public override int[] GetIntegerArray(DbAttributeField field) { throw new NotSupportedException(); }
         public override DbElement[] GetDefinitionElements() { throw new NotSupportedException(); }
         public override bool NoClaim(DbElementType elementType) { throw new NotSupportedException(); }
         public override PdmsMessage GetDefault(DbElementType elementType, out int def) { throw new NotSupportedException(); }

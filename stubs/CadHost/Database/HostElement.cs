@@ -104,7 +104,7 @@ namespace CadHost
             }
             if (IsTube)
             {
-                return "ileave tube of " + Caster;
+                return "ileave tube of " + GetElement(RefNo());
             }
             return type.Name + " " + (owner.members.Where(m => m.type.Equals(type)).ToList().IndexOf(this) + 1) + " of " + owner;
         }
@@ -287,18 +287,11 @@ namespace CadHost
         }
 
         /// <summary>
-        /// Stores a value through the attribute's pseudo-attribute delegate if one is registered,
-        /// else keeps it; a name must be unique.
+        /// Keeps a value; a name must be unique.
         /// </summary>
         private void Write(DbAttribute att, object value)
         {
             CheckValid();
-            Action<DbElement, DbAttribute, object> setter = HostPseudoAttribute.Setter(att, type);
-            if (setter != null)
-            {
-                setter(this, att, value);
-                return;
-            }
             HostAttribute definition = Definition(att);
             if (definition.IsPseudo)
             {
@@ -426,7 +419,6 @@ namespace CadHost
         public override double GetDouble(DbAttribute attributeName) { return Get<double>(attributeName); }
         public override double GetDouble(DbAttribute attributeName, DbQualifier qualifier) { return Get<double>(attributeName, qualifier); }
         public override int GetInteger(DbAttribute attributeName) { return Get<int>(attributeName); }
-        public override int GetInteger(DbAttribute attributeName, DbQualifier qualifier) { return Get<int>(attributeName, qualifier); }
         public override bool GetBool(DbAttribute attributeName) { return Get<bool>(attributeName); }
         public override string GetString(DbAttribute attributeName) { return Get<string>(attributeName); }
         public override string GetString(DbAttribute attributeName, DbQualifier qualifier) { return Get<string>(attributeName, qualifier); }
@@ -440,7 +432,6 @@ namespace CadHost
         public override DbElement[] GetElementArray(DbAttribute attributeName) { return Get<DbElement[]>(attributeName); }
         public override double[] GetDoubleArray(DbAttribute attributeName) { return Get<double[]>(attributeName); }
         public override int[] GetIntegerArray(DbAttribute attributeName) { return Get<int[]>(attributeName); }
-        public override bool[] GetBoolArray(DbAttribute attributeName) { return Get<bool[]>(attributeName); }
         public override bool GetValidAsString(DbAttribute attributeName, ref string attributeValue) { return TryGet(() => GetAsString(attributeName), ref attributeValue); }
         public override bool GetValidBool(DbAttribute attributeName, ref bool attributeValue) { return TryGet(() => GetBool(attributeName), ref attributeValue); }
         public override bool GetValidDouble(DbAttribute attributeName, ref double dval) { return TryGet(() => GetDouble(attributeName), ref dval); }
@@ -456,18 +447,7 @@ namespace CadHost
         public override string EvaluateString(DbExpression expression) { return HostExpression.Evaluate<string>(expression, this); }
         public override PdmsMessage GetError() { return HostExpression.LastError; }
 
-        public override bool GetValidRefArray(DbAttribute attributeName, DbQualifier qualifier, ref DbElement[] attributeValue)
-        {
-            try
-            {
-                attributeValue = Get<DbElement[]>(attributeName, qualifier);
-                return true;
-            }
-            catch (PdmsException)
-            {
-                return false;
-            }
-        }
+        public override bool GetValidRefArray(DbAttribute attributeName, DbQualifier qualifier, ref DbElement[] attributeValue) { return TryGet(() => Get<DbElement[]>(attributeName, qualifier), ref attributeValue); }
 
         public override void SetAttribute(DbAttribute attributeName, double value) { Write(attributeName, value); }
         public override void SetAttribute(DbAttribute attributeName, int value) { Write(attributeName, value); }
@@ -478,8 +458,6 @@ namespace CadHost
         public override void SetAttribute(DbAttribute attributeName, Orientation ori) { Write(attributeName, ori); }
         public override void SetAttribute(DbAttribute attributeName, DbElement val) { Write(attributeName, val ?? nullElement); }
         public override void SetAttribute(DbAttribute attributeName, double[] val) { Write(attributeName, val); }
-        public override void SetAttribute(DbAttribute attributeName, int[] val) { Write(attributeName, val); }
-        public override void SetAttribute(DbAttribute attributeName, bool[] val) { Write(attributeName, val); }
         public override void SetAttribute(DbAttribute attributeName, DbElement[] value) { Write(attributeName, value); }
 
         #endregion
@@ -539,6 +517,10 @@ namespace CadHost
 
         #region Members that no job calls
 
+        public override int GetInteger(DbAttribute attributeName, DbQualifier qualifier) { throw new NotSupportedException(); }
+        public override bool[] GetBoolArray(DbAttribute attributeName) { throw new NotSupportedException(); }
+        public override void SetAttribute(DbAttribute attributeName, int[] val) { throw new NotSupportedException(); }
+        public override void SetAttribute(DbAttribute attributeName, bool[] val) { throw new NotSupportedException(); }
         public override void Claim() { throw new NotSupportedException(); }
         public override void ClaimHierarchy() { throw new NotSupportedException(); }
         public override DbElement Clone() { throw new NotSupportedException(); }

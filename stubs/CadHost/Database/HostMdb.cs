@@ -6,6 +6,7 @@ using System.Linq;
 using Melnovo.Core;
 using Melnovo.Core.Database;
 using Melnovo.Core.Geometry;
+using Melnovo.Core.Maths.Geometry;
 using Melnovo.Core.Utilities.Messaging;
 
 namespace CadHost
@@ -15,7 +16,6 @@ namespace CadHost
     /// </summary>
     public class HostMdb : MDB
     {
-        private readonly string name;
         private readonly List<HostDb> dbs = new List<HostDb>();
         private readonly Dictionary<string, HostElement> names = new Dictionary<string, HostElement>();
         private readonly List<HostElement> created = new List<HostElement>();
@@ -23,33 +23,22 @@ namespace CadHost
         private readonly List<HostElement> deleted = new List<HostElement>();
 
         /// <summary>
-        /// An MDB with one database of each given name and type, numbered from 1.
+        /// An MDB with one database of each given type, numbered from 1.
         /// </summary>
-        internal HostMdb(string name, IEnumerable<Tuple<string, DbType>> databases)
+        internal HostMdb(params DbType[] types)
         {
-            this.name = name;
             Instance = this;
-            foreach (var db in databases)
+            foreach (DbType type in types)
             {
-                dbs.Add(new HostDb(db.Item1, dbs.Count + 1, db.Item2));
+                dbs.Add(new HostDb(dbs.Count + 1, type));
             }
         }
 
         internal static HostMdb Instance { get; private set; }
 
-        public override string Name
-        {
-            get { return name; }
-        }
-
         public override DbType DefaultType()
         {
             return DbType.DESIGN;
-        }
-
-        public override Db[] GetDBArray()
-        {
-            return dbs.ToArray();
         }
 
         public override Db[] GetDBArray(DbType type)
@@ -158,6 +147,8 @@ namespace CadHost
             return dbs.SelectMany(db => db.Elements).Where(e => e.RefersTo(element, attributes)).ToArray();
         }
 
+        public override string Name { get { throw new NotSupportedException(); } }
+        public override Db[] GetDBArray() { throw new NotSupportedException(); }
         public override MDBSetup SetUp { get { throw new NotSupportedException(); } }
         public override DbElement MdbElement { get { throw new NotSupportedException(); } }
         public override PdmsMessage[] RetrieveErrors() { throw new NotSupportedException(); }
@@ -207,15 +198,13 @@ namespace CadHost
     /// </summary>
     public class HostDb : Db
     {
-        private readonly string name;
         private readonly int number;
         private readonly DbType type;
         private readonly HostElement world;
         private readonly Dictionary<int, HostElement> elements = new Dictionary<int, HostElement>();
 
-        internal HostDb(string name, int number, DbType type)
+        internal HostDb(int number, DbType type)
         {
-            this.name = name;
             this.number = number;
             this.type = type;
             world = new HostElement(this, (HostElementType)DbElementType.GetElementType("WORLD"), null);
@@ -239,11 +228,6 @@ namespace CadHost
         internal IEnumerable<HostElement> Elements
         {
             get { return elements.Values.Where(e => e.IsValid); }
-        }
-
-        public override string Name
-        {
-            get { return name; }
         }
 
         public override int Number
@@ -276,6 +260,7 @@ namespace CadHost
             return number;
         }
 
+        public override string Name { get { throw new NotSupportedException(); } }
         public override DbElement DbItem { get { throw new NotSupportedException(); } }
         public override int ExtractNumber { get { throw new NotSupportedException(); } }
         public override bool IsExtract { get { throw new NotSupportedException(); } }
@@ -343,11 +328,6 @@ namespace CadHost
             return Open(name, Environment.UserName.ToUpperInvariant(), null);
         }
 
-        public override bool IsOpen()
-        {
-            return name != null;
-        }
-
         public override void Close()
         {
             name = null;
@@ -367,6 +347,7 @@ namespace CadHost
             get { return user ?? "Null Element"; }
         }
 
+        public override bool IsOpen() { throw new NotSupportedException(); }
         public override bool Login(string username, string password) { throw new NotSupportedException(); }
         public override bool IsPasswordProtected() { throw new NotSupportedException(); }
         public override bool IsAuthenticatedUserProject() { throw new NotSupportedException(); }
@@ -379,7 +360,7 @@ namespace CadHost
     }
 
     /// <summary>
-    /// The spatial map of the elements. No job calls it yet.
+    /// The spatial map of the elements, through which InLimitsBoxFilter finds its elements.
     /// </summary>
     public class HostSpatial : Spatial
     {
@@ -411,7 +392,7 @@ namespace CadHost
         /// </summary>
         private static double[] Collect(DbElement element, double[] box, DbElementType[] types, bool fully, List<DbElement> found)
         {
-            double[] t = element.GetDoubleArray(DbAttributeInstance.WTRANS);
+            D3Transform world = D3Transform.Create(element.GetDoubleArray(DbAttributeInstance.WTRANS));
             double[] half = null;
             if (element.GetActualType() == DbElementTypeInstance.BOX)
             {
@@ -425,8 +406,7 @@ namespace CadHost
             double[] extent = null;
             for (int corner = 0; half != null && corner < 8; corner++)
             {
-                double[] local = { (corner & 1) == 0 ? -half[0] : half[0], (corner & 2) == 0 ? -half[1] : half[1], (corner & 4) == 0 ? -half[2] : half[2] };
-                extent = Grow(extent, Enumerable.Range(0, 3).Select(i => t[9 + i] + local[0] * t[i] + local[1] * t[3 + i] + local[2] * t[6 + i]).ToArray());
+                extent = Grow(extent, Point(world, (corner & 1) == 0 ? -half[0] : half[0], (corner & 2) == 0 ? -half[1] : half[1], (corner & 4) == 0 ? -half[2] : half[2]));
             }
             // The implied tubes of a branch are not stored elements, so they are not in the map.
             foreach (DbElement member in element.Members().Where(m => m.GetActualType() != DbElementTypeInstance.TUBING))
@@ -434,13 +414,22 @@ namespace CadHost
                 double[] inner = Collect(member, box, types, fully, found);
                 extent = Grow(Grow(extent, inner.Take(3).ToArray()), inner.Skip(3).ToArray());
             }
-            extent = extent ?? Grow(null, new[] { t[9], t[10], t[11] });
+            extent = extent ?? Grow(null, Point(world, 0, 0, 0));
             bool inside = Enumerable.Range(0, 3).All(i => fully ? extent[i] >= box[i] && extent[3 + i] <= box[3 + i] : extent[3 + i] >= box[i] && extent[i] <= box[3 + i]);
             if (inside && (types == null || types.Contains(element.GetActualType())))
             {
                 found.Insert(0, element);
             }
             return extent;
+        }
+
+        /// <summary>
+        /// A point of the element's own axes in the world.
+        /// </summary>
+        private static double[] Point(D3Transform world, double x, double y, double z)
+        {
+            D3Point point = world.Multiply(D3Point.Create(x, y, z));
+            return new[] { point.X, point.Y, point.Z };
         }
 
         private static double[] Grow(double[] extent, double[] point)
