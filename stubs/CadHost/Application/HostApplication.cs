@@ -1,4 +1,4 @@
-// Stand-in for the CAD host's application session: start, finish and exit, its environment
+// Stand-in for the CAD host's application session: start and finish, its environment
 // variables, the licence server calls (always refused, as no licence server is here) and the
 // version banner.
 using System;
@@ -15,7 +15,6 @@ namespace CadHost
     public class HostApplication : PdmsApplication
     {
         private readonly Dictionary<string, List<string>> variables = new Dictionary<string, List<string>>(StringComparer.OrdinalIgnoreCase);
-        private bool graphics;
         private bool running;
 
         /// <summary>
@@ -29,11 +28,6 @@ namespace CadHost
 
         protected override void internalStart(bool isGraphics, int moduleNumber, string moduleName, bool isBatch, bool isNoConsole, string logfile)
         {
-            if (running)
-            {
-                throw new InvalidOperationException("The application is already running.");
-            }
-            graphics = isGraphics;
             running = true;
             Console.WriteLine(PdmsVersion.GetShortBanner() + " started module " + moduleNumber + (string.IsNullOrEmpty(moduleName) ? "" : " " + moduleName));
         }
@@ -90,19 +84,8 @@ namespace CadHost
             RaiseFinished(this, EventArgs.Empty);
         }
 
-        protected override void internalExit(string message)
-        {
-            if (!string.IsNullOrEmpty(message))
-            {
-                Console.WriteLine(message);
-            }
-            internalFinish();
-        }
-
-        protected override bool internalGraphicsMode
-        {
-            get { return graphics; }
-        }
+        protected override void internalExit(string message) { throw new NotSupportedException(); }
+        protected override bool internalGraphicsMode { get { throw new NotSupportedException(); } }
 
         /// <summary>
         /// The values of a variable: those set in this session, else the process environment's, split at "$,"
@@ -161,21 +144,6 @@ namespace CadHost
             internalPdmsVersion = new HostVersion();
         }
 
-        protected override string internalGetModuleName(ModuleType module)
-        {
-            return module.ToString();
-        }
-
-        protected override string internalGetModuleVersion(ModuleType module)
-        {
-            return internalGetVersion();
-        }
-
-        protected override string internalGetCopyright()
-        {
-            return "";
-        }
-
         protected override string internalGetStatus()
         {
             return "stand-in";
@@ -191,14 +159,14 @@ namespace CadHost
             return internalGetName() + " " + internalGetVersion() + " (" + internalGetStatus() + ")";
         }
 
-        protected override string internalGetCompanyName()
-        {
-            return "";
-        }
-
         protected override string internalGetVersion()
         {
             return typeof(HostVersion).Assembly.GetName().Version.ToString();
         }
+
+        protected override string internalGetModuleName(ModuleType module) { throw new NotSupportedException(); }
+        protected override string internalGetModuleVersion(ModuleType module) { throw new NotSupportedException(); }
+        protected override string internalGetCopyright() { throw new NotSupportedException(); }
+        protected override string internalGetCompanyName() { throw new NotSupportedException(); }
     }
 }
