@@ -1,7 +1,6 @@
 // Stand-in for the CAD host's message table: a message is a module number, a message number and
 // its text; an exception carries one message.
 using System;
-using System.Collections.Generic;
 using Melnovo.Core.Utilities.Messaging;
 
 namespace CadHost
@@ -14,7 +13,6 @@ namespace CadHost
         private readonly int module;
         private readonly int number;
         private readonly string text;
-        private readonly SortedDictionary<int, string> names = new SortedDictionary<int, string>();
 
         /// <summary>
         /// A message with its text.
@@ -40,11 +38,6 @@ namespace CadHost
             return PdmsException.CreateException(new HostMessage(module, number, text));
         }
 
-        protected override PdmsMessage internalCreateMessage(int module, int messagenum)
-        {
-            return new HostMessage(module, messagenum, "");
-        }
-
         public override int ModuleNumber
         {
             get { return module; }
@@ -55,34 +48,9 @@ namespace CadHost
             get { return number; }
         }
 
-        /// <summary>
-        /// The text, followed by the names set on the message; "(module,number)" when it has neither.
-        /// </summary>
         public override string MessageText()
         {
-            var parts = new List<string>();
-            if (text.Length > 0)
-            {
-                parts.Add(text);
-            }
-            parts.AddRange(names.Values);
-            return parts.Count > 0 ? string.Join(" ", parts) : "(" + module + "," + number + ")";
-        }
-
-        public override void SetName(int pos, object val)
-        {
-            names[pos] = Convert.ToString(val);
-        }
-
-        public override string GetName(int pos)
-        {
-            string name;
-            return names.TryGetValue(pos, out name) ? name : "";
-        }
-
-        public override void Output()
-        {
-            Console.WriteLine(MessageText());
+            return text;
         }
 
         public override void OutputError()
@@ -95,6 +63,7 @@ namespace CadHost
             return MessageText();
         }
 
+        protected override PdmsMessage internalCreateMessage(int module, int messagenum) { throw new NotSupportedException(); }
         protected override void internalOutput(PdmsMessage[] messages) { throw new NotSupportedException(); }
         protected override void internalAddElementDelegate(MessageConvert dele) { throw new NotSupportedException(); }
         protected override void internalAddHashDelegate(MessageConvert dele) { throw new NotSupportedException(); }
@@ -102,13 +71,16 @@ namespace CadHost
         protected override void internalSaveLastError(bool save) { throw new NotSupportedException(); }
         protected override PdmsMessage internalGetLastError() { throw new NotSupportedException(); }
         protected override void internalFlushPmlErrors() { throw new NotSupportedException(); }
+        public override void Output() { throw new NotSupportedException(); }
         public override void Output(string rioStreamManager) { throw new NotSupportedException(); }
         public override void SetInt(int pos, int val) { throw new NotSupportedException(); }
         public override void SetDouble(int pos, double val) { throw new NotSupportedException(); }
+        public override void SetName(int pos, object val) { throw new NotSupportedException(); }
         public override void SetElement(int pos, IMessage ele) { throw new NotSupportedException(); }
         public override void SetHash(int pos, IMessage att) { throw new NotSupportedException(); }
         public override int GetInt(int pos) { throw new NotSupportedException(); }
         public override double GetDouble(int pos) { throw new NotSupportedException(); }
+        public override string GetName(int pos) { throw new NotSupportedException(); }
         public override IMessage GetElement(int pos) { throw new NotSupportedException(); }
         public override IMessage GetHash(int pos) { throw new NotSupportedException(); }
         public override void EmbedMessage(PdmsMessage message) { throw new NotSupportedException(); }
@@ -149,14 +121,11 @@ namespace CadHost
             get { return error.MessageText(); }
         }
 
-        public override void Output()
-        {
-            error.OutputError();
-        }
-
         public override string ToString()
         {
             return "(" + error.ModuleNumber + "," + error.MessageNumber + ") " + error.MessageText();
         }
+
+        public override void Output() { throw new NotSupportedException(); }
     }
 }
