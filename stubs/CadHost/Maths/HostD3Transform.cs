@@ -1,8 +1,8 @@
 // Stand-in for the CAD host's transforms and rotation matrices (Melnovo.Core.Maths.Geometry
 // D3Transform and D3Matrix).
 //
-// The twelve values of a transform (D3Transform.Create(double[12]), AsArray12, and the WTRANS
-// attribute of an element) are, in this order:
+// The twelve values of a transform (D3Transform.Create(double[12]) and the WTRANS attribute of
+// an element) are, in this order:
 //   [0..2]  the local X axis in world coordinates (E, N, U): the first column of the rotation,
 //   [3..5]  the local Y axis, the second column,
 //   [6..8]  the local Z axis, the third column,
@@ -55,11 +55,6 @@ namespace CadHost
             return new HostD3Transform(new V3(a[0], a[1], a[2]), new V3(a[3], a[4], a[5]), new V3(a[6], a[7], a[8]), new V3(a[9], a[10], a[11]));
         }
 
-        public override double[] AsArray12()
-        {
-            return new[] { x.X, x.Y, x.Z, y.X, y.Y, y.Z, z.X, z.Y, z.Z, shift.X, shift.Y, shift.Z };
-        }
-
         public override D3Point Multiply(D3Point p2)
         {
             return new HostD3Point(Rotate(HostD3Point.Of(p2)) + shift);
@@ -99,11 +94,8 @@ namespace CadHost
             return x * v.X + y * v.Y + z * v.Z;
         }
 
-        public override string ToString()
-        {
-            return string.Join(" ", Array.ConvertAll(AsArray12(), HostMaths.Text));
-        }
-
+        public override double[] AsArray12() { throw new NotSupportedException(); }
+        public override string ToString() { throw new NotSupportedException(); }
         public override D3Transform Clone() { throw new NotSupportedException(); }
         public override bool IsIdentity() { throw new NotSupportedException(); }
         public override bool Transform(D3Plane plane) { throw new NotSupportedException(); }

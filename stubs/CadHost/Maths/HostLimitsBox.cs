@@ -10,8 +10,8 @@ namespace CadHost
     /// </summary>
     public class HostLimitsBox : LimitsBox
     {
-        private V3 min;
-        private V3 max;
+        private readonly V3 min;
+        private readonly V3 max;
 
         private HostLimitsBox(V3 min, V3 max)
         {
@@ -24,11 +24,6 @@ namespace CadHost
             m_limitsbox = new HostLimitsBox(new V3(), new V3());
         }
 
-        protected override LimitsBox internalCreate()
-        {
-            return new HostLimitsBox(new V3(), new V3());
-        }
-
         /// <summary>
         /// The box with the two positions as opposite corners, in any order.
         /// </summary>
@@ -38,32 +33,12 @@ namespace CadHost
             return new HostLimitsBox(new V3(Math.Min(a.X, b.X), Math.Min(a.Y, b.Y), Math.Min(a.Z, b.Z)), new V3(Math.Max(a.X, b.X), Math.Max(a.Y, b.Y), Math.Max(a.Z, b.Z)));
         }
 
-        public override Position Minimum
-        {
-            get { return new HostPosition(min); }
-            set { min = HostPosition.Of(value); }
-        }
+        public override Position Minimum { get { return new HostPosition(min); } set { throw new NotSupportedException(); } }
+        public override Position Maximum { get { return new HostPosition(max); } set { throw new NotSupportedException(); } }
 
-        public override Position Maximum
-        {
-            get { return new HostPosition(max); }
-            set { max = HostPosition.Of(value); }
-        }
-
-        /// <summary>
-        /// True when the position lies inside the box or on its faces.
-        /// </summary>
-        public override bool ContainsPoint(Position p)
-        {
-            var v = HostPosition.Of(p);
-            return v.X >= min.X && v.X <= max.X && v.Y >= min.Y && v.Y <= max.Y && v.Z >= min.Z && v.Z <= max.Z;
-        }
-
-        public override string ToString()
-        {
-            return min.ToPositionText() + " to " + max.ToPositionText();
-        }
-
+        public override string ToString() { throw new NotSupportedException(); }
+        protected override LimitsBox internalCreate() { throw new NotSupportedException(); }
+        public override bool ContainsPoint(Position p) { throw new NotSupportedException(); }
         public override Position Centre() { throw new NotSupportedException(); }
         public override bool Contains(LimitsBox box) { throw new NotSupportedException(); }
         public override bool Intersects(LimitsBox box) { throw new NotSupportedException(); }

@@ -80,11 +80,7 @@ namespace CadHost
             return start + along * (bounded ? Math.Max(0, Math.Min(1, t)) : t);
         }
 
-        public override string ToString()
-        {
-            return bounded ? start.ToPositionText() + " to " + (start + along).ToPositionText() : start.ToPositionText() + " along " + new HostDirection(along);
-        }
-
+        public override string ToString() { throw new NotSupportedException(); }
         protected override Line internalCreate(double x1, double y1, double z1, double x2, double y2, double z2) { throw new NotSupportedException(); }
         protected override Line internalCreate() { throw new NotSupportedException(); }
         public override Position Start { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }

@@ -59,11 +59,7 @@ namespace CadHost
             return new HostPosition(start + along * (-SignedDistance(start) / rate));
         }
 
-        public override string ToString()
-        {
-            return anchor.ToPositionText() + " normal " + new HostDirection(normal);
-        }
-
+        public override string ToString() { throw new NotSupportedException(); }
         public override Plane internalCreate() { throw new NotSupportedException(); }
         public override Position Position { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }
         public override Orientation Orientation { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }

@@ -38,23 +38,9 @@ namespace CadHost
             return new HostPosition(new V3(x, y, z));
         }
 
-        public override double X
-        {
-            get { return value.X; }
-            set { this.value = new V3(value, this.value.Y, this.value.Z); }
-        }
-
-        public override double Y
-        {
-            get { return value.Y; }
-            set { this.value = new V3(this.value.X, value, this.value.Z); }
-        }
-
-        public override double Z
-        {
-            get { return value.Z; }
-            set { this.value = new V3(this.value.X, this.value.Y, value); }
-        }
+        public override double X { get { return value.X; } set { throw new NotSupportedException(); } }
+        public override double Y { get { return value.Y; } set { throw new NotSupportedException(); } }
+        public override double Z { get { return value.Z; } set { throw new NotSupportedException(); } }
 
         public override double Distance(Position p)
         {

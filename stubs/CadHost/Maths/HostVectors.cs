@@ -12,35 +12,21 @@ namespace CadHost
     /// </summary>
     public class HostD3Vector : D3Vector
     {
-        internal V3 value;
+        internal readonly V3 value;
 
         internal HostD3Vector(V3 value)
         {
             this.value = value;
         }
 
-        /// <summary>
-        /// Registers the vectors and sets the axis constants D3EAST to D3DOWN.
-        /// </summary>
         internal static void Register()
         {
             m_internalD3Vector = new HostD3Vector(new V3());
-            D3EAST = new HostD3Vector(V3.East);
-            D3WEST = new HostD3Vector(-V3.East);
-            D3NORTH = new HostD3Vector(V3.North);
-            D3SOUTH = new HostD3Vector(-V3.North);
-            D3UP = new HostD3Vector(V3.Up);
-            D3DOWN = new HostD3Vector(-V3.Up);
         }
 
         internal static V3 Of(D3Vector vector)
         {
             return ((HostD3Vector)vector).value;
-        }
-
-        protected override D3Vector internalCreate()
-        {
-            return new HostD3Vector(new V3());
         }
 
         protected override D3Vector internalCreate(double x, double y, double z)
@@ -56,34 +42,17 @@ namespace CadHost
             return new HostD3Vector(new V3(v[0], v[1], v[2]));
         }
 
-        public override double X
-        {
-            get { return value.X; }
-            set { this.value = new V3(value, this.value.Y, this.value.Z); }
-        }
-
-        public override double Y
-        {
-            get { return value.Y; }
-            set { this.value = new V3(this.value.X, value, this.value.Z); }
-        }
-
-        public override double Z
-        {
-            get { return value.Z; }
-            set { this.value = new V3(this.value.X, this.value.Y, value); }
-        }
+        public override double X { get { return value.X; } set { throw new NotSupportedException(); } }
+        public override double Y { get { return value.Y; } set { throw new NotSupportedException(); } }
+        public override double Z { get { return value.Z; } set { throw new NotSupportedException(); } }
 
         public override bool IsZero()
         {
             return value.Length() == 0;
         }
 
-        public override string ToString()
-        {
-            return HostMaths.Text(value.X) + " " + HostMaths.Text(value.Y) + " " + HostMaths.Text(value.Z);
-        }
-
+        public override string ToString() { throw new NotSupportedException(); }
+        protected override D3Vector internalCreate() { throw new NotSupportedException(); }
         public override D3Vector Clone() { throw new NotSupportedException(); }
         public override D3Vector Parse(string str) { throw new NotSupportedException(); }
         protected override bool internalParseDirection(string name, out D3Vector dir, out PdmsMessage error) { throw new NotSupportedException(); }
@@ -122,7 +91,7 @@ namespace CadHost
     /// </summary>
     public class HostD3Point : D3Point
     {
-        internal V3 value;
+        internal readonly V3 value;
 
         internal HostD3Point(V3 value)
         {
@@ -152,23 +121,9 @@ namespace CadHost
             return new HostD3Point(new V3(v[0], v[1], v[2]));
         }
 
-        public override double X
-        {
-            get { return value.X; }
-            set { this.value = new V3(value, this.value.Y, this.value.Z); }
-        }
-
-        public override double Y
-        {
-            get { return value.Y; }
-            set { this.value = new V3(this.value.X, value, this.value.Z); }
-        }
-
-        public override double Z
-        {
-            get { return value.Z; }
-            set { this.value = new V3(this.value.X, this.value.Y, value); }
-        }
+        public override double X { get { return value.X; } set { throw new NotSupportedException(); } }
+        public override double Y { get { return value.Y; } set { throw new NotSupportedException(); } }
+        public override double Z { get { return value.Z; } set { throw new NotSupportedException(); } }
 
         /// <summary>
         /// The vector from p2 to this point.
@@ -178,10 +133,7 @@ namespace CadHost
             return new HostD3Vector(value - Of(p2));
         }
 
-        public override string ToString()
-        {
-            return HostMaths.Text(value.X) + " " + HostMaths.Text(value.Y) + " " + HostMaths.Text(value.Z);
-        }
+        public override string ToString() { throw new NotSupportedException(); }
     }
 
     /// <summary>
@@ -189,8 +141,8 @@ namespace CadHost
     /// </summary>
     public class HostD2Point : D2Point
     {
-        private double x;
-        private double y;
+        private readonly double x;
+        private readonly double y;
 
         internal HostD2Point(double x, double y)
         {
@@ -208,23 +160,10 @@ namespace CadHost
             return new HostD2Point(x, y);
         }
 
-        public override double X
-        {
-            get { return x; }
-            set { x = value; }
-        }
+        public override double X { get { return x; } set { throw new NotSupportedException(); } }
+        public override double Y { get { return y; } set { throw new NotSupportedException(); } }
 
-        public override double Y
-        {
-            get { return y; }
-            set { y = value; }
-        }
-
-        public override string ToString()
-        {
-            return HostMaths.Text(x) + " " + HostMaths.Text(y);
-        }
-
+        public override string ToString() { throw new NotSupportedException(); }
         public override D2Point Clone() { throw new NotSupportedException(); }
         public override D2Point Parse(string str) { throw new NotSupportedException(); }
         public override D2Vector AsVector() { throw new NotSupportedException(); }
