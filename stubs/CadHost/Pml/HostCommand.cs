@@ -30,7 +30,7 @@ namespace CadHost
             { "MM", 1 }, { "CM", 10 }, { "M", 1000 }, { "INCH", 25.4 }, { "FEET", 304.8 }
         };
 
-        private string commandString;
+        private readonly string commandString;
         private PdmsMessage error;
         private int pos;
 
@@ -53,15 +53,9 @@ namespace CadHost
             return new HostCommand(commandString);
         }
 
-        // The stand-in has no forms to refresh and no back-end lookups to rebuild.
-        protected override void internalUpdate()
-        {
-        }
-
-        protected override void internalFormRefresh()
-        {
-        }
-
+        /// <summary>
+        /// Nothing to switch: the stand-in has no forms to update.
+        /// </summary>
         protected override void internalUpdateOn(bool on)
         {
         }
@@ -69,7 +63,7 @@ namespace CadHost
         public override string CommandString
         {
             get { return commandString; }
-            set { commandString = value; }
+            set { throw new NotSupportedException(); }
         }
 
         public override PdmsMessage Error
@@ -110,6 +104,8 @@ namespace CadHost
             return As<bool>(Global(name), "boolean");
         }
 
+        protected override void internalUpdate() { throw new NotSupportedException(); }
+        protected override void internalFormRefresh() { throw new NotSupportedException(); }
         public override bool Run() { throw new NotSupportedException(); }
         public override void Queue() { throw new NotSupportedException(); }
         public override bool RunInCurrentScope() { throw new NotSupportedException(); }
