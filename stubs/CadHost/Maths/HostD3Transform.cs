@@ -66,15 +66,6 @@ namespace CadHost
         }
 
         /// <summary>
-        /// This transform after m2: m2 is applied first.
-        /// </summary>
-        public override D3Transform Multiply(D3Transform m2)
-        {
-            var other = (HostD3Transform)m2;
-            return new HostD3Transform(Rotate(other.x), Rotate(other.y), Rotate(other.z), Rotate(other.shift) + shift);
-        }
-
-        /// <summary>
         /// The transform that undoes this one. A singular matrix has none.
         /// </summary>
         public override D3Transform Inverse()
@@ -94,6 +85,7 @@ namespace CadHost
             return x * v.X + y * v.Y + z * v.Z;
         }
 
+        public override D3Transform Multiply(D3Transform m2) { throw new NotSupportedException(); }
         public override double[] AsArray12() { throw new NotSupportedException(); }
         public override string ToString() { throw new NotSupportedException(); }
         public override D3Transform Clone() { throw new NotSupportedException(); }
