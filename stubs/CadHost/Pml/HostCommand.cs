@@ -30,7 +30,7 @@ namespace CadHost
             { "MM", 1 }, { "CM", 10 }, { "M", 1000 }, { "INCH", 25.4 }, { "FEET", 304.8 }
         };
 
-        private readonly string commandString;
+        private string commandString;
         private PdmsMessage error;
         private int pos;
 
@@ -53,9 +53,15 @@ namespace CadHost
             return new HostCommand(commandString);
         }
 
-        /// <summary>
-        /// Nothing to switch: the stand-in has no forms to update.
-        /// </summary>
+        // The stand-in has no forms to refresh and no back-end lookups to rebuild.
+        protected override void internalUpdate()
+        {
+        }
+
+        protected override void internalFormRefresh()
+        {
+        }
+
         protected override void internalUpdateOn(bool on)
         {
         }
@@ -63,7 +69,7 @@ namespace CadHost
         public override string CommandString
         {
             get { return commandString; }
-            set { throw new NotSupportedException(); }
+            set { commandString = value; }
         }
 
         public override PdmsMessage Error
@@ -104,8 +110,6 @@ namespace CadHost
             return As<bool>(Global(name), "boolean");
         }
 
-        protected override void internalUpdate() { throw new NotSupportedException(); }
-        protected override void internalFormRefresh() { throw new NotSupportedException(); }
         public override bool Run() { throw new NotSupportedException(); }
         public override void Queue() { throw new NotSupportedException(); }
         public override bool RunInCurrentScope() { throw new NotSupportedException(); }
