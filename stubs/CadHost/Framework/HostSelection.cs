@@ -1,8 +1,10 @@
-// Stand-in for the CAD host's current selection of elements: it keeps a copy of the elements
-// given; a new selection raises Selection.SelectionChanged, as the host does when the user
-// selects, and handlers read the members from Selection.CurrentSelection.
+// Stand-in for the CAD host's current selection and clipboard of elements: each keeps a copy of
+// the elements given; a new selection raises Selection.SelectionChanged, as the host does when the
+// user selects, and handlers read the members from Selection.CurrentSelection.
+using System;
 using Melnovo.Core.Database;
 using Melnovo.Core.Presentation;
+using Clipboard = Melnovo.Core.Presentation.Clipboard;
 
 namespace CadHost
 {
@@ -14,11 +16,12 @@ namespace CadHost
         private DbElement[] members = new DbElement[0];
 
         /// <summary>
-        /// Makes an empty selection the current one.
+        /// Makes an empty selection and an empty clipboard the current ones.
         /// </summary>
         internal static void Register()
         {
             CurrentSelection = new HostSelection();
+            Clipboard.CurrentClipboard = new HostClipboard();
         }
 
         public override DbElement[] Members
@@ -30,5 +33,21 @@ namespace CadHost
                 RaiseSelectionChanged(this, new SelectionChangedEventArgs());
             }
         }
+    }
+
+    /// <summary>
+    /// The host's clipboard of elements.
+    /// </summary>
+    public class HostClipboard : Clipboard
+    {
+        private DbElement[] members = new DbElement[0];
+
+        public override DbElement[] Members
+        {
+            get { return (DbElement[])members.Clone(); }
+            set { members = (DbElement[])value.Clone(); }
+        }
+
+        public override EditMode Mode { get; set; }
     }
 }

@@ -22,6 +22,10 @@ namespace CadHost
             HostWindowManager.Register();
         }
 
+        public override event ServiceEventHandler ServiceAdded;
+
+        public override event ServiceEventHandler ServiceRemoved;
+
         public override object GetService(Type serviceType)
         {
             return services.GetService(serviceType);
@@ -29,16 +33,40 @@ namespace CadHost
 
         public override void AddService(Type serviceType, object service)
         {
-            services.AddService(serviceType, service);
+            AddService(serviceType, service, false);
         }
 
-        public override void AddService(Type serviceType, ServiceCreatorCallback callback) { throw new NotSupportedException(); }
-        public override void AddService(Type serviceType, object service, bool promoteToParent) { throw new NotSupportedException(); }
-        public override void AddService(Type serviceType, ServiceCreatorCallback callback, bool promoteToParent) { throw new NotSupportedException(); }
-        public override void RemoveService(Type serviceType) { throw new NotSupportedException(); }
-        public override void RemoveService(Type serviceType, bool removeFromParent) { throw new NotSupportedException(); }
-        public override event ServiceEventHandler ServiceAdded { add { throw new NotSupportedException(); } remove { throw new NotSupportedException(); } }
-        public override event ServiceEventHandler ServiceRemoved { add { throw new NotSupportedException(); } remove { throw new NotSupportedException(); } }
-        public override string ApplicationName { get { throw new NotSupportedException(); } }
+        public override void AddService(Type serviceType, ServiceCreatorCallback callback)
+        {
+            AddService(serviceType, callback, false);
+        }
+
+        public override void AddService(Type serviceType, object service, bool promoteToParent)
+        {
+            services.AddService(serviceType, service, promoteToParent);
+            ServiceAdded?.Invoke(this, new ServiceEventArgs(serviceType));
+        }
+
+        public override void AddService(Type serviceType, ServiceCreatorCallback callback, bool promoteToParent)
+        {
+            services.AddService(serviceType, callback, promoteToParent);
+            ServiceAdded?.Invoke(this, new ServiceEventArgs(serviceType));
+        }
+
+        public override void RemoveService(Type serviceType)
+        {
+            RemoveService(serviceType, false);
+        }
+
+        public override void RemoveService(Type serviceType, bool removeFromParent)
+        {
+            services.RemoveService(serviceType, removeFromParent);
+            ServiceRemoved?.Invoke(this, new ServiceEventArgs(serviceType));
+        }
+
+        public override string ApplicationName
+        {
+            get { throw new NotSupportedException(); }
+        }
     }
 }
