@@ -50,10 +50,13 @@ namespace CadHost
     }
 
     /// <summary>
-    /// The host's distance units: values are millimetres.
+    /// The host's distance units: values are millimetres; text may end in mm, m, in or ft.
     /// </summary>
     public class HostUnits : Units
     {
+        private static readonly string[] units = { "mm", "m", "in", "ft" };
+        private static readonly double[] factors = { 1, 1000, 25.4, 304.8 };
+
         internal static void Register()
         {
             internalUnits = new HostUnits();
@@ -64,14 +67,23 @@ namespace CadHost
             return new HostUnits();
         }
 
+        public override string Format(double value)
+        {
+            return value.ToString(CultureInfo.InvariantCulture) + "mm";
+        }
+
         /// <summary>
-        /// The value of a number in millimetres, as the filters give it.
+        /// The value in millimetres of a number followed by an optional unit.
         /// </summary>
         public override double GetValue(string input)
         {
-            return double.Parse(input, CultureInfo.InvariantCulture);
+            string text = input.Trim().ToLowerInvariant();
+            int unit = Array.FindIndex(units, u => text.EndsWith(u));
+            if (unit >= 0)
+            {
+                text = text.Substring(0, text.Length - units[unit].Length);
+            }
+            return double.Parse(text, CultureInfo.InvariantCulture) * (unit >= 0 ? factors[unit] : 1);
         }
-
-        public override string Format(double value) { throw new NotSupportedException(); }
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the CAD host's draw lists: one main draw list, shared by every view, that keeps its
-// members with their colour and visibility in memory and fires DrawListManager.Changed on each
-// change. Nothing is drawn: the host's renderer is not rebuilt.
+// members and their visual settings in memory and fires DrawListManager.Changed on each change.
+// Nothing is drawn: the host's renderer is not rebuilt.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -36,6 +36,11 @@ namespace CadHost
             return sglId == MainDrawListId ? main : null;
         }
 
+        public override int[] getDrawLists()
+        {
+            return new[] { MainDrawListId };
+        }
+
         /// <summary>
         /// Every view shows the main draw list; an unknown view has none.
         /// </summary>
@@ -44,7 +49,6 @@ namespace CadHost
             return View3DManager.Instance.Views.ContainsKey(viewId) ? main : null;
         }
 
-        public override int[] getDrawLists() { throw new NotSupportedException(); }
         public override bool SuppressGraphicsUpdate { set { throw new NotSupportedException(); } }
         public override void UpdateGraphics() { throw new NotSupportedException(); }
         public override void UpdateCurrentElement() { throw new NotSupportedException(); }
@@ -83,6 +87,11 @@ namespace CadHost
             Insert(WithDescendants(element));
         }
 
+        public override void Add(DbElement[] elements)
+        {
+            Insert(elements.SelectMany(WithDescendants));
+        }
+
         public override void AddOnly(DbElement element)
         {
             Insert(new[] { element });
@@ -91,6 +100,16 @@ namespace CadHost
         public override void AddOnly(DbElement[] elements)
         {
             Insert(elements);
+        }
+
+        public override bool Exists(DbElement element)
+        {
+            return GetDrawListMember(element) != null;
+        }
+
+        public override View3D[] AttachedViews()
+        {
+            return View3DManager.Instance.Views.Values.ToArray();
         }
 
         public override DrawListMember[] Members()
@@ -108,9 +127,39 @@ namespace CadHost
             Delete(WithDescendants(element));
         }
 
+        public override void Remove(DbElement[] elements)
+        {
+            Delete(elements.SelectMany(WithDescendants));
+        }
+
+        public override void Remove(DrawListMember member)
+        {
+            Remove(member.DbElement);
+        }
+
+        public override void Remove(DrawListMember[] members)
+        {
+            Remove(members.Select(m => m.DbElement).ToArray());
+        }
+
         public override void RemoveOnly(DbElement element)
         {
             Delete(new[] { element });
+        }
+
+        public override void RemoveOnly(DbElement[] elements)
+        {
+            Delete(elements);
+        }
+
+        public override void RemoveOnly(DrawListMember member)
+        {
+            RemoveOnly(member.DbElement);
+        }
+
+        public override void RemoveOnly(DrawListMember[] members)
+        {
+            RemoveOnly(members.Select(m => m.DbElement).ToArray());
         }
 
         public override void RemoveAll()
@@ -118,14 +167,64 @@ namespace CadHost
             Delete(members.Select(m => m.DbElement).ToList());
         }
 
+        public override void SetColour(DrawListMember[] members, int colour)
+        {
+            foreach (var member in members) member.Colour = colour;
+        }
+
         public override void SetColour(DbElement[] elements, int colour)
         {
-            foreach (var member in MembersOf(elements)) member.Colour = colour;
+            SetColour(MembersOf(elements), colour);
+        }
+
+        public override void SetEdges(DrawListMember[] members, bool edges)
+        {
+            foreach (var member in members) member.Edges = edges;
+        }
+
+        public override void SetEdges(DbElement[] elements, bool edges)
+        {
+            SetEdges(MembersOf(elements), edges);
+        }
+
+        public override void SetTransparency(DrawListMember[] members, int transparency)
+        {
+            foreach (var member in members) member.Transparency = transparency;
+        }
+
+        public override void SetTransparency(DbElement[] elements, int transparency)
+        {
+            SetTransparency(MembersOf(elements), transparency);
+        }
+
+        public override void SetVisibility(DrawListMember[] members, bool visibility)
+        {
+            foreach (var member in members) member.Visibility = visibility;
         }
 
         public override void SetVisibility(DbElement[] elements, bool visibility)
         {
-            foreach (var member in MembersOf(elements)) member.Visibility = visibility;
+            SetVisibility(MembersOf(elements), visibility);
+        }
+
+        public override void SetShallowRendering(DrawListMember[] members, bool shallow)
+        {
+            foreach (var member in members) member.ShallowRendering = shallow;
+        }
+
+        public override void SetShallowRendering(DbElement[] elements, bool shallow)
+        {
+            SetShallowRendering(MembersOf(elements), shallow);
+        }
+
+        public override void SetVisualProperties(DrawListMember[] members, bool visibility, int colour, int transparency, bool edges)
+        {
+            foreach (var member in members) member.SetVisualProperties(visibility, colour, transparency, edges);
+        }
+
+        public override void VisibleAll()
+        {
+            SetVisibility(Members(), true);
         }
 
         private static IEnumerable<DbElement> WithDescendants(DbElement element)
@@ -141,7 +240,7 @@ namespace CadHost
         private void Insert(IEnumerable<DbElement> elements)
         {
             int count = members.Count;
-            foreach (var element in elements.Where(e => GetDrawListMember(e) == null).ToList())
+            foreach (var element in elements.Where(e => !Exists(e)).ToList())
             {
                 members.Add(new HostDrawListMember(this, element));
             }
@@ -160,25 +259,6 @@ namespace CadHost
             }
         }
 
-        public override void Add(DbElement[] elements) { throw new NotSupportedException(); }
-        public override bool Exists(DbElement element) { throw new NotSupportedException(); }
-        public override View3D[] AttachedViews() { throw new NotSupportedException(); }
-        public override void Remove(DbElement[] elements) { throw new NotSupportedException(); }
-        public override void Remove(DrawListMember member) { throw new NotSupportedException(); }
-        public override void Remove(DrawListMember[] members) { throw new NotSupportedException(); }
-        public override void RemoveOnly(DbElement[] elements) { throw new NotSupportedException(); }
-        public override void RemoveOnly(DrawListMember member) { throw new NotSupportedException(); }
-        public override void RemoveOnly(DrawListMember[] members) { throw new NotSupportedException(); }
-        public override void SetColour(DrawListMember[] members, int colour) { throw new NotSupportedException(); }
-        public override void SetEdges(DrawListMember[] members, bool edges) { throw new NotSupportedException(); }
-        public override void SetEdges(DbElement[] elements, bool edges) { throw new NotSupportedException(); }
-        public override void SetTransparency(DrawListMember[] members, int transparency) { throw new NotSupportedException(); }
-        public override void SetTransparency(DbElement[] elements, int transparency) { throw new NotSupportedException(); }
-        public override void SetVisibility(DrawListMember[] members, bool visibility) { throw new NotSupportedException(); }
-        public override void SetShallowRendering(DrawListMember[] members, bool shallow) { throw new NotSupportedException(); }
-        public override void SetShallowRendering(DbElement[] elements, bool shallow) { throw new NotSupportedException(); }
-        public override void SetVisualProperties(DrawListMember[] members, bool visibility, int colour, int transparency, bool edges) { throw new NotSupportedException(); }
-        public override void VisibleAll() { throw new NotSupportedException(); }
         public override void AddReferences(DbElement element) { throw new NotSupportedException(); }
         public override void AddWithinVolume(DbElement element) { throw new NotSupportedException(); }
         public override void AddToSelection(DbElement element, bool addGraphics = true) { throw new NotSupportedException(); }
@@ -206,7 +286,7 @@ namespace CadHost
     }
 
     /// <summary>
-    /// An element in a draw list, with its colour, its visibility and its one primitive.
+    /// An element in a draw list, with its visual settings and its one primitive.
     /// </summary>
     public class HostDrawListMember : DrawListMember
     {
@@ -214,7 +294,10 @@ namespace CadHost
         private readonly DbElement element;
         private readonly DrawListPrimitive[] primitives;
         private int colour;
+        private bool edges;
+        private int transparency;
         private bool visibility = true;
+        private bool shallow;
 
         internal HostDrawListMember(HostDrawList list, DbElement element)
         {
@@ -225,7 +308,30 @@ namespace CadHost
 
         public override int Colour { get { return colour; } set { colour = value; list.Fire(DrawListChange.Visual); } }
 
+        public override bool Edges { get { return edges; } set { edges = value; list.Fire(DrawListChange.Visual); } }
+
+        public override int Transparency { get { return transparency; } set { transparency = value; list.Fire(DrawListChange.Visual); } }
+
         public override bool Visibility { get { return visibility; } set { visibility = value; list.Fire(DrawListChange.Visual); } }
+
+        public override bool ShallowRendering { get { return shallow; } set { shallow = value; list.Fire(DrawListChange.Visual); } }
+
+        public override void SetVisualProperties(bool visibility, int colour, int transparency, bool edges)
+        {
+            this.visibility = visibility;
+            this.colour = colour;
+            this.transparency = transparency;
+            this.edges = edges;
+            list.Fire(DrawListChange.Visual);
+        }
+
+        public override void GetVisualProperties(ref bool visibility, ref int colour, ref int transparency, ref bool edges)
+        {
+            visibility = this.visibility;
+            colour = this.colour;
+            transparency = this.transparency;
+            edges = this.edges;
+        }
 
         public override DbElement DbElement
         {
@@ -236,22 +342,20 @@ namespace CadHost
         {
             get { return primitives; }
         }
-
-        public override bool Edges { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }
-        public override int Transparency { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }
-        public override bool ShallowRendering { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }
-        public override void SetVisualProperties(bool visibility, int colour, int transparency, bool edges) { throw new NotSupportedException(); }
-        public override void GetVisualProperties(ref bool visibility, ref int colour, ref int transparency, ref bool edges) { throw new NotSupportedException(); }
     }
 
     /// <summary>
-    /// The primary primitive of a member, with a visibility of its own.
+    /// The primary primitive of a member, with visual settings of its own.
     /// </summary>
     public class HostDrawListPrimitive : DrawListPrimitive
     {
         private readonly HostDrawList list;
         private readonly DbElement element;
+        private int colour;
+        private bool edges;
+        private int transparency;
         private bool visibility = true;
+        private bool shallow;
 
         internal HostDrawListPrimitive(HostDrawList list, DbElement element)
         {
@@ -259,16 +363,19 @@ namespace CadHost
             this.element = element;
         }
 
+        public override int Colour { get { return colour; } set { colour = value; list.Fire(DrawListChange.Visual); } }
+
+        public override bool Edges { get { return edges; } set { edges = value; list.Fire(DrawListChange.Visual); } }
+
+        public override int Transparency { get { return transparency; } set { transparency = value; list.Fire(DrawListChange.Visual); } }
+
         public override bool Visibility { get { return visibility; } set { visibility = value; list.Fire(DrawListChange.Visual); } }
+
+        public override bool ShallowRendering { get { return shallow; } set { shallow = value; list.Fire(DrawListChange.Visual); } }
 
         public override DbElement DbElement
         {
             get { return element; }
         }
-
-        public override int Colour { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }
-        public override bool Edges { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }
-        public override int Transparency { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }
-        public override bool ShallowRendering { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for the CAD host's 3D views: each view keeps its clip planes and its grid switch, and
-// fires the view events when the grid or the limits are set; the view manager keeps the views and
+// Stand-in for the CAD host's 3D views: each view keeps its camera values, display switches and
+// clip planes, and fires the view events when they change; the view manager keeps the views and
 // tells the subscribers of View3DManager when a view is created, made current or deleted.
 // Nothing is drawn: the host's renderer is not rebuilt.
 using System;
@@ -110,7 +110,12 @@ namespace CadHost
         private bool allOff = true;
         private bool boxCapping;
         private int boxCapColour;
-        private bool grid;
+        private double[] boxLengths = new double[3], boxPosition = new double[3], boxOrientation = new double[3];
+        private double[] direction = { 0, 1, 0 }, thruPoint = new double[3], box3DLimits = new double[6], viewLimits = new double[6];
+        private double bearing, elevation, radius, twist, range;
+        private bool perspective;
+        private DbElement lcs;
+        private bool lcsGadget, lcsAxis, rulers, grid, mainWheel, ctrlWheel, editMode, commandLine;
 
         /// <summary>
         /// A clip plane: a point on it and its normal, which points to the side that is kept.
@@ -215,22 +220,26 @@ namespace CadHost
             capColour = boxCapColour;
         }
 
-        /// <summary>
-        /// The capping of the clip box. No job gives the box lengths, a position or a rotation of
-        /// its own (only its face planes), so they are all zero.
-        /// </summary>
         protected override void getClipBoxData(out bool capping, out int capColour, out double[] xyzlen, out double[] pos, out double[] ori)
         {
             getClipBoxData(out capping, out capColour);
-            xyzlen = new double[3];
-            pos = new double[3];
-            ori = new double[3];
+            xyzlen = (double[])boxLengths.Clone();
+            pos = (double[])boxPosition.Clone();
+            ori = (double[])boxOrientation.Clone();
         }
 
         protected override void setClipBoxData(bool capping, int capColour)
         {
             boxCapping = capping;
             boxCapColour = capColour;
+        }
+
+        protected override void setClipBoxData(bool capping, int capColour, double[] xyzlen, double[] pos, double[] ori)
+        {
+            setClipBoxData(capping, capColour);
+            boxLengths = (double[])xyzlen.Clone();
+            boxPosition = (double[])pos.Clone();
+            boxOrientation = (double[])ori.Clone();
         }
 
         /// <summary>
@@ -240,48 +249,126 @@ namespace CadHost
         {
         }
 
-        /// <summary>
-        /// Only tells the subscribers: no job reads the limits back.
-        /// </summary>
-        public override bool SetViewLimits(double[] limits)
+        private void Transformed()
+        {
+            FireTransformationChangedEvent();
+            FireViewTransformationChangedEvent(id);
+        }
+
+        private void LimitsSet()
         {
             FireLimitsChangedEvent();
             FireViewLimitsChangedEvent(id);
+        }
+
+        public override bool SetCentreAndDir(double[] centre, double[] dir)
+        {
+            thruPoint = (double[])centre.Clone();
+            direction = (double[])dir.Clone();
+            Transformed();
             return true;
         }
 
+        public override bool SetCentreAndDirNoMapUpdate(double[] centre, double[] dir)
+        {
+            return SetCentreAndDir(centre, dir);
+        }
+
+        public override bool SetDirection(double[] dir)
+        {
+            direction = (double[])dir.Clone();
+            Transformed();
+            return true;
+        }
+
+        public override double[] GetDirection()
+        {
+            return (double[])direction.Clone();
+        }
+
+        public override bool SetThruPoint(double[] point)
+        {
+            thruPoint = (double[])point.Clone();
+            Transformed();
+            return true;
+        }
+
+        public override double[] GetThruPoint()
+        {
+            return (double[])thruPoint.Clone();
+        }
+
+        public override void SetBearing(double azimuth) { bearing = azimuth; Transformed(); }
+        public override double GetBearing() { return bearing; }
+        public override void SetElevation(double elevation) { this.elevation = elevation; Transformed(); }
+        public override double GetElevation() { return elevation; }
+        public override void SetRadius(double radius) { this.radius = radius; Transformed(); }
+        public override double GetRadius() { return radius; }
+        public override void SetExtraTwistDegrees(double extraTwistDegrees) { twist = extraTwistDegrees; Transformed(); }
+        public override double GetExtraTwistDegrees() { return twist; }
+        public override void SetRange(double range) { this.range = range; LimitsSet(); }
+        public override double GetRange() { return range; }
+
+        public override bool PerspectiveMode { get { return perspective; } set { perspective = value; Transformed(); } }
+
+        public override void SetPerspectiveModeNoMapUpdate(bool setModeToPerspective)
+        {
+            PerspectiveMode = setModeToPerspective;
+        }
+
+        public override bool Set3DBoxLimits(double[] limits)
+        {
+            box3DLimits = (double[])limits.Clone();
+            LimitsSet();
+            return true;
+        }
+
+        public override double[] Get3DBoxLimits()
+        {
+            return (double[])box3DLimits.Clone();
+        }
+
+        public override bool SetViewLimits(double[] limits)
+        {
+            viewLimits = (double[])limits.Clone();
+            LimitsSet();
+            return true;
+        }
+
+        /// <summary>
+        /// The view limits or the 3D box limits; the draw list limits need the elements' geometry.
+        /// </summary>
+        public override double[] GetLimits(LimitsType limitsType)
+        {
+            switch (limitsType)
+            {
+                case LimitsType.VIEW:
+                    return (double[])viewLimits.Clone();
+                case LimitsType._3DBOX:
+                    return Get3DBoxLimits();
+                default:
+                    throw new NotSupportedException();
+            }
+        }
+
+        public override DbElement LCS { get { return lcs; } set { lcs = value; FireLCSChangedEvent(); FireViewLCSChangedEvent(id); } }
+
+        public override bool LCSGadget { get { return lcsGadget; } set { lcsGadget = value; FireLCSGadgetChangedEvent(); FireViewLCSGadgetChangedEvent(id); } }
+
+        public override bool LCSAxisVisibility { get { return lcsAxis; } set { lcsAxis = value; FireLCSAxisChangedEvent(); FireViewLCSAxisChangedEvent(id); } }
+
+        public override bool Rulers { get { return rulers; } set { rulers = value; FireRulersChangedEvent(); FireViewRulersChangedEvent(id); } }
+
         public override bool Grid { get { return grid; } set { grid = value; FireGridChangedEvent(); FireViewGridChangedEvent(id); } }
 
-        protected override void setClipBoxData(bool capping, int capColour, double[] xyzlen, double[] pos, double[] ori) { throw new NotSupportedException(); }
-        public override bool SetCentreAndDir(double[] centre, double[] dir) { throw new NotSupportedException(); }
-        public override bool SetCentreAndDirNoMapUpdate(double[] centre, double[] dir) { throw new NotSupportedException(); }
-        public override bool SetDirection(double[] dir) { throw new NotSupportedException(); }
-        public override double[] GetDirection() { throw new NotSupportedException(); }
-        public override bool SetThruPoint(double[] point) { throw new NotSupportedException(); }
-        public override double[] GetThruPoint() { throw new NotSupportedException(); }
-        public override void SetBearing(double azimuth) { throw new NotSupportedException(); }
-        public override double GetBearing() { throw new NotSupportedException(); }
-        public override void SetElevation(double elevation) { throw new NotSupportedException(); }
-        public override double GetElevation() { throw new NotSupportedException(); }
-        public override void SetRadius(double radius) { throw new NotSupportedException(); }
-        public override double GetRadius() { throw new NotSupportedException(); }
-        public override void SetExtraTwistDegrees(double extraTwistDegrees) { throw new NotSupportedException(); }
-        public override double GetExtraTwistDegrees() { throw new NotSupportedException(); }
-        public override void SetRange(double range) { throw new NotSupportedException(); }
-        public override double GetRange() { throw new NotSupportedException(); }
-        public override bool PerspectiveMode { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }
-        public override void SetPerspectiveModeNoMapUpdate(bool setModeToPerspective) { throw new NotSupportedException(); }
-        public override bool Set3DBoxLimits(double[] limits) { throw new NotSupportedException(); }
-        public override double[] Get3DBoxLimits() { throw new NotSupportedException(); }
-        public override double[] GetLimits(LimitsType limitsType) { throw new NotSupportedException(); }
-        public override DbElement LCS { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }
-        public override bool LCSGadget { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }
-        public override bool LCSAxisVisibility { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }
-        public override bool Rulers { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }
-        public override bool MainWheelVisibility { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }
-        public override bool CtrlWheelVisibility { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }
-        public override bool EditMode { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }
-        public override bool CommandLine { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }
+        public override bool MainWheelVisibility { get { return mainWheel; } set { mainWheel = value; FireMainWheelChangedEvent(); FireViewMainWheelChangedEvent(id); } }
+
+        public override bool CtrlWheelVisibility { get { return ctrlWheel; } set { ctrlWheel = value; FireCtrlWheelChangedEvent(); FireViewCtrlWheelChangedEvent(id); } }
+
+        public override bool EditMode { get { return editMode; } set { editMode = value; FireAllowEditModeChangedEvent(); FireViewAllowEditModeChangedEvent(id); } }
+
+        public override bool CommandLine { get { return commandLine; } set { commandLine = value; FireCommandLineChangedEvent(); FireViewCommandLineChangedEvent(id); } }
+
         public override int BackgroundColour { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }
         public override void SetBackgroundColourNoMapUpdate(int colourIndex) { throw new NotSupportedException(); }
         public override Bitmap GetBitmap(int width, int height) { throw new NotSupportedException(); }
