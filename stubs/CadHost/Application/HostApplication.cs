@@ -1,4 +1,4 @@
-// Stand-in for the CAD host's application session: start and finish, its environment
+// Stand-in for the CAD host's application session: start, finish and exit, its environment
 // variables, the licence server calls (always refused, as no licence server is here) and the
 // version banner.
 using System;
@@ -84,7 +84,15 @@ namespace CadHost
             RaiseFinished(this, EventArgs.Empty);
         }
 
-        protected override void internalExit(string message) { throw new NotSupportedException(); }
+        protected override void internalExit(string message)
+        {
+            if (!string.IsNullOrEmpty(message))
+            {
+                Console.WriteLine(message);
+            }
+            internalFinish();
+        }
+
         protected override bool internalGraphicsMode { get { throw new NotSupportedException(); } }
 
         /// <summary>

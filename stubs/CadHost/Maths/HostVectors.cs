@@ -19,9 +19,18 @@ namespace CadHost
             this.value = value;
         }
 
+        /// <summary>
+        /// Registers the vectors and sets the axis constants D3EAST to D3DOWN.
+        /// </summary>
         internal static void Register()
         {
             m_internalD3Vector = new HostD3Vector(new V3());
+            D3EAST = new HostD3Vector(V3.East);
+            D3WEST = new HostD3Vector(-V3.East);
+            D3NORTH = new HostD3Vector(V3.North);
+            D3SOUTH = new HostD3Vector(-V3.North);
+            D3UP = new HostD3Vector(V3.Up);
+            D3DOWN = new HostD3Vector(-V3.Up);
         }
 
         internal static V3 Of(D3Vector vector)
