@@ -104,14 +104,18 @@ namespace CadHost
         }
 
         /// <summary>
-        /// The value to store: the given one, a copy of an array, or an integer made real for a
-        /// real attribute. A value of another kind throws.
+        /// The value to store: the given one, a copy of an array, or integers made real for a real
+        /// attribute. A value of another kind throws.
         /// </summary>
         internal object Accept(object value)
         {
             if (kind == 2 && value is int)
             {
                 value = (double)(int)value;
+            }
+            if (kind == 2 && value is int[])
+            {
+                value = ((int[])value).Select(i => (double)i).ToArray();
             }
             Type type = array ? valueTypes[kind].MakeArrayType() : valueTypes[kind];
             if (value == null || !type.IsInstanceOfType(value))
@@ -152,6 +156,16 @@ namespace CadHost
             get { return name; }
         }
 
+        public override string Description
+        {
+            get { return description; }
+        }
+
+        public override string QueryText
+        {
+            get { return name; }
+        }
+
         public override int HashValue
         {
             get { return hash; }
@@ -180,6 +194,11 @@ namespace CadHost
             get { return array; }
         }
 
+        public override int MaximumSize
+        {
+            get { return size; }
+        }
+
         /// <summary>
         /// True for an attribute whose value the host works out rather than stores.
         /// </summary>
@@ -204,6 +223,11 @@ namespace CadHost
         public override int GetInteger(DbAttributeField field)
         {
             return (int)Field(field);
+        }
+
+        public override int[] GetIntegerArray(DbAttributeField field)
+        {
+            return (int[])((int[])Field(field)).Clone();
         }
 
         public override string GetString(DbAttributeField field)
@@ -273,17 +297,17 @@ namespace CadHost
             return all.ToArray();
         }
 
+        protected override DbAttribute[] internalGetAllUdas()
+        {
+            return all.Where(a => a.IsUDA).ToArray();
+        }
+
         protected override string internalHashValueToString(int hashvalue)
         {
             return HostDatabase.Unhash(hashvalue);
         }
 
         protected override DbAttribute internalGetDbAttribute(DbElement definition) { throw new NotSupportedException(); }
-        protected override DbAttribute[] internalGetAllUdas() { throw new NotSupportedException(); }
-        public override string Description { get { throw new NotSupportedException(); } }
-        public override string QueryText { get { throw new NotSupportedException(); } }
-        public override int MaximumSize { get { throw new NotSupportedException(); } }
-        public override int[] GetIntegerArray(DbAttributeField field) { throw new NotSupportedException(); }
         public override DbElement[] GetDefinitionElements() { throw new NotSupportedException(); }
         public override bool NoClaim(DbElementType elementType) { throw new NotSupportedException(); }
         public override PdmsMessage GetDefault(DbElementType elementType, out int def) { throw new NotSupportedException(); }

@@ -419,6 +419,7 @@ namespace CadHost
         public override double GetDouble(DbAttribute attributeName) { return Get<double>(attributeName); }
         public override double GetDouble(DbAttribute attributeName, DbQualifier qualifier) { return Get<double>(attributeName, qualifier); }
         public override int GetInteger(DbAttribute attributeName) { return Get<int>(attributeName); }
+        public override int GetInteger(DbAttribute attributeName, DbQualifier qualifier) { return Get<int>(attributeName, qualifier); }
         public override bool GetBool(DbAttribute attributeName) { return Get<bool>(attributeName); }
         public override string GetString(DbAttribute attributeName) { return Get<string>(attributeName); }
         public override string GetString(DbAttribute attributeName, DbQualifier qualifier) { return Get<string>(attributeName, qualifier); }
@@ -432,6 +433,7 @@ namespace CadHost
         public override DbElement[] GetElementArray(DbAttribute attributeName) { return Get<DbElement[]>(attributeName); }
         public override double[] GetDoubleArray(DbAttribute attributeName) { return Get<double[]>(attributeName); }
         public override int[] GetIntegerArray(DbAttribute attributeName) { return Get<int[]>(attributeName); }
+        public override bool[] GetBoolArray(DbAttribute attributeName) { return Get<bool[]>(attributeName); }
         public override bool GetValidAsString(DbAttribute attributeName, ref string attributeValue) { return TryGet(() => GetAsString(attributeName), ref attributeValue); }
         public override bool GetValidBool(DbAttribute attributeName, ref bool attributeValue) { return TryGet(() => GetBool(attributeName), ref attributeValue); }
         public override bool GetValidDouble(DbAttribute attributeName, ref double dval) { return TryGet(() => GetDouble(attributeName), ref dval); }
@@ -458,6 +460,8 @@ namespace CadHost
         public override void SetAttribute(DbAttribute attributeName, Orientation ori) { Write(attributeName, ori); }
         public override void SetAttribute(DbAttribute attributeName, DbElement val) { Write(attributeName, val ?? nullElement); }
         public override void SetAttribute(DbAttribute attributeName, double[] val) { Write(attributeName, val); }
+        public override void SetAttribute(DbAttribute attributeName, int[] val) { Write(attributeName, val); }
+        public override void SetAttribute(DbAttribute attributeName, bool[] val) { Write(attributeName, val); }
         public override void SetAttribute(DbAttribute attributeName, DbElement[] value) { Write(attributeName, value); }
 
         #endregion
@@ -517,10 +521,6 @@ namespace CadHost
 
         #region Members that no job calls
 
-        public override int GetInteger(DbAttribute attributeName, DbQualifier qualifier) { throw new NotSupportedException(); }
-        public override bool[] GetBoolArray(DbAttribute attributeName) { throw new NotSupportedException(); }
-        public override void SetAttribute(DbAttribute attributeName, int[] val) { throw new NotSupportedException(); }
-        public override void SetAttribute(DbAttribute attributeName, bool[] val) { throw new NotSupportedException(); }
         public override void Claim() { throw new NotSupportedException(); }
         public override void ClaimHierarchy() { throw new NotSupportedException(); }
         public override DbElement Clone() { throw new NotSupportedException(); }
