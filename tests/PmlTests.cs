@@ -197,6 +197,13 @@ namespace Tests
             Assert.Equal(1, PMLNetEngine.AddEventHandler(a, "nosuchevent", 7, "!this.x", &a));
             Assert.Contains("Unknown event:nosuchevent", PMLNetEngine.GetErrorMessage());
             PMLNetEngine.Destruct(a);
+
+            // Only a callee's exceptions become return codes: an unknown class reaches the caller.
+            int* b = (int*)Marshal.AllocHGlobal(sizeof(int));
+            *b = -1;
+            Assert.Throws<ArgumentNullException>(() => PMLNetEngine.DefaultConstruct("PMLPLUGIN.NOSUCHCLASS", b));
+            Assert.Equal(-1, *b);
+            Marshal.FreeHGlobal((IntPtr)b);
         }
 
         // The plug-in's name relative to the program's folder, written as PML passes it.
