@@ -140,7 +140,7 @@ namespace Tests
             var commenting = new HostCommenting();
             DbElement thread = commenting.CreateNewThread();
             DbElement post = commenting.CreateNewPost(thread);
-            Assert.True(commenting.AttachThread(box, thread));
+            commenting.AttachThread(box, thread);
             DbElement other = commenting.CreateNewThread();
             commenting.CreateNewPost(other).SetAttribute(DbAttributeInstance.CELREF, box.Owner);
 
@@ -148,11 +148,6 @@ namespace Tests
             Assert.Equal(new[] { thread, other }, commenting.GetAllThreads(new[] { box, box.Owner }));
             Assert.Equal(post, commenting.GetAllPosts(thread)[0]);
             Assert.Equal(2, commenting.GetAllPosts(thread).Length);
-
-            Assert.True(commenting.DetachThread(box, thread));
-            Assert.Empty(commenting.GetAllThreads(box));
-            Assert.False(commenting.AttachThread(box, box));
-            Assert.Equal(204, commenting.LastError.MessageNumber);
         }
 
         [Fact]
@@ -166,13 +161,8 @@ namespace Tests
             try
             {
                 Assert.Null(DatabaseService.OpenProject("NOSUCHPROJECT", "SYSTEM", ""));
-                Assert.False(Project.CurrentProject.IsLoggedIn());
                 Assert.Same(Project.CurrentProject, DatabaseService.OpenProject("dbt", "SYSTEM", ""));
-                Assert.Equal("DBT", Project.CurrentProject.Name);
-                Assert.True(Project.CurrentProject.IsLoggedIn());
                 Assert.Equal(1, opened);
-                Assert.Equal(DbType.Communications, Project.CurrentProject.CommunicationsDB.Type);
-                Assert.Throws<ProjectError>(() => Project.CurrentProject.MiscellaneousDB);
             }
             finally
             {

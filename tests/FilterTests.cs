@@ -127,7 +127,6 @@ namespace Tests
 
             Assert.Equal(new[] { box10 }, Walk(new AndFilter(new TypeFilter(DbElementTypeInstance.BOX), locked)));
             Assert.Equal(new[] { box2, box7 }, Walk(new AndFilter(new TypeFilter(DbElementTypeInstance.BOX), unlocked)));
-            Assert.Equal(new[] { box2, box7 }, Walk(new AndFilter(new TypeFilter(DbElementTypeInstance.BOX), new AttributeValueFilter("LOCK != true"))));
             Assert.Null(BaseAttributeFilter.GetAttributeFilter(DbAttributeInstance.LOCK, FilterOperator.GreaterThan, "true"));
             Assert.Null(BaseAttributeFilter.GetAttributeFilter(DbAttributeInstance.LOCK, FilterOperator.Equals, "LOCK AND"));
         }

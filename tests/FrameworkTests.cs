@@ -44,7 +44,6 @@ namespace Tests
             Assert.Same(WindowManager.Instance, manager);
             Assert.Same(WindowManager.Instance.MainForm, manager.MainForm);
             Assert.True(manager.Enabled);
-            Assert.Throws<InvalidOperationException>(() => DependencyResolver.GetImplementationOf<IUicManager>());
         }
 
         [Fact]

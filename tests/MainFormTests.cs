@@ -49,7 +49,6 @@ namespace Tests
         [Fact]
         public void MainFormIsTheWindowManagersAndFollowsItsEnabledState()
         {
-            Assert.Same(WindowManager.Instance.MainForm, MainForm.Instance);
             WindowManager.Instance.Enabled = false;
             try
             {

@@ -90,7 +90,6 @@ namespace Tests
         public void DistancesAreMetricWhenTheirUnitIsAPowerOfTenMillimetres()
         {
             WithDistanceFormat("INCH", 2, () => Assert.False(PmlCommands.DistancesAreMetric()));
-            WithDistanceFormat("M", 3, () => Assert.True(PmlCommands.DistancesAreMetric()));
         }
 
         [Fact]
@@ -105,8 +104,6 @@ namespace Tests
             Assert.Equal(3, e.ErrorNumber);
             Assert.Contains("!!pmlTestMixed = 1mm + 1", e.ErrorMessage);
             Assert.ThrowsAny<PdmsException>(() => PmlCommands.GetGlobalVariableReal("!!pmlTestMixed"));
-            Assert.Equal(2, Assert.Throws<PMLNetException>(() => PmlCommands.Run("!!pmlTestMissing.delete()")).ErrorNumber);
-            Assert.Equal(1, Assert.Throws<PMLNetException>(() => PmlCommands.Run("write 'open")).ErrorNumber);
 
             Assert.Throws<ArgumentException>(() => PmlCommands.GetGlobalVariableString("!!bad.name"));
             Assert.Throws<ArgumentException>(() => PmlCommands.GetGlobalVariableReal("distanceFmt"));

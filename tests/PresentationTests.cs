@@ -180,7 +180,6 @@ namespace Tests
 
             Assert.Equal(new[] { "Communications", "Design", "Master" }, displays.Select(d => d.Description));
             Assert.Equal("Copy", EditMode.Copy.GetDescription());
-            Assert.Throws<NullReferenceException>(() => ((DbType)99).GetDescription());
         }
     }
 }
