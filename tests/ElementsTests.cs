@@ -222,6 +222,41 @@ namespace Tests
             Assert.Null(ElementFactory.Create(equi).AsWall());
         }
 
+        // Job 3: the inside and outside faces of a straight wall, from its p-lines.
+        [Fact]
+        public void StraightWallFacesHoldTheirPointsAndBringOthersOntoThem()
+        {
+            DbElement world = DbElement.GetElement("/*");
+            DbElement category = New(New(world, DbElementTypeInstance.SECTION), DbElementTypeInstance.STCATEGORY);
+            DbElement lines = New(category, DbElementTypeInstance.PTSSET);
+            foreach (string key in new[] { "IBOW", "ITOW", "OBOW", "OTOW" })
+            {
+                DbElement line = New(lines, DbElementTypeInstance.PLINE);
+                line.SetAttribute(DbAttributeInstance.PKEY, key);
+                line.SetAttribute(DbAttributeInstance.PX, key[0] == 'I' ? 100.0 : -100.0);
+                line.SetAttribute(DbAttributeInstance.PY, key[1] == 'T' ? 3000.0 : 0.0);
+                line.SetAttribute(DbAttributeInstance.PLAX, HostDirection.Create(key[0] == 'I' ? "E" : "W"));
+            }
+            DbElement profile = New(category, DbElementTypeInstance.SPRFILE);
+            profile.SetAttribute(DbAttributeInstance.PSTR, lines);
+            DbElement component = New(New(world, DbElementTypeInstance.SPECIFICATION), DbElementTypeInstance.SPCOMPONENT);
+            component.SetAttribute(DbAttributeInstance.CATR, profile);
+            DbElement stwall = New(New(New(Zone("/ELSITE12"), DbElementTypeInstance.STRUCTURE), DbElementTypeInstance.FRMWORK), DbElementTypeInstance.STWALL);
+            stwall.SetAttribute(DbAttributeInstance.SPRE, component);
+            stwall.SetAttribute(DbAttributeInstance.POSS, HostPosition.Create(0, 0, 0));
+            stwall.SetAttribute(DbAttributeInstance.POSE, HostPosition.Create(8000, 0, 0));
+            IWall wall = ElementFactory.Create(stwall).AsWall();
+
+            foreach (var point in new[] { new Position(4000, 100, 1500), new Position(2000, -100, 1000) })
+            {
+                IWallFace face = wall.FindNearestFace(point);
+                Assert.True(face.Contains(face.Plane.NearestOffsetTo(point)), point + " on " + face);
+                AssertPosition(point.X, point.Y, point.Z, face.GetNearestPointTo(point));
+            }
+            AssertPosition(8000, 100, 3000, wall.FindNearestFace(new Position(9000, 300, 4000)).GetNearestPointTo(new Position(9000, 300, 4000)));
+            AssertPosition(0, -100, 0, wall.FindNearestFace(new Position(-500, -300, -10)).GetNearestPointTo(new Position(-500, -300, -10)));
+        }
+
         private static DbElement Branch(string siteName, out DbElement first, out DbElement second)
         {
             DbElement spec = Specification();
@@ -325,6 +360,8 @@ namespace Tests
             section.SpecificationComponent = ElementFactory.CreateFromString<ISpecificationComponent>("/ELSPEC/BEAM");
 
             Assert.Equal(4000, section.TrueCutLength, 6);
+            Assert.Null(section.JointStart);
+            Assert.Null(section.JointEnd);
             AssertPosition(0, 4000, 1100, section.PLines["TOS"].End);
             IPrimaryJointLike joint = section.CreatePrimaryJointLike(ConnectionSide.RegularEnd);
             joint.SetPosition(ConnectionSide.RegularEnd);
@@ -346,6 +383,14 @@ namespace Tests
             Assert.True(components[1].ReferenceProperties.Exists("wIDT"));
             Assert.Equal(180, components[1].ReferenceProperties["WIDT"]);
             Assert.Equal(0, components[0].ReferenceProperties.TryGet("WIDT", true));
+
+            DbElement flange;
+            DbElement second;
+            Branch("/ELSITE10", out flange, out second);
+            var section = ElementFactory.Create<IStructuralSection>(New(New(New(Zone("/ELSITE11"), DbElementTypeInstance.STRUCTURE), DbElementTypeInstance.FRMWORK), DbElementTypeInstance.SCTN));
+            section.SpecificationComponent = components[1];
+            Assert.Equal(components[0].CatRef, ElementFactory.Create<ICatalogueDefinedElement>(flange).CatalogueComponent);
+            Assert.Equal(components[1].CatRef, section.CatalogueComponent);
         }
 
         // Job 11: pseudo UDAs worked out by the caller and read back through the database.

@@ -85,6 +85,21 @@ namespace Tests
             Assert.Equal(zoneA, new TypeFilter(DbElementTypeInstance.ZONE).Parent(box10));
         }
 
+        // Job 17: filters by the fields of an element's type.
+        [Fact]
+        public void FieldFiltersTellTypesApart()
+        {
+            DbElement linkSet = e1.CreateLast(DbElementTypeInstance.LNKSET);
+            DbElement spools = zoneA.CreateLast(DbElementTypeInstance.PSLIST);
+            DbElement subframe = zoneA.CreateLast(DbElementTypeInstance.STRUCTURE).CreateLast(DbElementTypeInstance.FRMWORK).CreateLast(DbElementTypeInstance.SBFRAMEWORK);
+            DbElement[] elements = { box10, linkSet, spools, subframe };
+
+            Assert.Equal(new[] { box10, spools, subframe }, elements.Where(new InvisibleFilter().Valid));
+            Assert.Equal(new[] { box10, linkSet, subframe }, elements.Where(new AssemblyPlanningFilter().Valid));
+            Assert.Equal(new[] { spools }, elements.Where(new FieldTrueFilter(DbNounField.ISFATTR).Valid));
+            Assert.Equal(new[] { box10, linkSet, spools }, elements.Where(new FieldIntFilter(DbNounField.SYNO, 0).Valid));
+        }
+
         // Job 18: an attribute filter from text.
         [Fact]
         public void AttributeValueFilterSelectsByValue()
@@ -158,7 +173,10 @@ namespace Tests
         public void ReferenceDateAndExpressionFilters()
         {
             DbElement branch = Add(zoneA, DbElementTypeInstance.PIPE, "P1").CreateLast(DbElementTypeInstance.BRANCH);
+            DbElement unreferenced = branch.Owner.CreateLast(DbElementTypeInstance.BRANCH);
             branch.SetAttribute(DbAttributeInstance.HREF, e1);
+            Assert.Equal(new[] { unreferenced }, Walk(new AttributeValueFilter("HREF = unset")));
+            Assert.Equal(new[] { branch }, Walk(new AttributeValueFilter("HREF != unset")));
             Assert.True(BaseAttributeFilter.GetAttributeFilter(DbAttributeInstance.HREF, FilterOperator.Equals, "/" + id + "E1").Valid(branch));
             Assert.False(BaseAttributeFilter.GetAttributeFilter(DbAttributeInstance.HREF, FilterOperator.DoesNotEqual, "/" + id + "E1").Valid(branch));
             Assert.Null(BaseAttributeFilter.GetAttributeFilter(DbAttributeInstance.HREF, FilterOperator.Equals, "/" + id + "NONE"));
@@ -168,7 +186,7 @@ namespace Tests
             System.Threading.Thread.Sleep(20);
             e2.SetAttribute(DbAttributeInstance.DESC, "changed");
             var changed = BaseAttributeFilter.GetAttributeFilter(DbAttributeInstance.LASTM, FilterOperator.GreaterThan, before.ToString("o"));
-            Assert.Equal(new[] { e2 }, new[] { e1, e2, e3 }.Where(changed.Valid));
+            Assert.Equal(new[] { e2 }, Walk(changed));
             Assert.Null(BaseAttributeFilter.GetAttributeFilter(DbAttributeInstance.LASTM, FilterOperator.Equals, "not a date"));
 
             var expression = new ExpressionFilter(DbExpression.Parse("XLEN * 2 GT 10 AND NOT LOCK"));

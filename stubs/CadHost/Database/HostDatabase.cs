@@ -147,6 +147,10 @@ namespace CadHost
             {
                 HostElementType type = HostElementType.Find(Hash(l[1]));
                 type.Link(Words(l[6]).Select(FindType).ToList(), Expand(l[7], groups).Select(a => HostAttribute.Find(Hash(a)) ?? Fail<HostAttribute>("attribute", a)).ToList());
+                foreach (string[] field in (l.Length > 8 ? Words(l[8]) : new string[0]).Select(f => f.Split('=')))
+                {
+                    type.SetField((DbNounField)Enum.Parse(typeof(DbNounField), field[0]), field[1]);
+                }
             }
         }
 

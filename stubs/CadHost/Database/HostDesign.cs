@@ -4,7 +4,8 @@
 // places of nodes, joints and end datums, and the length of implied tubes.
 //
 // The catalogue that a design element uses is found through SPRE (a specification component or
-// a catalogue component), else through CATR. A catalogue component (SCOMPONENT, SPRFILE, JOINT,
+// a catalogue component) and is read as its CATR; a specification component's is its CATR. A
+// catalogue component (SCOMPONENT, SPRFILE, JOINT,
 // SFITTING) holds:
 //   PTRE, a PTSET whose PTPOS members are the p-points: NUMB, offset PX PY PZ and direction PTDI
 //         in the element's own axes, bore PBOR, connection type PCON, outside diameter OD;
@@ -73,6 +74,10 @@ namespace CadHost
             HostPseudoAttribute.Add(DbAttributeInstance.POS, DbElementTypeInstance.TUBING, (e, a, q) => new HostPosition(TubeEnd(e, true)));
             HostPseudoAttribute.Add(DbAttributeInstance.ORI, DbElementTypeInstance.TUBING, (e, a, q) => Axes(TubeEnd(e, true), TubeEnd(e, false), 0).Orientation);
             HostPseudoAttribute.Add(DbAttributeInstance.SPRE, DbElementTypeInstance.TUBING, (e, a, q) => Caster(e).IsAttributeValid(DbAttributeInstance.LSTU) ? Caster(e).GetElement(DbAttributeInstance.LSTU) : DbElement.GetElement());
+            foreach (DbElementType type in DbElementType.GetAllElementTypes().Where(t => t.IsAttributeValid(DbAttributeInstance.SPRE) || HostPseudoAttribute.Getter(DbAttributeInstance.SPRE, t) != null))
+            {
+                HostPseudoAttribute.Add(DbAttributeInstance.CATR, type, (e, a, q) => Catalogue(e));
+            }
         }
 
         /// <summary>
@@ -107,8 +112,8 @@ namespace CadHost
         private static readonly DbElementType[] catalogueTypes = { DbElementTypeInstance.SCOMPONENT, DbElementTypeInstance.SPRFILE, DbElementTypeInstance.JOINT, DbElementTypeInstance.SFITTING };
 
         /// <summary>
-        /// The catalogue component of an element: itself, the one its SPRE leads to, or its CATR;
-        /// the null element when it has none.
+        /// The catalogue component of an element: itself, the one its SPRE leads to, or, for an
+        /// element without SPRE, its CATR; the null element when it has none.
         /// </summary>
         private static DbElement Catalogue(DbElement element)
         {
@@ -116,9 +121,10 @@ namespace CadHost
             {
                 return element;
             }
-            if (element.GetActualType().IsAttributeValid(DbAttributeInstance.SPRE) && !element.GetElement(DbAttributeInstance.SPRE).IsNull)
+            if (Has(element, DbAttributeInstance.SPRE))
             {
-                return Catalogue(element.GetElement(DbAttributeInstance.SPRE));
+                DbElement spre = element.GetElement(DbAttributeInstance.SPRE);
+                return spre.IsNull ? spre : Catalogue(spre);
             }
             return element.GetActualType().IsAttributeValid(DbAttributeInstance.CATR) ? element.GetElement(DbAttributeInstance.CATR) : DbElement.GetElement();
         }

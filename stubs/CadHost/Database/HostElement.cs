@@ -407,13 +407,13 @@ namespace CadHost
 
         /// <summary>
         /// Each value as text: numbers in the invariant culture, TRUE or FALSE, elements by name
-        /// or place, geometry by its own text.
+        /// or place, "unset" for no element, geometry by its own text.
         /// </summary>
         public override String[] GetAsStringArray(DbAttribute attributeName)
         {
             object value = Read(attributeName, null);
             object[] items = value is Array ? ((Array)value).Cast<object>().ToArray() : new[] { value };
-            return items.Select(v => v is bool ? ((bool)v ? "TRUE" : "FALSE") : Convert.ToString(v, CultureInfo.InvariantCulture)).ToArray();
+            return items.Select(v => v is bool ? ((bool)v ? "TRUE" : "FALSE") : v is DbElement && ((DbElement)v).IsNull ? "unset" : Convert.ToString(v, CultureInfo.InvariantCulture)).ToArray();
         }
 
         public override double GetDouble(DbAttribute attributeName) { return Get<double>(attributeName); }

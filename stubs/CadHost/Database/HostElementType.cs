@@ -30,6 +30,7 @@ namespace CadHost
         private readonly List<HostElementType> owners = new List<HostElementType>();
         private List<HostElementType> members = new List<HostElementType>();
         private List<HostAttribute> attributes = new List<HostAttribute>();
+        private readonly Dictionary<DbNounField, object> ownFieldValues = new Dictionary<DbNounField, object>();
 
         /// <summary>
         /// The invalid type of an unknown name.
@@ -73,6 +74,14 @@ namespace CadHost
         {
             fieldTypes[field] = type;
             fieldValues[field] = HostDatabase.FieldValue(type, value);
+        }
+
+        /// <summary>
+        /// Gives this type its own value of a noun field, over the value all types answer.
+        /// </summary>
+        internal void SetField(DbNounField field, string value)
+        {
+            ownFieldValues[field] = HostDatabase.FieldValue(fieldTypes[field], value);
         }
 
         internal static HostElementType Find(int hash)
@@ -260,7 +269,7 @@ namespace CadHost
                 return dbTypes;
             }
             object value;
-            if (fieldValues.TryGetValue(field, out value))
+            if (ownFieldValues.TryGetValue(field, out value) || fieldValues.TryGetValue(field, out value))
             {
                 return value;
             }

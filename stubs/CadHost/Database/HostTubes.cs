@@ -1,6 +1,6 @@
 // Stand-in for the CAD host's implied tubes: the TUBING elements that the host lists among a
 // branch's members, one after the branch's head and one after each member that breaks tubes.
-// A tube has the reference of the element that casts it.
+// A tube has the reference and the times of the element that casts it.
 using System.Collections.Generic;
 using Melnovo.Core.Database;
 
@@ -19,6 +19,7 @@ namespace CadHost
             number = caster.number;
             type = (HostElementType)DbElementTypeInstance.TUBING;
             owner = caster.type.Equals(DbElementTypeInstance.BRANCH) ? caster : caster.owner;
+            lastModified = caster.lastModified;
         }
 
         private bool IsTube

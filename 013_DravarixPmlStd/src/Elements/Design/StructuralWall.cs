@@ -153,13 +153,15 @@ namespace Dravarix.PmlStd.Elements.Design {
       get {
         if (this.Side == StructuralWallFaceSide.Inside) {
           var line = this.Wall.InsideBottomOfWall;
-          // The inside plane is anchored at the start of the line, while the outside plane is
-          // anchored at the end, so plane offsets on the two faces are measured from opposite
-          // ends.
+          // The inside plane is anchored at the start of the line, its Y along the wall and its X
+          // up the face.
           return line.Orientation.AsPlaneAt(line.Start);
         }
+        // The outside p-line's Z points the other way, so its axes are turned half round Z: the
+        // plane, anchored at the end of the line, has Y back along the wall and X up the face.
         var outsideLine = this.Wall.OutsideBottomOfWall;
-        return outsideLine.Orientation.AsPlaneAt(outsideLine.End);
+        var outsideOrientation = outsideLine.Orientation;
+        return outsideOrientation.Rotate(outsideOrientation.Z, 180).AsPlaneAt(outsideLine.End);
       }
     }
 
@@ -173,8 +175,7 @@ namespace Dravarix.PmlStd.Elements.Design {
 
       var height = this.Wall.InsideBottomOfWall.Start.Distance(this.Wall.InsideTopOfWall.Start);
 
-      // Here Y is checked against the length and X against the height, whereas GetNearestPointTo
-      // clamps X to the length and Y to the height.
+      // Y runs along the wall and X up the face, as the plane's axes do.
       return 0 <= pointOnPlane.Y
              && pointOnPlane.Y <= wallLength
              && 0 <= pointOnPlane.X
@@ -192,9 +193,9 @@ namespace Dravarix.PmlStd.Elements.Design {
       var plane = this.Plane;
       var offset = plane.NearestOffsetTo(position);
       // Clamps the projected offset into the face rectangle; for example, an offset of (-2, 5000)
-      // on a 4000-long wall becomes X = 0 and Y = min(5000, height).
-      var x = Math.Max(0, Math.Min(offset.X, wallLength));
-      var y = Math.Max(0, Math.Min(offset.Y, height));
+      // on a 4000-long wall becomes X = 0 and Y = 4000.
+      var x = Math.Max(0, Math.Min(offset.X, height));
+      var y = Math.Max(0, Math.Min(offset.Y, wallLength));
       return plane.GetPosition(new XYPosition(x, y));
     }
 
