@@ -4,9 +4,8 @@
 // places of nodes, joints and end datums, and the length of implied tubes.
 //
 // The catalogue that a design element uses is found through SPRE (a specification component or
-// a catalogue component) and is read as its CATR; a specification component's is its CATR. A
-// catalogue component (SCOMPONENT, SPRFILE, JOINT,
-// SFITTING) holds:
+// a catalogue component) and is read as its CATR; a specification component's is its CATR.
+// A catalogue component (SCOMPONENT, SPRFILE, JOINT, SFITTING) holds:
 //   PTRE, a PTSET whose PTPOS members are the p-points: NUMB, offset PX PY PZ and direction PTDI
 //         in the element's own axes, bore PBOR, connection type PCON, outside diameter OD;
 //   PSTR, a PTSSET whose PLINE members are the p-lines of a section: name PKEY, offset PX PY
