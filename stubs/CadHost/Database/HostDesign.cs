@@ -73,7 +73,7 @@ namespace CadHost
             HostPseudoAttribute.Add(DbAttributeInstance.POS, DbElementTypeInstance.TUBING, (e, a, q) => new HostPosition(TubeEnd(e, true)));
             HostPseudoAttribute.Add(DbAttributeInstance.ORI, DbElementTypeInstance.TUBING, (e, a, q) => Axes(TubeEnd(e, true), TubeEnd(e, false), 0).Orientation);
             HostPseudoAttribute.Add(DbAttributeInstance.SPRE, DbElementTypeInstance.TUBING, (e, a, q) => Caster(e).IsAttributeValid(DbAttributeInstance.LSTU) ? Caster(e).GetElement(DbAttributeInstance.LSTU) : DbElement.GetElement());
-            foreach (DbElementType type in DbElementType.GetAllElementTypes().Where(t => t.IsAttributeValid(DbAttributeInstance.SPRE) || HostPseudoAttribute.Getter(DbAttributeInstance.SPRE, t) != null))
+            foreach (DbElementType type in DbElementType.GetAllElementTypes().Where(t => Has(t, DbAttributeInstance.SPRE)))
             {
                 HostPseudoAttribute.Add(DbAttributeInstance.CATR, type, (e, a, q) => Catalogue(e));
             }
@@ -84,7 +84,15 @@ namespace CadHost
         /// </summary>
         private static bool Has(DbElement element, DbAttribute att)
         {
-            return element.GetActualType().IsAttributeValid(att) || HostPseudoAttribute.Getter(att, element.GetActualType()) != null;
+            return Has(element.GetActualType(), att);
+        }
+
+        /// <summary>
+        /// True when the type has the attribute, stored or worked out.
+        /// </summary>
+        private static bool Has(DbElementType type, DbAttribute att)
+        {
+            return type.IsAttributeValid(att) || HostPseudoAttribute.Getter(att, type) != null;
         }
 
         /// <summary>
