@@ -53,8 +53,8 @@ namespace Melnovo.Core.Database.Filters
 			if( filterOperator == FilterOperator.InList )
 			{
 				var stringValues = splitList( attValueString );
-				// The array from splitList is never shorter than one element, so the empty string
-				// check is what actually rejects an empty list.
+				// An empty value gives an empty array from splitList, so either check rejects an
+				// empty list.
 				if( attValueString == "" || stringValues.Length < 1 )
 				{
 					return null;
@@ -73,8 +73,8 @@ namespace Melnovo.Core.Database.Filters
 				{
 					var values = splitList( attValueString );
 					// Exactly two space separated values are required, for example "10 20"; "10"
-					// or "10 20 30" give null. splitList leaves trailing nulls when there are
-					// repeated spaces, and those still count toward the length.
+					// or "10 20 30" give null. splitList drops empty pieces, so repeated spaces
+					// do not count toward the length.
 					if( attValueString == "" | values.Length != 2 )
 					{
 						return null;
@@ -181,8 +181,8 @@ namespace Melnovo.Core.Database.Filters
 				{
 					DbDouble numberValue = null;
 					PdmsMessage message = null;
-					// This direct cast throws when the value is a non-string object.
-					if( GetInternalNumericValue( (string)attValue, dbAtt, out numberValue, out message ) == false )
+					// The string form of the value is parsed, so non-string objects are accepted.
+					if( GetInternalNumericValue( attValueString, dbAtt, out numberValue, out message ) == false )
 					{
 						return null;
 					}
@@ -206,7 +206,7 @@ namespace Melnovo.Core.Database.Filters
 				{
 					DbElement elementValue = null;
 					PdmsMessage message = null;
-					if( getInternalElementValue( (string)attValue, out elementValue, out message ) == false )
+					if( getInternalElementValue( attValueString, out elementValue, out message ) == false )
 					{
 						return null;
 					}
@@ -229,7 +229,7 @@ namespace Melnovo.Core.Database.Filters
 				{
 					bool boolValue;
 					PdmsMessage message;
-					if( getInternalBoolValue( (string)attValue, out boolValue, out message ) == false )
+					if( getInternalBoolValue( attValueString, out boolValue, out message ) == false )
 					{
 						return null;
 					}
@@ -269,9 +269,8 @@ namespace Melnovo.Core.Database.Filters
 		}
 
 		/// <summary>
-		/// Splits on single spaces and trims each piece. The array keeps the full split length, so
-		/// a run of empty pieces leaves null slots at the end, for example "a  b" gives ["a", "b",
-		/// null].
+		/// Splits on single spaces and trims each piece. Empty pieces are dropped, for example
+		/// "a  b" gives ["a", "b"].
 		/// </summary>
 		private static string[] splitList( string strList )
 		{
@@ -286,7 +285,7 @@ namespace Melnovo.Core.Database.Filters
 					i++;
 				}
 			}
-			return strArray;
+			return strArray.Take( i ).ToArray();
 		}
 
 		/// <summary>
