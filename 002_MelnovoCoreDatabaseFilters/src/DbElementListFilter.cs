@@ -50,7 +50,7 @@ public class DbElementListFilter : BaseFilter
 
 	public override int GetHashCode()
 	{
-		return elements.GetHashCode();
+		return elements.Aggregate(17, (h, e) => unchecked(h * 31 + EqualityComparer<DbElement>.Default.GetHashCode(e)));
 	}
 
 	/// <summary>
