@@ -116,9 +116,15 @@ namespace Melnovo.Core3D.Graphics
                 ArrayList args = new ArrayList();
                 //Disable core events
                 Command.UpdateOn(false);
-                pmlEvent(args);
-                //enable core events
-                Command.UpdateOn(true);
+                try
+                {
+                    pmlEvent(args);
+                }
+                finally
+                {
+                    //enable core events
+                    Command.UpdateOn(true);
+                }
             }
         }
     }
