@@ -113,6 +113,19 @@ namespace Melnovo.Core3D.Graphics
             }
         }
 
+        // orders keys so that a user key is never asked to compare itself with a box face key
+        private class ClipPlaneKeyComparer : System.Collections.Generic.IComparer<IComparable>
+        {
+            public int Compare(IComparable x, IComparable y)
+            {
+                if (x is View3DClipping.ClipPlaneId)
+                    return x.CompareTo(y);
+                if (y is View3DClipping.ClipPlaneId)
+                    return -y.CompareTo(x);
+                return x.CompareTo(y);
+            }
+        }
+
         /* 
          * View3DClipping.View3DClipping.Cache is an internal class used to cache values returned from PML methods, 
          * the values are only valid while UseCache is set
@@ -149,7 +162,7 @@ namespace Melnovo.Core3D.Graphics
         /// Maps each key object to the plane index it occupies; box face keys hold 1 to 6, user
         /// keys 7 and above.
         /// </summary>
-        private readonly System.Collections.Generic.SortedList<IComparable, int> clipPlanes = new System.Collections.Generic.SortedList<IComparable, int>();
+        private readonly System.Collections.Generic.SortedList<IComparable, int> clipPlanes = new System.Collections.Generic.SortedList<IComparable, int>(new ClipPlaneKeyComparer());
 
         // SGL plane indices, ordered to assign sequential box face plane indices ordered 1,2,3, ..., 6
         // box face ordering is: W, S, D, E, N, U -- see View3DClipping.BoxFaces & View3DClipping.BoxFace
