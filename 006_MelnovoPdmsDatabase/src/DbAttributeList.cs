@@ -174,13 +174,15 @@ namespace Melnovo.Core.Database
 			if ((DbAttribute.AttributeFieldType(field) == DbFieldType.INTEGER) || integerarray)
 				foreach (DbAttribute att in domain)
 				{
-					// When the attribute is not a candidate, evaluated stays false. With match ==
-					// false it is then added anyway, unlike the logical and string overloads.
+					// When the attribute is not a candidate, it is skipped whatever match is, as in
+					// the logical and string overloads.
 					bool evaluated = false;
+					bool candidate = false;
 
 					try
 					{
-						if (is_a_candidate_(att))
+						candidate = is_a_candidate_(att);
+						if (candidate)
 						{
 							if (integerarray)
 							{
@@ -205,7 +207,7 @@ namespace Melnovo.Core.Database
 					{
 					}
 					
-					if (evaluated == match)
+					if (candidate && evaluated == match)
 						list_.Add(att);
 				}
 		}
