@@ -172,11 +172,13 @@ namespace Melnovo.Core.Database
 			foreach(DbElementType noun in domain)
 			{
 				bool found = false;
+				bool candidate = false;
 				try                                                        // modified to return false if these cannot be compared (gives necessary 'or' behaviour)
 				{
 					// The candidate test sits inside the try, so a noun that fails it, or throws,
-					// counts as not found and is still added when match is false.
-					if (this.is_a_candidate_(noun))
+					// is never added, whatever the value of match.
+					candidate = this.is_a_candidate_(noun);
+					if (candidate)
 					{
 						if (arrayfield)
 						{
@@ -199,7 +201,7 @@ namespace Melnovo.Core.Database
 					}
 				}
 				catch{}
-				if (found == match)
+				if (candidate && found == match)
 				{
 					list_.Add(noun);
 				}
