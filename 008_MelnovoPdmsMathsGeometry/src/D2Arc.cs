@@ -89,8 +89,9 @@ namespace Melnovo.Core.Maths.Geometry
 		}
 		public override int GetHashCode()
 		{
-			// Identity-based hash. It does not follow the value comparison made by Equals.
-			return base.GetHashCode ();
+			// Constant hash. Equals compares values, possibly within a tolerance, so every arc
+			// shares one hash to keep equal arcs in the same bucket.
+			return 0;
 		}
 		public abstract override string ToString();
 		public abstract bool Equals(D2Arc a, double tol);
