@@ -90,8 +90,8 @@ namespace Melnovo.Core.Maths.Geometry
 		}
 		public override int GetHashCode()
 		{
-			// Identity hash, independent of centre and radius.
-			return base.GetHashCode ();
+			// Constant hash, consistent with whatever value equality Equals(D2Circle) applies.
+			return 0;
 		}
 		public abstract override string ToString();
 
