@@ -280,8 +280,12 @@ namespace Melnovo.Core.Maths.Geometry
         /// </summary>
         public override bool Equals(object obj)
         {
-            // Any non-null object that is not a D3Vector makes the cast throw
-            // InvalidCastException, so this is unsuitable for general comparison with other types.
+            // Any non-null object that is not a D3Vector compares unequal; a null or a vector
+            // goes on to the typed comparison.
+            if (obj != null && !(obj is D3Vector))
+            {
+                return false;
+            }
             return Equals((D3Vector)obj);
         }
 
