@@ -218,7 +218,7 @@ namespace Dravarix.PmlStd.Elements.Design
             }
 
             double toRotate = rotation % 360;
-            if (Math.Abs(toRotate) < 0.1)
+            if (Math.Abs(toRotate) < 0.1 || Math.Abs(toRotate - 360) < 0.1)
             {
                 return;
             }
