@@ -165,7 +165,7 @@ namespace Dravarix.PmlStd.Geometry
 
             // Returns early when the points are equal, because the Direction below would then need
             // two distinct points. A destination that lies beside the line but projects onto
-            // position still reaches that Direction with equal points.
+            // position is handled after the projection below.
             if (position.Equals(destination))
             {
                 return 0;
@@ -175,6 +175,11 @@ namespace Dravarix.PmlStd.Geometry
             // +X, destination (4,7,0) gives 4.
             var nearestPointOnLine = new UnboundedLine(position, direction).NearestPointTo(destination);
             var distance = position.Distance(nearestPointOnLine);
+
+            if (position.Equals(nearestPointOnLine))
+            {
+                return 0;
+            }
 
             var nearestPointDirection = new Direction(position, nearestPointOnLine);
             // An angle above 90 degrees means the projection lies behind position, so the distance
