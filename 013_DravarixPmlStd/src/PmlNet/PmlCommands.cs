@@ -98,9 +98,9 @@ namespace Dravarix.PmlStd.PmlNet
             // Escape special characters with $ before escaping '
             // Otherwise we would accidentally escape inserted '
             str = str.Replace("$", "$$");
-            // Doubling the quote lets it sit inside the single-quoted literal, e.g. it's becomes
-            // 'it''s'.
-            str = str.Replace("'", "''");
+            // Prefixing the quote with $ lets it sit inside the single-quoted literal, e.g. it's becomes
+            // 'it$'s'.
+            str = str.Replace("'", "$'");
 
             return '\'' + str + '\'';
         }

@@ -247,7 +247,7 @@ namespace CadHost
         }
 
         /// <summary>
-        /// The rest of a '...' literal: '' stands for ' and $$ for $.
+        /// The rest of a '...' literal: $' stands for ' and $$ for $.
         /// </summary>
         private string StringLiteral()
         {
@@ -255,9 +255,9 @@ namespace CadHost
             while (pos < commandString.Length)
             {
                 char c = commandString[pos++];
-                if ((c == '\'' || c == '$') && pos < commandString.Length && commandString[pos] == c)
+                if (c == '$' && pos < commandString.Length && (commandString[pos] == '$' || commandString[pos] == '\''))
                 {
-                    pos++;
+                    c = commandString[pos++];
                 }
                 else if (c == '\'')
                 {
