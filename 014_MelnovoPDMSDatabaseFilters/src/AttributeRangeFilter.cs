@@ -13,17 +13,18 @@ namespace Melnovo.Core.Database.Filters
 
         public AttributeRangeFilter(DbAttribute att, object lowValue, object highValue)
         {
-            // Both bounds are cast to string, so passing any other type throws here; the bounds
-            // are joined with one space, e.g. "10" and "20" give "10 20".
-            string str = ((string)lowValue) + " " + ((string)highValue);
+            // The text forms of the bounds are joined with one space, e.g. "10" and "20" give
+            // "10 20".
+            string str = lowValue + " " + highValue;
             m_actualFilter = BaseAttributeFilter.GetAttributeFilter(att, FilterOperator.InRange, str);
         }
 
         public override bool Equals(object o)
         {
-            // Compares the wrapped filter with o directly, so a wrapper is not compared as a
+            // Compares the wrapped filter with o, taking the wrapped filter of o when o is a
             // wrapper.
-            return m_actualFilter.Equals(o);
+            AttributeRangeFilter other = o as AttributeRangeFilter;
+            return m_actualFilter.Equals(other != null ? other.m_actualFilter : o);
         }
 
         public override int GetHashCode()
