@@ -57,8 +57,8 @@ namespace Melnovo.Core.Database.Filters
 			}
 			else if (operation == ">")
 			{
-				// When the character after ">" or "<" is neither "=" nor a space, no branch runs
-				// and m_actualFilter stays null.
+				// When the character after ">" or "<" is neither "=" nor a space, the value starts
+				// directly at index 2.
 				if (greaterThan == "=")
 				{
 					m_actualFilter = BaseAttributeFilter.GetAttributeFilter(attribute, FilterOperator.GreaterThanOrEqualTo, attrVal.Substring(4));
@@ -66,6 +66,10 @@ namespace Melnovo.Core.Database.Filters
 				else if (greaterThan == " ")
 				{
 					m_actualFilter = BaseAttributeFilter.GetAttributeFilter(attribute, FilterOperator.GreaterThan, attrVal.Substring(3));
+				}
+				else
+				{
+					m_actualFilter = BaseAttributeFilter.GetAttributeFilter(attribute, FilterOperator.GreaterThan, attrVal.Substring(2));
 				}
 			}
 			else if (operation == "<")
@@ -77,6 +81,10 @@ namespace Melnovo.Core.Database.Filters
 				else if (greaterThan == " ")
 				{
 					m_actualFilter = BaseAttributeFilter.GetAttributeFilter(attribute, FilterOperator.LessThan, attrVal.Substring(3));
+				}
+				else
+				{
+					m_actualFilter = BaseAttributeFilter.GetAttributeFilter(attribute, FilterOperator.LessThan, attrVal.Substring(2));
 				}
 			}
 			else //Filter value invalid
