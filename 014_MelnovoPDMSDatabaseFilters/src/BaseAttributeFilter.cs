@@ -183,9 +183,8 @@ namespace Melnovo.Core.Database.Filters
 
                 double doubleValue;
                 PdmsMessage pMessage;
-                // The cast to string throws InvalidCastException when attValue is not a string,
-                // unlike the ToString call used for strAttValue.
-                if (!getInternalNumericValue((string)attValue, dbAtt.Units, out doubleValue, out pMessage))
+                // The text form in strAttValue is used, so any value type can be given.
+                if (!getInternalNumericValue(strAttValue, dbAtt.Units, out doubleValue, out pMessage))
                 {
                     return null;
                 }
@@ -220,7 +219,7 @@ namespace Melnovo.Core.Database.Filters
                         DbElement attElem;
                         PdmsMessage elemMessage;
 
-                        if (!getInternalElementValue((string)attValue, out attElem, out elemMessage))
+                        if (!getInternalElementValue(strAttValue, out attElem, out elemMessage))
                         {
                             return null;
                         }
@@ -244,14 +243,17 @@ namespace Melnovo.Core.Database.Filters
                         // Do equals test.
                         bool boolValue;
                         PdmsMessage message;
-                        if (!getInternalBoolValue((string)attValue, out boolValue, out message))
+                        if (!getInternalBoolValue(strAttValue, out boolValue, out message))
                         {
                             return null;
                         }
+                        if (filterOperator == FilterOperator.DoesNotEqual)
+                        {
+                            boolValue = !boolValue;
+                        }
                         if (boolValue)
                         {
-                            // The operator is not passed on, so DoesNotEqual gives the same filter
-                            // as Equals for a given boolean value.
+                            // DoesNotEqual was applied by inverting the boolean value above.
                             return new AttributeTrueFilter(dbAtt);
                         }
                         else
