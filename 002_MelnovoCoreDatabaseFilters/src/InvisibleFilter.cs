@@ -3,7 +3,7 @@ using Melnovo.Core.Utilities.Tracing;
 namespace Melnovo.Core.Database.Filters;
 
 /// <summary>
-/// Rejects every element while trace flag 8 is set. Otherwise an element whose type has field
+/// Lets every element through while trace flag 8 is set. Otherwise an element whose type has field
 /// 722704 set is rejected when field 139962624 is also set.
 /// </summary>
 public class InvisibleFilter : BaseFilter
@@ -12,7 +12,7 @@ public class InvisibleFilter : BaseFilter
 	{
 		if (PdmsTrace.GetTraceFlag((TraceNumber)8) != 0)
 		{
-			return false;
+			return true;
 		}
 		if (ele.GetActualType().GetBool((DbNounField)722704))
 		{

@@ -19,7 +19,7 @@ namespace Melnovo.Core.Database.Filters
         {
             // Bypass the filter in an all level hierarchy view.
             if (PdmsTrace.GetTraceFlag(TraceNumber.Pfc_BypassInvisibleFilter) != 0)
-                return false;
+                return true;
 
             // Elements whose type is visible pass unless the type is also marked SAVED; types not
             // marked visible always pass.
