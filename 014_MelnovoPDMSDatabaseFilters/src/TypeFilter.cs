@@ -109,6 +109,11 @@ namespace Melnovo.Core.Database.Filters
             if (type == null)
                 return;
 
+            // Add stores the base type, and ActualTypeFilter the type as given, so a type that is
+            // not held as given is looked up by its base type.
+            if (!Match(type, m_types))
+                type = type.BaseType;
+
             // Removing a type may orphan ascendants still shared with other types, so the whole
             // scan-below set is rebuilt.
             if (Match(type, m_types))
