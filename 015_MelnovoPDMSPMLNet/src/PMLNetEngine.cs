@@ -309,6 +309,13 @@ namespace Melnovo.Core.PMLNet
 					types[intI] = arg.GetType();
 				}
 				methodInfo = thisType.GetConstructor(types);
+				if(methodInfo == null)
+				{
+					m_moduleNumber = m_PMLNetModule;
+					m_errorNumber = 0;
+					m_errorMessage= InvocationError(m_PMLNetModule, m_errorNumber, " No matching constructor for " + classname);
+					return 1;
+				}
 				result = methodInfo.Invoke(m_invokeMethodBinding, null, args, null);
 				intERN = PopToken();
 				*token = intERN;
