@@ -107,6 +107,7 @@ namespace Tests
             Assert.Equal(new[] { box10, box7 }, Walk(new AttributeValueFilter("XLEN >= 5")));
             Assert.Equal(new[] { box2 }, Walk(new AttributeValueFilter("XLEN < 5")));
             Assert.Equal(new[] { box10, box2, box7 }, Walk(new AttributeValueFilter("XLEN != 3")));
+            Assert.Equal(new[] { box10, box7 }, Walk(new AttributeValueFilter("XLEN >5")));
         }
 
         // Job 19: enumerate matches, the explorer tree, describe a filter.
@@ -158,7 +159,8 @@ namespace Tests
                 return equipment.Concat(new[] { box10, box2, box7, cylA }).Where(filter.Valid).ToArray();
             };
 
-            Assert.Equal(new[] { box2, box7 }, select(DbAttributeInstance.XLEN, FilterOperator.InRange, "2 8"));
+            Assert.Equal(new[] { box2, box7 }, select(DbAttributeInstance.XLEN, FilterOperator.InRange, "2  8"));
+            Assert.True(BaseAttributeFilter.GetAttributeFilter(DbAttributeInstance.XLEN, FilterOperator.GreaterThan, 5).Valid(box7));
             Assert.Null(BaseAttributeFilter.GetAttributeFilter(DbAttributeInstance.XLEN, FilterOperator.InRange, "2 8 9"));
             Assert.Null(BaseAttributeFilter.GetAttributeFilter(DbAttributeInstance.XLEN, FilterOperator.GreaterThan, "ten"));
             Assert.Null(BaseAttributeFilter.GetAttributeFilter(DbAttributeInstance.XLEN, FilterOperator.StartsWith, "1"));

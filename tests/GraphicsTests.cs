@@ -88,6 +88,8 @@ namespace Tests
             Assert.True(clipping.IsClipPlaneSet("below 5", out active));
             Assert.False(active);
             Assert.False(view.Clips(new double[] { 0, 0, 6 }));
+            clipping.SetClipBoxPlanes(new double[] { 0, 0, 0 }, new double[] { 10, 2, 2 }, new double[] { 0, 0, 0 });
+            Assert.True(clipping.IsClipPlaneSet("below 5", out active));
 
             clipping.ClearClipPlanes(View3DClipping.Clear.NonBoxFaceOnly);
             Assert.False(clipping.IsClipPlaneSet("below 5", out active));

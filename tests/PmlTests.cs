@@ -194,6 +194,8 @@ namespace Tests
             Assert.Equal(1, PMLNetEngine.AddEventHandler(a, "nosuchevent", 7, "!this.x", &a));
             Assert.Contains("Unknown event:nosuchevent", PMLNetEngine.GetErrorMessage());
             PMLNetEngine.Destruct(a);
+            Assert.Equal(1, PMLNetEngine.Construct("PMLPLUGIN.COUNTER", new object[] { 3.0 }, 1, &a));
+            Assert.Contains("No matching constructor for PMLPLUGIN.COUNTER", PMLNetEngine.GetErrorMessage());
 
             // Only a callee's exceptions become return codes: an unknown class reaches the caller.
             int* b = (int*)Marshal.AllocHGlobal(sizeof(int));
