@@ -30,13 +30,12 @@ namespace Melnovo.Core.Database.Filters
 				attValueString = attValue.ToString();
 			}
 
-			// Despite its name this holds the lower-cased value, so "UNSET" and "Unset" both match
-			// below.
-			string upperAttValueString = attValueString.ToLower();
+			// The lower-cased value, so "UNSET" and "Unset" both match below.
+			string lowerAttValueString = attValueString.ToLower();
 
 			// An empty, null or "unset" value with Equals or DoesNotEqual tests whether the
 			// attribute is set at all; other operators fall through to the typed branches.
-			if( "unset".Equals( upperAttValueString ) || string.IsNullOrEmpty( attValueString ) )
+			if( "unset".Equals( lowerAttValueString ) || string.IsNullOrEmpty( attValueString ) )
 			{
 				if( filterOperator == FilterOperator.Equals )
 				{

@@ -8,25 +8,25 @@ public class DraftAdminFilter : CompoundFilter
 {
 	public DraftAdminFilter()
 	{
-		TypeFilter filter = new TypeFilter();
-		AddSkip(filter);
-		ShowDescendants filter2 = new ShowDescendants();
-		AddShow(filter2);
-		filter2.Add(DbElementTypeInstance.LALB);
-		filter2.Add(DbElementTypeInstance.SYLB);
-		filter2.Add(DbElementTypeInstance.SLABEL);
-		filter2.Add(DbElementTypeInstance.GLABEL);
-		filter2.Add(DbElementTypeInstance.SHLB);
-		filter2.Add(DbElementTypeInstance.DLLB);
-		filter2.Add(DbElementTypeInstance.PLLB);
-		filter2.Add(DbElementTypeInstance.TRLB);
-		filter2.Add(DbElementTypeInstance.CLLB);
-		filter2.Add(DbElementTypeInstance.RPLB);
-		filter2.Add(DbElementTypeInstance.TASKLB);
-		filter2.Add(DbElementTypeInstance.DRTMLB);
-		filter2.Add(DbElementTypeInstance.ISOLB);
-		filter.Add(DbElementTypeInstance.REGISTRY);
-		filter.Add(DbElementTypeInstance.DEPT);
+		TypeFilter skipFilter = new TypeFilter();
+		AddSkip(skipFilter);
+		ShowDescendants showFilter = new ShowDescendants();
+		AddShow(showFilter);
+		showFilter.Add(DbElementTypeInstance.LALB);
+		showFilter.Add(DbElementTypeInstance.SYLB);
+		showFilter.Add(DbElementTypeInstance.SLABEL);
+		showFilter.Add(DbElementTypeInstance.GLABEL);
+		showFilter.Add(DbElementTypeInstance.SHLB);
+		showFilter.Add(DbElementTypeInstance.DLLB);
+		showFilter.Add(DbElementTypeInstance.PLLB);
+		showFilter.Add(DbElementTypeInstance.TRLB);
+		showFilter.Add(DbElementTypeInstance.CLLB);
+		showFilter.Add(DbElementTypeInstance.RPLB);
+		showFilter.Add(DbElementTypeInstance.TASKLB);
+		showFilter.Add(DbElementTypeInstance.DRTMLB);
+		showFilter.Add(DbElementTypeInstance.ISOLB);
+		skipFilter.Add(DbElementTypeInstance.REGISTRY);
+		skipFilter.Add(DbElementTypeInstance.DEPT);
 	}
 
 	public override string ToString()

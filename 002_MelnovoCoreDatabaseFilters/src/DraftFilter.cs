@@ -8,17 +8,17 @@ public class DraftFilter : CompoundFilter
 {
 	public DraftFilter()
 	{
-		BelowOrAtType filter = new BelowOrAtType();
-		AddHide(filter);
-		TypeFilter filter2 = new TypeFilter();
-		AddSkip(filter2);
-		ShowDescendants filter3 = new ShowDescendants();
-		AddShow(filter3);
-		filter3.Add(DbElementTypeInstance.DRWG);
-		filter.Add(DbElementTypeInstance.LIBY);
-		filter.Add(DbElementTypeInstance.TASK);
-		filter.Add(DbElementTypeInstance.PLLB);
-		filter2.Add(DbElementTypeInstance.REGISTRY);
+		BelowOrAtType hideFilter = new BelowOrAtType();
+		AddHide(hideFilter);
+		TypeFilter skipFilter = new TypeFilter();
+		AddSkip(skipFilter);
+		ShowDescendants showFilter = new ShowDescendants();
+		AddShow(showFilter);
+		showFilter.Add(DbElementTypeInstance.DRWG);
+		hideFilter.Add(DbElementTypeInstance.LIBY);
+		hideFilter.Add(DbElementTypeInstance.TASK);
+		hideFilter.Add(DbElementTypeInstance.PLLB);
+		skipFilter.Add(DbElementTypeInstance.REGISTRY);
 	}
 
 	public override string ToString()

@@ -8,33 +8,33 @@ public class HangerFilter : CompoundFilter
 {
 	public HangerFilter()
 	{
-		BelowOrAtType filter = new BelowOrAtType();
-		AddHide(filter);
-		BelowType filter2 = new BelowType();
-		AddShow(filter2);
-		ShowFilter filter3 = new ShowFilter();
-		AddShow(filter3);
-		filter3.Add(DbElementTypeInstance.BOUNDARY);
-		filter3.Add(DbElementTypeInstance.EQUIPMENT);
-		filter3.Add(DbElementTypeInstance.PTRACK);
-		filter3.Add(DbElementTypeInstance.PVOLUME);
-		filter3.Add(DbElementTypeInstance.DRAWING);
-		filter3.Add(DbElementTypeInstance.RPLANE);
-		filter3.Add(DbElementTypeInstance.DATUM);
-		filter3.Add(DbElementTypeInstance.SUBSTRUCTURE);
-		filter3.Add(DbElementTypeInstance.PANEL);
-		filter3.Add(DbElementTypeInstance.ATTACHMENT);
-		filter3.Add(DbElementTypeInstance.HANGER);
-		filter2.Add(DbElementTypeInstance.HANGER);
-		filter.Add(DbElementTypeInstance.LNKSET);
-		filter.Add(DbElementTypeInstance.PORSET);
-		filter.Add(DbElementTypeInstance.DPSET);
-		filter.Add(DbElementTypeInstance.TMPLATE);
-		filter.Add(DbElementTypeInstance.TPWLD);
-		filter.Add(DbElementTypeInstance.GPWLD);
-		filter.Add(DbElementTypeInstance.BUWLD);
-		filter.Add(DbElementTypeInstance.RLWLD);
-		filter.Add(DbElementTypeInstance.DOWLD);
+		BelowOrAtType hideFilter = new BelowOrAtType();
+		AddHide(hideFilter);
+		BelowType showBelowFilter = new BelowType();
+		AddShow(showBelowFilter);
+		ShowFilter showFilter = new ShowFilter();
+		AddShow(showFilter);
+		showFilter.Add(DbElementTypeInstance.BOUNDARY);
+		showFilter.Add(DbElementTypeInstance.EQUIPMENT);
+		showFilter.Add(DbElementTypeInstance.PTRACK);
+		showFilter.Add(DbElementTypeInstance.PVOLUME);
+		showFilter.Add(DbElementTypeInstance.DRAWING);
+		showFilter.Add(DbElementTypeInstance.RPLANE);
+		showFilter.Add(DbElementTypeInstance.DATUM);
+		showFilter.Add(DbElementTypeInstance.SUBSTRUCTURE);
+		showFilter.Add(DbElementTypeInstance.PANEL);
+		showFilter.Add(DbElementTypeInstance.ATTACHMENT);
+		showFilter.Add(DbElementTypeInstance.HANGER);
+		showBelowFilter.Add(DbElementTypeInstance.HANGER);
+		hideFilter.Add(DbElementTypeInstance.LNKSET);
+		hideFilter.Add(DbElementTypeInstance.PORSET);
+		hideFilter.Add(DbElementTypeInstance.DPSET);
+		hideFilter.Add(DbElementTypeInstance.TMPLATE);
+		hideFilter.Add(DbElementTypeInstance.TPWLD);
+		hideFilter.Add(DbElementTypeInstance.GPWLD);
+		hideFilter.Add(DbElementTypeInstance.BUWLD);
+		hideFilter.Add(DbElementTypeInstance.RLWLD);
+		hideFilter.Add(DbElementTypeInstance.DOWLD);
 	}
 
 	public override string ToString()

@@ -7,16 +7,16 @@ public class HullFilter : CompoundFilter
 {
 	public HullFilter()
 	{
-		BelowOrAtType filter = new BelowOrAtType();
-		AddHide(filter);
-		BelowType filter2 = new BelowType();
-		AddShow(filter2);
-		ShowFilter filter3 = new ShowFilter();
-		AddShow(filter3);
-		filter3.Add(DbElementTypeInstance.BLOCK);
-		filter3.Add(DbElementTypeInstance.HPANEL);
-		filter3.Add(DbElementTypeInstance.CPANEL);
-		filter2.Add(DbElementTypeInstance.HPANEL);
-		filter2.Add(DbElementTypeInstance.CPANEL);
+		BelowOrAtType hideFilter = new BelowOrAtType();
+		AddHide(hideFilter);
+		BelowType showBelowFilter = new BelowType();
+		AddShow(showBelowFilter);
+		ShowFilter showFilter = new ShowFilter();
+		AddShow(showFilter);
+		showFilter.Add(DbElementTypeInstance.BLOCK);
+		showFilter.Add(DbElementTypeInstance.HPANEL);
+		showFilter.Add(DbElementTypeInstance.CPANEL);
+		showBelowFilter.Add(DbElementTypeInstance.HPANEL);
+		showBelowFilter.Add(DbElementTypeInstance.CPANEL);
 	}
 }

@@ -7,16 +7,16 @@ public class HullcFilter : CompoundFilter
 {
 	public HullcFilter()
 	{
-		BelowOrAtType filter = new BelowOrAtType();
-		AddHide(filter);
-		BelowType filter2 = new BelowType();
-		AddShow(filter2);
-		ShowFilter filter3 = new ShowFilter();
-		AddShow(filter3);
-		filter3.Add(DbElementTypeInstance.BLOCK);
-		filter3.Add(DbElementTypeInstance.HCMWLD);
-		filter3.Add(DbElementTypeInstance.CPANEL);
-		filter2.Add(DbElementTypeInstance.HCMWLD);
-		filter2.Add(DbElementTypeInstance.CPANEL);
+		BelowOrAtType hideFilter = new BelowOrAtType();
+		AddHide(hideFilter);
+		BelowType showBelowFilter = new BelowType();
+		AddShow(showBelowFilter);
+		ShowFilter showFilter = new ShowFilter();
+		AddShow(showFilter);
+		showFilter.Add(DbElementTypeInstance.BLOCK);
+		showFilter.Add(DbElementTypeInstance.HCMWLD);
+		showFilter.Add(DbElementTypeInstance.CPANEL);
+		showBelowFilter.Add(DbElementTypeInstance.HCMWLD);
+		showBelowFilter.Add(DbElementTypeInstance.CPANEL);
 	}
 }

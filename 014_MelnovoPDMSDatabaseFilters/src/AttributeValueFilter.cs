@@ -43,7 +43,7 @@ namespace Melnovo.Core.Database.Filters
 			// The second character tells ">" from ">=" and "<" from "<="; the value starts at
 			// index 3 for single-character operators and 4 for two-character ones.
 			string operation = attrVal.Substring(1, 1);
-			string greaterThan = attrVal.Substring(2, 1);
+			string secondOperatorChar = attrVal.Substring(2, 1);
 
 			if (operation == "=")
 			{
@@ -59,11 +59,11 @@ namespace Melnovo.Core.Database.Filters
 			{
 				// When the character after ">" or "<" is neither "=" nor a space, the value starts
 				// directly at index 2.
-				if (greaterThan == "=")
+				if (secondOperatorChar == "=")
 				{
 					m_actualFilter = BaseAttributeFilter.GetAttributeFilter(attribute, FilterOperator.GreaterThanOrEqualTo, attrVal.Substring(4));
 				}
-				else if (greaterThan == " ")
+				else if (secondOperatorChar == " ")
 				{
 					m_actualFilter = BaseAttributeFilter.GetAttributeFilter(attribute, FilterOperator.GreaterThan, attrVal.Substring(3));
 				}
@@ -74,11 +74,11 @@ namespace Melnovo.Core.Database.Filters
 			}
 			else if (operation == "<")
 			{
-				if (greaterThan == "=")
+				if (secondOperatorChar == "=")
 				{
 					m_actualFilter = BaseAttributeFilter.GetAttributeFilter(attribute, FilterOperator.LessThanOrEqualTo, attrVal.Substring(4));
 				}
-				else if (greaterThan == " ")
+				else if (secondOperatorChar == " ")
 				{
 					m_actualFilter = BaseAttributeFilter.GetAttributeFilter(attribute, FilterOperator.LessThan, attrVal.Substring(3));
 				}
