@@ -59,7 +59,7 @@ public class DBElementEnumerator : IEnumerator, IDisposable
 
 	public bool MoveNext()
 	{
-		using (TraceEntry.Enter("DBElementCollection::MoveNext", (TraceNumber)4))
+		using (TraceEntry.Enter("DBElementCollection::MoveNext", TraceNumber.Database))
 		{
 			// The first call picks the first database or root ceiling. Later calls resume from the
 			// current element.
@@ -336,10 +336,10 @@ public class DBElementEnumerator : IEnumerator, IDisposable
 				}
 			}
 		}
-		// When the root's type field 65664829 is non-zero, field 179393203 chooses the ceilings. A
+		// When the root's type field SECOND is non-zero, field 179393203 chooses the ceilings. A
 		// value of 2 walks the root only. A value of 1 walks only the SEXPND references. Any other
 		// value walks the root first and then those references.
-		if (!m_coll.m_Root.IsNull && m_coll.m_Root.GetActualType().GetInteger((DbNounField)65664829) != 0)
+		if (!m_coll.m_Root.IsNull && m_coll.m_Root.GetActualType().GetInteger(DbNounField.SECOND) != 0)
 		{
 			int integer = m_coll.m_Root.GetActualType().GetInteger((DbNounField)179393203);
 			if (integer == 2)

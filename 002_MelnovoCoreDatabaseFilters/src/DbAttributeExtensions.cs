@@ -7,7 +7,7 @@ namespace Melnovo.Core.Database.Filters
 	{
 		public static bool IsExpression( this DbAttribute dbAtt )
 		{
-			int attType = dbAtt.GetInteger( (DbAttributeField)865143 );
+			int attType = dbAtt.GetInteger( DbAttributeField.ITYP );
 
 			// Any of these three attribute type codes counts as an expression attribute.
 			if( attType == 10 || attType == 48 || attType == 53 )

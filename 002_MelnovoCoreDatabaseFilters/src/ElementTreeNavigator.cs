@@ -109,13 +109,13 @@ public class ElementTreeNavigator
 	}
 
 	/// <summary>
-	/// When type field 65664829 is 1, members come from SMEMB. A failed read counts as no members,
+	/// When type field SECOND is 1, members come from SMEMB. A failed read counts as no members,
 	/// and only valid, accepted elements are kept.
 	/// </summary>
 	public DbElement[] MembersInScan(DbElement ele)
 	{
 		ArrayList arrayList;
-		if (ele.GetActualType().GetInteger((DbNounField)65664829) == 1)
+		if (ele.GetActualType().GetInteger(DbNounField.SECOND) == 1)
 		{
 			DbElement[] array;
 			try
@@ -170,7 +170,7 @@ public class ElementTreeNavigator
 
 	public bool HasMembers(DbElement ele)
 	{
-		if (ele.GetActualType().GetInteger((DbNounField)65664829) == 1)
+		if (ele.GetActualType().GetInteger(DbNounField.SECOND) == 1)
 		{
 			DbElement[] array = MembersInScan(ele);
 			return array.Length > 0;

@@ -4,7 +4,7 @@ namespace Melnovo.Core.Database.Filters;
 
 /// <summary>
 /// Lets every element through while trace flag 8 is set. Otherwise an element whose type has field
-/// 722704 set is rejected when field 139962624 is also set.
+/// VISI set is rejected when field 139962624 is also set.
 /// </summary>
 public class InvisibleFilter : BaseFilter
 {
@@ -14,7 +14,7 @@ public class InvisibleFilter : BaseFilter
 		{
 			return true;
 		}
-		if (ele.GetActualType().GetBool((DbNounField)722704))
+		if (ele.GetActualType().GetBool(DbNounField.VISI))
 		{
 			return !ele.GetActualType().GetBool((DbNounField)139962624);
 		}

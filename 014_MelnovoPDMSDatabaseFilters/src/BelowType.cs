@@ -16,7 +16,7 @@ namespace Melnovo.Core.Database.Filters
         /// <summary>
         /// Trace number used when tracing this filter.
         /// </summary>
-        private const TraceNumber FilterTraceNumber = (TraceNumber)4;
+        private const TraceNumber FilterTraceNumber = TraceNumber.Database;
         /// <summary>
         /// object to test is the 'below' element is a given type.
         /// </summary>
