@@ -65,7 +65,7 @@ namespace Melnovo.Core.Database.Filters
 			c.m_skip = (OrFilter)this.m_skip.Clone();
 			c.m_hide = (OrFilter)this.m_hide.Clone();
 			c.m_All = this.m_All;
-			return (object)c;
+			return c;
 		}
 		#endregion
 

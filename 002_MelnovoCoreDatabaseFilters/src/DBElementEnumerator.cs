@@ -360,8 +360,7 @@ public class DBElementEnumerator : IEnumerator, IDisposable
 				m_ceilingList = new DbElement[validRefArray.Length + 1];
 				m_ceilingList[0] = m_coll.m_Root;
 				int num = 0;
-				DbElement[] array = validRefArray;
-				foreach (DbElement dbElement in array)
+				foreach (DbElement dbElement in validRefArray)
 				{
 					if (InterruptRequested)
 					{

@@ -44,8 +44,7 @@ public class DBTypeFilter : BaseFilter
 
 	public override object Clone()
 	{
-		DBTypeFilter dBTypeFilter = new DBTypeFilter(m_dbtype);
-		return dBTypeFilter;
+		return new DBTypeFilter(m_dbtype);
 	}
 
 	/// <summary>
@@ -56,8 +55,7 @@ public class DBTypeFilter : BaseFilter
 	{
 		try
 		{
-			DbType dBTY = ele.DbType;
-			return dBTY == m_dbtype;
+			return ele.DbType == m_dbtype;
 		}
 		catch (PdmsException)
 		{

@@ -88,8 +88,7 @@ public class DbElementListFilter : BaseFilter
 	{
 		List<DbElement> list = new List<DbElement>();
 		list.AddRange(elements);
-		DbElementListFilter result = new DbElementListFilter(list);
-		return result;
+		return new DbElementListFilter(list);
 	}
 
 	public override string ToString()

@@ -127,8 +127,7 @@ public class ElementTreeNavigator
 				array = new DbElement[0];
 			}
 			arrayList = new ArrayList();
-			DbElement[] array2 = array;
-			foreach (DbElement dbElement in array2)
+			foreach (DbElement dbElement in array)
 			{
 				if (dbElement.IsValid && mFilter.Valid(dbElement))
 				{
@@ -185,8 +184,7 @@ public class ElementTreeNavigator
 	public bool HasMember(DbElement ele, DbElementType eleType)
 	{
 		DbElement[] array = MembersInScan(ele);
-		DbElement[] array2 = array;
-		foreach (DbElement dbElement in array2)
+		foreach (DbElement dbElement in array)
 		{
 			if (dbElement.GetElementType() == eleType)
 			{

@@ -55,8 +55,7 @@ public class FieldIntFilter : BaseFilter
 
 	public override object Clone()
 	{
-		FieldIntFilter fieldIntFilter = new FieldIntFilter(m_field, m_val);
-		return fieldIntFilter;
+		return new FieldIntFilter(m_field, m_val);
 	}
 
 	public override bool Valid(DbElement ele)

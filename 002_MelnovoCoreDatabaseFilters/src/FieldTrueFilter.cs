@@ -44,8 +44,7 @@ public class FieldTrueFilter : BaseFilter
 
 	public override object Clone()
 	{
-		FieldTrueFilter fieldTrueFilter = new FieldTrueFilter(m_field);
-		return fieldTrueFilter;
+		return new FieldTrueFilter(m_field);
 	}
 
 	public override bool Valid(DbElement ele)

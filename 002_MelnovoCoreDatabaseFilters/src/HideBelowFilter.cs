@@ -32,8 +32,7 @@ public class HideBelowFilter : TypeFilter
 	public override string ToString()
 	{
 		string text = string.Empty;
-		DbElementType[] array = types;
-		foreach (DbElementType dbElementType in array)
+		foreach (DbElementType dbElementType in types)
 		{
 			text = text + dbElementType.Name + " ";
 		}

@@ -103,7 +103,7 @@ namespace Melnovo.Core.Database.Filters
         {
             priority = 0;
 
-            int level = (int)db.World.GetInteger(DbAttributeInstance.UPGDNO);
+            int level = db.World.GetInteger(DbAttributeInstance.UPGDNO);
             if (level < 12010101)
                 return null;
 

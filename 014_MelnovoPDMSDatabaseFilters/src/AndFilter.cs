@@ -107,8 +107,7 @@ namespace Melnovo.Core.Database.Filters
             {
                 // A new array is built, but its entries are the same filter objects held in the
                 // list.
-                BaseFilter[] ret = (BaseFilter[])mFilters.ToArray(typeof(BaseFilter));
-                return ret;
+                return (BaseFilter[])mFilters.ToArray(typeof(BaseFilter));
             }
         }
 

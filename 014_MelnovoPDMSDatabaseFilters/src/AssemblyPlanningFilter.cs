@@ -41,7 +41,7 @@ namespace Melnovo.Core.Database.Filters
 
         public override object Clone()
         {
-            return (object)new AssemblyPlanningFilter();
+            return new AssemblyPlanningFilter();
         }
 
         public override bool Equals(object o)

@@ -70,8 +70,7 @@ namespace Melnovo.Core.Database.Filters
         /// </summary>
         public override object Clone()
         {
-            AttributeFalseFilter filter = new AttributeFalseFilter(m_att);
-            return filter;
+            return new AttributeFalseFilter(m_att);
         }
 
         /// <summary>

@@ -83,8 +83,7 @@ namespace Melnovo.Core.Database.Filters
         public override object Clone()
         {
             // The match characters are reset to the defaults; every instance uses '*' and '?'.
-            AttributeLikeFilter filter = new AttributeLikeFilter(m_att, m_likeString);
-            return filter;
+            return new AttributeLikeFilter(m_att, m_likeString);
         }
 
         /// <summary>
@@ -254,8 +253,7 @@ namespace Melnovo.Core.Database.Filters
                     string s = m_likeString.Substring(0, index1);
                     tbl = NameTable.GetNameTable(db, m_att, s);
                 }
-                System.Collections.IEnumerator ret = tbl.GetEnumerator();
-                return ret;
+                return tbl.GetEnumerator();
             }
             else
                 return null;

@@ -68,8 +68,7 @@ namespace Melnovo.Core.Database.Filters
         public override object Clone()
         {
             // The clone shares the same values array as this filter.
-            AttributeListFilter filter = new AttributeListFilter(m_att, m_listValues);
-            return filter;
+            return new AttributeListFilter(m_att, m_listValues);
         }
 
         /// <summary>
@@ -80,7 +79,7 @@ namespace Melnovo.Core.Database.Filters
         {
             try
             {
-                System.Collections.IEnumerator enumerator = (System.Collections.IEnumerator)(m_listValues.GetEnumerator());
+                System.Collections.IEnumerator enumerator = m_listValues.GetEnumerator();
                 enumerator.Reset();
 
                 while (enumerator.MoveNext())

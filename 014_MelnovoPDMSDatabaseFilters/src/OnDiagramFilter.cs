@@ -75,8 +75,7 @@ namespace Melnovo.Core.Database.Filters
         {
             // Passes the stored page, which rebuilds the same filter, including one made without a
             // page.
-            OnDiagramFilter f = new OnDiagramFilter(this.m_DiagramName , this.m_PageNumber );
-            return f;
+            return new OnDiagramFilter(this.m_DiagramName , this.m_PageNumber );
         }
         /// <summary>
         /// Compare

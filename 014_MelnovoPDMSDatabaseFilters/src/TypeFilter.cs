@@ -187,7 +187,7 @@ namespace Melnovo.Core.Database.Filters
 
             // Below upgrade number 12010101 no type table is used and the caller falls back to
             // walking the hierarchy.
-            int level = (int)db.World.GetInteger(DbAttributeInstance.UPGDNO);
+            int level = db.World.GetInteger(DbAttributeInstance.UPGDNO);
             if (level < 12010101)
                 return null;
 
