@@ -176,7 +176,7 @@ namespace Melnovo.Core.Database
             {
                 try
                 {
-                    return GetInteger(DbAttributeField.SYNO) != (int)0;
+                    return GetInteger(DbAttributeField.SYNO) != 0;
                 }
                 catch
                 {

@@ -51,16 +51,16 @@ namespace Melnovo.Core.Database
             var keynum = this.fields_.Count;
             for (var i = 0; i != keynum; i += 1)
             {
-                var mf = (DbAttributeField)this.fields_[i];
-                var rv = (Boolean)this.reverse_[i];
-                var ft = DbAttribute.AttributeFieldType(mf);
+                var field = (DbAttributeField)this.fields_[i];
+                var reversed = (Boolean)this.reverse_[i];
+                var ft = DbAttribute.AttributeFieldType(field);
                 // hack - .net string comparison comparing e.g. / and - returns unexpected results, instead use alphabetic order
                 var culture = new CultureInfo("en-GB");
                 // Fields are compared as their text, case-sensitively, under a fixed en-GB
                 // culture, so the order does not depend on the machine's culture. Numbers sort as
                 // text, e.g. "10" before "9".
-                var sortVal = string.Compare(((DbAttribute)(x)).GetAsString(mf), ((DbAttribute)(y)).GetAsString(mf), false, culture);
-                if (rv)
+                var sortVal = string.Compare(((DbAttribute)(x)).GetAsString(field), ((DbAttribute)(y)).GetAsString(field), false, culture);
+                if (reversed)
                 {
                     // Negating the result reverses only this key. Later keys keep their own
                     // direction.

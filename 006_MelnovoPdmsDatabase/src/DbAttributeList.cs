@@ -89,11 +89,9 @@ namespace Melnovo.Core.Database
 			// Candidates come from every attribute the database defines, not from the current
 			// contents of this list.
 			DbAttribute[] all_attributes = DbAttribute.GetAllAttributes();
-			DbAttribute att;
 
-			foreach (DbAttribute x in all_attributes)
+			foreach (DbAttribute att in all_attributes)
 			{
-				att = x;
 				if (is_a_candidate_(att))
 					list_.Add(att);
 			}

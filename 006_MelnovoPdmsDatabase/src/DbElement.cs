@@ -768,8 +768,8 @@ namespace Melnovo.Core.Database
         {
             // This runs before any parsing, so it needs a current MDB even when the name would
             // resolve on its own.
-            DbElement currentElement = MDB.CurrentMDB.GetFirstWorld(MDB.CurrentMDB.DefaultType());
-            return (Parse(name, currentElement, out ele, out error));
+            DbElement firstWorld = MDB.CurrentMDB.GetFirstWorld(MDB.CurrentMDB.DefaultType());
+            return (Parse(name, firstWorld, out ele, out error));
         }
 
         /// <summary>

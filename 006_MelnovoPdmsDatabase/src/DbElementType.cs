@@ -364,10 +364,10 @@ namespace Melnovo.Core.Database
 				{
 				    if (!doneTypes.Contains(type) && type.Visible && type.GetInteger(DbNounField.MANUAL) != (int)DbNounManual.SYNO)
 				    {
-				        bool restrictedstop = false;
+				        bool passesRestriction = false;
 				        if ( dbrestriction == 0)
 				        {
-				            restrictedstop = true;
+				            passesRestriction = true;
 				        }
 				        else
 				        {
@@ -375,13 +375,13 @@ namespace Melnovo.Core.Database
 				            {
 				                if ( databasetype == dbrestriction )
 				                {
-				                    restrictedstop = true;
+				                    passesRestriction = true;
 				                    break;
 				                }
 				            }
 				        }
 				        
-				        if ( restrictedstop )
+				        if ( passesRestriction )
 				        {
 				            allvalues.Add(type.GetAsString(DbNounField.NAME));
 				            doneTypes.Add(type);

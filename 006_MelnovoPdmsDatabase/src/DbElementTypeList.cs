@@ -42,8 +42,8 @@ namespace Melnovo.Core.Database
 			
 			if (!include_invisible_)
 			{
-				bool a = noun.GetBool(DbNounField.VISI);
-				if (!a)
+				bool visible = noun.GetBool(DbNounField.VISI);
+				if (!visible)
 				{
 					return false;
 				}
