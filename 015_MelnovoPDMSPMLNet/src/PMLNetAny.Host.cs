@@ -34,7 +34,7 @@ namespace Melnovo.Core.PMLNet
 		}
 
 		// internal delete: a temporary object is released once; a global one stays
-		private void nk()
+		private void internalDelete()
 		{
 			if (!m_disposed && !m_global)
 				Objects.internalDelete(m_token);

@@ -67,7 +67,7 @@ namespace Melnovo.Core.PMLNet
 		{
 			// internal delete
 			if (disposing)
-				nk();
+				internalDelete();
 		}
 
 		public void Dispose()

@@ -11,9 +11,9 @@ namespace Melnovo.Core.PMLNet
 		static public bool IsPMLNetCallable(MemberInfo mi)
 		{
 			// Only attributes declared on mi itself count, because inherit is false.
-			int att = mi.GetCustomAttributes(typeof(PMLNetCallable), false).Length;
+			int count = mi.GetCustomAttributes(typeof(PMLNetCallable), false).Length;
 
-			return(att > 0 ? true : false);
+			return count > 0;
 		}
 	}
 	#endregion

@@ -209,7 +209,7 @@ namespace Melnovo.Core.PMLNet
 		{
 			PMLNetException pmlnetException;
 			object result;
-			int intERN;
+			int newToken;
 			int retcode;
 			Type thisType = null;
 			TargetInvocationException ite = null;
@@ -226,9 +226,9 @@ namespace Melnovo.Core.PMLNet
 				result = Activator.CreateInstance(thisType);
 				// The token is taken only after the instance exists, so a throwing constructor
 				// uses no token and leaves *token untouched.
-				intERN = PopToken();
-				*token = intERN;
-				m_tokenInstanceTable.Add(intERN, result);
+				newToken = PopToken();
+				*token = newToken;
+				m_tokenInstanceTable.Add(newToken, result);
 				if(classname.Equals("NETCONTROL"))
 				{
 					m_Control = result as Control;
@@ -273,9 +273,9 @@ namespace Melnovo.Core.PMLNet
 		{
 			PMLNetException pmlnetException;
 			Type[] types;
-			int intI, intERN, retcode;
+			int intI, newToken, retcode;
 			object arg;
-			ConstructorInfo methodInfo;
+			ConstructorInfo constructorInfo;
 			object result;
 
 			Type thisType = null;
@@ -283,7 +283,7 @@ namespace Melnovo.Core.PMLNet
 
 			types = null;
 			arg = null;
-			methodInfo = null;
+			constructorInfo = null;
 			result = null;
 			ite = null;
 
@@ -295,7 +295,7 @@ namespace Melnovo.Core.PMLNet
 			try
 			{
 				thisType = m_classTypeTable[classname] as Type;
-				//Construct types and find correct constructor 1324
+				//Construct types and find correct constructor
 				//This is a difficult job if the constructor has default values for parameters
 				//As we dont define which constructor is called from PML
 				types = new Type[nargs];
@@ -308,18 +308,18 @@ namespace Melnovo.Core.PMLNet
 					arg = args[intI];
 					types[intI] = arg.GetType();
 				}
-				methodInfo = thisType.GetConstructor(types);
-				if(methodInfo == null)
+				constructorInfo = thisType.GetConstructor(types);
+				if(constructorInfo == null)
 				{
 					m_moduleNumber = m_PMLNetModule;
 					m_errorNumber = 0;
 					m_errorMessage= InvocationError(m_PMLNetModule, m_errorNumber, " No matching constructor for " + classname);
 					return 1;
 				}
-				result = methodInfo.Invoke(m_invokeMethodBinding, null, args, null);
-				intERN = PopToken();
-				*token = intERN;
-				m_tokenInstanceTable.Add(intERN, result);
+				result = constructorInfo.Invoke(m_invokeMethodBinding, null, args, null);
+				newToken = PopToken();
+				*token = newToken;
+				m_tokenInstanceTable.Add(newToken, result);
 			}
 			catch (TargetInvocationException tie)
 			{
@@ -650,7 +650,7 @@ namespace Melnovo.Core.PMLNet
 		{
 			PMLNetException pmlnetException;
 			int retcode;
-			Delegate koekje;
+			Delegate handler;
 			Object thisObject = null;
 			EventInfo eventInfo = null;
 			Type thisType = null;
@@ -672,14 +672,14 @@ namespace Melnovo.Core.PMLNet
 					// The event's handler type must be PMLNetDelegate.PMLNetEventHandler, as
 					// IsValidEvent requires. The delegate calls Callback on the wrapper that holds
 					// the PML callback token and method name.
-					koekje = Delegate.CreateDelegate(typeof(PMLNetDelegate.PMLNetEventHandler), pmlnetDelegate, "Callback");
-					eventInfo.AddEventHandler(thisObject, koekje);
+					handler = Delegate.CreateDelegate(typeof(PMLNetDelegate.PMLNetEventHandler), pmlnetDelegate, "Callback");
+					eventInfo.AddEventHandler(thisObject, handler);
 					internHandleToken = PopToken();
 					*handleToken = internHandleToken;
 					// The delegate is kept so RemoveEventHandler can pass the same instance; a
 					// delegate built from a new PMLNetDelegate would not match the subscribed one.
 					// The handle token is taken only after the handler is attached.
-					m_tokenDelegateTable.Add(internHandleToken, koekje);
+					m_tokenDelegateTable.Add(internHandleToken, handler);
 				}
 				else
 				{
