@@ -125,7 +125,7 @@ namespace Melnovo.Core.Maths.Geometry
 		/// </summary>
 		public override bool Equals(object a)
 		{
-			return(bool)Equals((D2Angle) a); 
+			return Equals((D2Angle) a); 
 		}
 		public override int GetHashCode()
 		{

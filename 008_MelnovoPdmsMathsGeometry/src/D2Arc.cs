@@ -85,7 +85,7 @@ namespace Melnovo.Core.Maths.Geometry
 		{
 			// Throws InvalidCastException for an object of another type. A null argument is passed
 			// on to Equals(D2Arc) as null.
-			return(bool)Equals((D2Arc) a); 
+			return Equals((D2Arc) a); 
 		}
 		public override int GetHashCode()
 		{

@@ -86,7 +86,7 @@ namespace Melnovo.Core.Maths.Geometry
 		{
 			// Any non-circle object throws InvalidCastException, and null reaches Equals(D2Circle)
 			// as null.
-			return(bool)Equals((D2Circle) o); 
+			return Equals((D2Circle) o); 
 		}
 		public override int GetHashCode()
 		{

@@ -57,7 +57,7 @@ namespace Melnovo.Core.Maths.Geometry
 		{
 			// Throws InvalidCastException for other types, and passes null on to
 			// Equals(D2DivideLine) as null.
-			return(bool)Equals((D2DivideLine) o); 
+			return Equals((D2DivideLine) o); 
 		}
 		public override int GetHashCode()
 		{

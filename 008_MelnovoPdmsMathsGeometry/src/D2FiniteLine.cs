@@ -71,7 +71,7 @@ namespace Melnovo.Core.Maths.Geometry
 		{
 			// A non-D2FiniteLine argument throws InvalidCastException, and null is passed on as
 			// null.
-			return(bool)Equals((D2FiniteLine) a); 
+			return Equals((D2FiniteLine) a); 
 		}
 		public override int GetHashCode()
 		{

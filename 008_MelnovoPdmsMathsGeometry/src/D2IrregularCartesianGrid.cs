@@ -73,7 +73,7 @@ namespace Melnovo.Core.Maths.Geometry
 		{
 			// Throws InvalidCastException for a non-grid object, and passes null on to
 			// Equals(D2IrregularCartesianGrid) as null.
-			return(bool)Equals((D2IrregularCartesianGrid) obj); 
+			return Equals((D2IrregularCartesianGrid) obj); 
 		}
 		public override int GetHashCode()
 		{

@@ -71,7 +71,7 @@ namespace Melnovo.Core.Maths.Geometry
 		{
 			// Any other type throws InvalidCastException, and null reaches
 			// Equals(D2IrregularPolarGrid) as null.
-			return(bool)Equals((D2IrregularPolarGrid) obj); 
+			return Equals((D2IrregularPolarGrid) obj); 
 		}
 		public override int GetHashCode()
 		{

@@ -117,7 +117,7 @@ namespace Melnovo.Core.Maths.Geometry
 		public override bool Equals(object a)
 		{
 			// A non-limits object throws InvalidCastException, and null is passed on as null.
-			return(bool)Equals((D2Limits) a); 
+			return Equals((D2Limits) a); 
 		}
 		public override int GetHashCode()
 		{

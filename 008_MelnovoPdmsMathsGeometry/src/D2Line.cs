@@ -83,7 +83,7 @@ namespace Melnovo.Core.Maths.Geometry
 		{
 			// Throws InvalidCastException for a non-line object, and passes null on to
 			// Equals(D2Line) as null.
-			return(bool)Equals((D2Line) a); 
+			return Equals((D2Line) a); 
 		}
 		public override int GetHashCode()
 		{
