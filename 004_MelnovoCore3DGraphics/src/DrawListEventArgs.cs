@@ -7,12 +7,12 @@ namespace Melnovo.Core3D.Graphics
     public class DrawListEventArgs : EventArgs
     {
         private DrawListChange _eventType;
-        private int _drawlist;
+        private int _drawListId;
 
         public DrawListEventArgs(DrawListChange eventType, int drawlist)
         {
             this._eventType = eventType;
-            this._drawlist = drawlist;
+            this._drawListId = drawlist;
         }
 
         public DrawListChange EventType
@@ -24,7 +24,7 @@ namespace Melnovo.Core3D.Graphics
         {
             // Looked up again on every read through DrawListManager.Instance, so Instance must be
             // set. The result is whatever list holds that id now.
-            get { return DrawListManager.Instance.getDrawList(_drawlist); }
+            get { return DrawListManager.Instance.getDrawList(_drawListId); }
         }
     }
 }

@@ -98,30 +98,30 @@ namespace Melnovo.Core3D.Graphics
             {
                 // This version is safe for use in a multi-threaded
                 // environment.
-                DrawListEventHandler a = _Changed;
-                DrawListEventHandler b;
-                // Builds the new chain from snapshot b. It stores it only if _Changed still equals
-                // b, and otherwise retries with the value another thread stored. Delegates are
-                // immutable, so b is never altered.
+                DrawListEventHandler current = _Changed;
+                DrawListEventHandler snapshot;
+                // Builds the new chain from the snapshot. It stores it only if _Changed still equals
+                // the snapshot, and otherwise retries with the value another thread stored.
+                // Delegates are immutable, so the snapshot is never altered.
                 do
                 {
-                    b = a;
-                    DrawListEventHandler c = (DrawListEventHandler)Delegate.Combine(b, value);
-                    a = System.Threading.Interlocked.CompareExchange<DrawListEventHandler>(ref _Changed, c, b);
-                } while (a != b);
+                    snapshot = current;
+                    DrawListEventHandler updated = (DrawListEventHandler)Delegate.Combine(snapshot, value);
+                    current = System.Threading.Interlocked.CompareExchange<DrawListEventHandler>(ref _Changed, updated, snapshot);
+                } while (current != snapshot);
             }
             remove
             {
-                DrawListEventHandler a = _Changed;
-                DrawListEventHandler b;
+                DrawListEventHandler current = _Changed;
+                DrawListEventHandler snapshot;
                 do
                 {
-                    b = a;
+                    snapshot = current;
                     // Delegate.Remove takes out the last occurrence of value. Removing a handler
                     // that was never added leaves the chain unchanged.
-                    DrawListEventHandler c = (DrawListEventHandler)Delegate.Remove(b, value);
-                    a = System.Threading.Interlocked.CompareExchange<DrawListEventHandler>(ref _Changed, c, b);
-                } while (a != b);
+                    DrawListEventHandler updated = (DrawListEventHandler)Delegate.Remove(snapshot, value);
+                    current = System.Threading.Interlocked.CompareExchange<DrawListEventHandler>(ref _Changed, updated, snapshot);
+                } while (current != snapshot);
             }
         }
         /// <summary>

@@ -99,8 +99,7 @@ namespace Melnovo.Core3D.Graphics
         {
             if (InteractionEventManagers.ContainsKey(gfxObjectToken))
             {
-                GFXInteractionEventManager evtManager = InteractionEventManagers[gfxObjectToken];
-                return evtManager;
+                return InteractionEventManagers[gfxObjectToken];
             }
 
             return null;

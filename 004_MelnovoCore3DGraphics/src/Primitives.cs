@@ -41,13 +41,13 @@ namespace Melnovo.Core3D.Graphics
             
             // A view with no drawlist also gives (0, 0), so that key can stand for several
             // primitives.
-            DrawList view = DrawListManager.Instance.getViewDrawList(viewID);
-            if (view == null)
+            DrawList drawList = DrawListManager.Instance.getViewDrawList(viewID);
+            if (drawList == null)
                 return uniqueKey;
 
             // Only the first segment id is used, so primitives sharing a first segment in one view
             // share a key.
-            return new Tuple<int,int>(view.ID, sglSegmentID[0]);
+            return new Tuple<int,int>(drawList.ID, sglSegmentID[0]);
         }
 
         public Tuple<int,int> UniqueKey { 

@@ -715,11 +715,11 @@ namespace Melnovo.Core3D.Graphics
             for (int planeIndex = planeIndexStart; planeIndex <= MaxSGLClipPlanes; ++planeIndex)
             {
                 bool active;
-                Double[] floatVector, normalVector;
+                Double[] pointVector, normalVector;
                 
                 // The capping and colour read here are thrown away unless the matching argument is
                 // null.
-                view.GetClipPlaneData(planeIndex, out capping, out capColour, out active, out floatVector, out normalVector);
+                view.GetClipPlaneData(planeIndex, out capping, out capColour, out active, out pointVector, out normalVector);
                 
                 // setting newVal to null is an indication not to change in the current value
                 if (newcapping != null)
@@ -743,9 +743,8 @@ namespace Melnovo.Core3D.Graphics
             {
                 case View3DClipping.Active.Default:
                     {
-                        bool inactive;
-                        // The out value holds the plane's active flag, despite its name.
-                        active = (IsClipPlaneDefined(sglPlaneIndex, out inactive) ? inactive : Clipping);
+                        bool planeActive;
+                        active = (IsClipPlaneDefined(sglPlaneIndex, out planeActive) ? planeActive : Clipping);
                     }
                     break;
 
@@ -862,9 +861,9 @@ namespace Melnovo.Core3D.Graphics
 
             bool capping;
             int capColour;
-            double[] floatVector, normalVector;
+            double[] pointVector, normalVector;
             bool planeActive;
-            view.GetClipPlaneData(sglPlaneIndex, out capping, out capColour, out planeActive, out floatVector, out normalVector);
+            view.GetClipPlaneData(sglPlaneIndex, out capping, out capColour, out planeActive, out pointVector, out normalVector);
 
             
             var normal = D3Vector.Create(normalVector);
