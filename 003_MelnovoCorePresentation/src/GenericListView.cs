@@ -132,7 +132,7 @@ namespace Melnovo.Core.Presentation
 
             for (int n=0; n<listView.Items.Count;)
             {
-                ListViewItem item = (ListViewItem) listView.Items[n];
+                ListViewItem item = listView.Items[n];
                 if ((MatchFilter(item)))
                     ++n;
                 else

@@ -49,14 +49,14 @@ namespace Melnovo.Core.Presentation
                 object[] args = null;
                 // ENUM returns a PML real, so val is unboxed as double before conversion;
                 // Convert.ToInt32 rounds halves to even, e.g. 2.5 gives 2.
-                pmlUnits.invokeMethod("ENUM", args, (int)0, ref val, true, false);
+                pmlUnits.invokeMethod("ENUM", args, 0, ref val, true, false);
                 int value = Convert.ToInt32((double)val);
-                pmlDimension.invokeMethod("ENUM", args, (int)0, ref val, true, false);
+                pmlDimension.invokeMethod("ENUM", args, 0, ref val, true, false);
                 int value1 = Convert.ToInt32((double)val);
-                int nextFormatStack = 0;
+                int nextFormatDepth = 0;
                 // A fresh depth counter of 0 starts each top-level format build so the NEXTFORMAT
                 // chain is limited per call.
-                format = this.CreateFormat(pmlFormat, nextFormatStack);
+                format = this.CreateFormat(pmlFormat, nextFormatDepth);
                 units = DbDoubleUnits.GetUnits(value);
                 dimension = DbDoubleDimension.GetDimension(value1);
                 DbFormat.AddFormat(dimension, units, format);;
@@ -76,10 +76,10 @@ namespace Melnovo.Core.Presentation
             {
                 object val = null;
                 object[] args = null;
-                pmlDimension.invokeMethod("ENUM", args, (int)0, ref val, true, false);
+                pmlDimension.invokeMethod("ENUM", args, 0, ref val, true, false);
                 int value = Convert.ToInt32((double)val);
-                int nextFormatStack = 0;
-                format = this.CreateFormat(pmlFormat, nextFormatStack);
+                int nextFormatDepth = 0;
+                format = this.CreateFormat(pmlFormat, nextFormatDepth);
                 dimension = DbDoubleDimension.GetDimension(value);
                 DbFormat.AddFormat(dimension, format);
             }
@@ -98,10 +98,10 @@ namespace Melnovo.Core.Presentation
             {
                 object val = null;
                 object[] args = null;
-                pmlUnits.invokeMethod("ENUM", args, (int)0, ref val, true, false);
+                pmlUnits.invokeMethod("ENUM", args, 0, ref val, true, false);
                 int value = Convert.ToInt32((double)val);
                 units = DbDoubleUnits.GetUnits(value);
-                pmlDimension.invokeMethod("ENUM", args, (int)0, ref val, true, false);
+                pmlDimension.invokeMethod("ENUM", args, 0, ref val, true, false);
                 int value1 = Convert.ToInt32((double)val);
                 dimension = DbDoubleDimension.GetDimension(value1);
                 DbFormat.RemoveFormat(dimension, units);;
@@ -119,7 +119,7 @@ namespace Melnovo.Core.Presentation
             {
                 object val = null;
                 object[] args = null;
-                pmlDimension.invokeMethod("ENUM", args, (int)0, ref val, true, false);
+                pmlDimension.invokeMethod("ENUM", args, 0, ref val, true, false);
                 int value = Convert.ToInt32((double)val);
                 dimension = DbDoubleDimension.GetDimension(value);
                 DbFormat.RemoveFormat(dimension);
@@ -141,15 +141,14 @@ namespace Melnovo.Core.Presentation
             {
                 object val = null;
                 object[] args = null;
-                pmlUnits.invokeMethod("ENUM", args, (int)0, ref val, true, false);
+                pmlUnits.invokeMethod("ENUM", args, 0, ref val, true, false);
                 int value = Convert.ToInt32((double)val);
                 units = DbDoubleUnits.GetUnits(value);
-                pmlDimension.invokeMethod("ENUM", args, (int)0, ref val, true, false);
+                pmlDimension.invokeMethod("ENUM", args, 0, ref val, true, false);
                 int value1 = Convert.ToInt32((double)val);
                 dimension = DbDoubleDimension.GetDimension(value1);
                 format = DbFormat.GetFormat(dimension, units);
-                PMLNetAny returnVal = this.CreateFormat(format);
-                return returnVal;
+                return this.CreateFormat(format);
             }
         }
 
@@ -166,12 +165,11 @@ namespace Melnovo.Core.Presentation
             {
                 object val = null;
                 object[] args = null;
-                pmlDimension.invokeMethod("ENUM", args, (int)0, ref val, true, false);
+                pmlDimension.invokeMethod("ENUM", args, 0, ref val, true, false);
                 int value = Convert.ToInt32((double)val);
                 dimension = DbDoubleDimension.GetDimension(value);
                 format = DbFormat.GetFormat(dimension);
-                PMLNetAny returnVal = this.CreateFormat(format);
-                return returnVal;
+                return this.CreateFormat(format);
             }
         }
 
@@ -186,10 +184,10 @@ namespace Melnovo.Core.Presentation
             {
                 object val = null;
                 object[] args = null;
-                pmlDimension.invokeMethod("ENUM", args, (int)0, ref val, true, false);
+                pmlDimension.invokeMethod("ENUM", args, 0, ref val, true, false);
                 int value = Convert.ToInt32((double)val);
                 DbDoubleDimension dimension = DbDoubleDimension.GetDimension(value);
-                pmlUnits.invokeMethod("ENUM", args, (int)0, ref val, true, false);
+                pmlUnits.invokeMethod("ENUM", args, 0, ref val, true, false);
                 int value1 = Convert.ToInt32((double)val);
                 DbDoubleUnits units = DbDoubleUnits.GetUnits(value1);
                 DbFormat.AddCurrentUnits(dimension, units);
@@ -206,7 +204,7 @@ namespace Melnovo.Core.Presentation
             {
                 object val = null;
                 object[] args = null;
-                pmlDimension.invokeMethod("ENUM", args, (int)0, ref val, true, false);
+                pmlDimension.invokeMethod("ENUM", args, 0, ref val, true, false);
                 int value = Convert.ToInt32((double)val);
                 DbDoubleDimension dimension = DbDoubleDimension.GetDimension(value);
                 DbFormat.RemoveCurrentUnits(dimension);
@@ -224,13 +222,13 @@ namespace Melnovo.Core.Presentation
             {
                 object val = null;
                 object[] args = null;
-                pmlDimension.invokeMethod("ENUM", args, (int)0, ref val, true, false);
+                pmlDimension.invokeMethod("ENUM", args, 0, ref val, true, false);
                 int value = Convert.ToInt32((double)val);
                 DbDoubleDimension dimension = DbDoubleDimension.GetDimension(value);
                 DbDoubleUnits units = DbFormat.GetCurrentUnits(dimension);
                 // An empty UNIT object is returned even when no current units exist, so PML
                 // callers always get a UNIT back.
-                PMLNetAny returnVal = PMLNetAny.newTemporary("UNIT", null, (int)0);
+                PMLNetAny returnVal = PMLNetAny.newTemporary("UNIT", null, 0);
                 {
                     if (units != null)
                     {
@@ -249,7 +247,7 @@ namespace Melnovo.Core.Presentation
         /// defaults from DbFormat.Create, and a null or non-FORMAT argument yields the default
         /// format.
         /// </summary>
-        private DbFormat CreateFormat(PMLNetAny pmlFormat, int nextFormatStack)
+        private DbFormat CreateFormat(PMLNetAny pmlFormat, int nextFormatDepth)
         {
             object val = null;
             DbFormat format = DbFormat.Create();
@@ -321,11 +319,11 @@ namespace Melnovo.Core.Presentation
                     PMLNetAny nextFormat = PMLNetAny.getGlobalVariable((string)val);
                     // Depth limit: the top format is level 0, so at most ten chained formats
                     // follow it, which stops cyclic NEXTFORMAT references from recursing forever.
-                    if (nextFormatStack < 10)
+                    if (nextFormatDepth < 10)
                     {
                         if (nextFormat != null && nextFormat.type() == "FORMAT")
                         {
-                            format.NextFormat = this.CreateFormat(nextFormat, ++nextFormatStack);
+                            format.NextFormat = this.CreateFormat(nextFormat, ++nextFormatDepth);
                         }
                     }
                 }
@@ -339,7 +337,7 @@ namespace Melnovo.Core.Presentation
         /// </summary>
         private PMLNetAny CreateFormat(DbFormat format)
         {
-            PMLNetAny pmlFormat = PMLNetAny.newTemporary("FORMAT", null, (int)0);
+            PMLNetAny pmlFormat = PMLNetAny.newTemporary("FORMAT", null, 0);
             if (format != null)
             {
                 pmlFormat.setStructureMember("COMPSEPARATOR", format.ComponentSeparator);

@@ -219,9 +219,9 @@ namespace Melnovo.Pdms.Shared
 					item.Selected = false;
 
 				// Types that were never listed are skipped without error.
-				foreach (DbElementType element in value)
+				foreach (DbElementType elementType in value)
 				{
-					if (elementTypes[element] is ListViewItem item)
+					if (elementTypes[elementType] is ListViewItem item)
 						item.Selected = true;
 				}
 			}

@@ -114,8 +114,8 @@ namespace Melnovo.Pdms.Shared
 			// Get header control
 			IntPtr headerControl = Win32.SendMessage(Handle, 
 				0x1000 + 31, 		// LVM_GETHEADER
-				(IntPtr)0, 
-				(IntPtr)0);
+				IntPtr.Zero, 
+				IntPtr.Zero);
 
 			// Get old header info
 			Win32.HDITEM headerItem = new Win32.HDITEM();

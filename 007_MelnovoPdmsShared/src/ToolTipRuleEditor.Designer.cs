@@ -45,10 +45,10 @@ namespace Melnovo.Pdms.Shared
         public ToolTipRuleEditor()
 		{
             InitializeComponent();
-            this.selectionRuleList.SelectionChanged += new EventHandler<SelectedItemEventArgs>(listEditor1_SelectionChanged);
-            this.selectionRuleList.AddItem += new AddingNewEventHandler(listEditor1_AddItem);
+            this.selectionRuleList.SelectionChanged += new EventHandler<SelectedItemEventArgs>(selectionRuleList_SelectionChanged);
+            this.selectionRuleList.AddItem += new AddingNewEventHandler(selectionRuleList_AddItem);
             this.selectionRuleList.RemovedItem += new EventHandler(selectionRuleList_RemovedItem);
-            this.linesList.AddItem += new AddingNewEventHandler(listEditor2_AddItem);
+            this.linesList.AddItem += new AddingNewEventHandler(linesList_AddItem);
             this.selectionRuleList.Validate += new EventHandler<StatusEventArgs>(rule_Validate);
             this.linesList.Validate += new EventHandler<StatusEventArgs>(line_Validate);
         }
@@ -95,22 +95,22 @@ namespace Melnovo.Pdms.Shared
 
         void line_Validate(object sender, StatusEventArgs e)
         {
-            string singleLineExections = "[HEADER],[STATUS],[FOOTER],[LINKS]";
+            string specialLines = "[HEADER],[STATUS],[FOOTER],[LINKS]";
             e.Error = false;
-            string lineExections= ((IListItemValue)e.Item).Value;
-            if(lineExections != "")
+            string lineValue= ((IListItemValue)e.Item).Value;
+            if(lineValue != "")
             {
                 bool isValid;
                 DbExpression expression;
                 PdmsMessage msg;
-                if (Array.IndexOf(singleLineExections.Split(','), lineExections) >= 0)
+                if (Array.IndexOf(specialLines.Split(','), lineValue) >= 0)
                 {
                     isValid = true;
                     msg = null;
                 }
                 else
                 {
-                    isValid = DbExpression.Parse(lineExections, out expression, out msg);
+                    isValid = DbExpression.Parse(lineValue, out expression, out msg);
                     e.Error = !isValid;
                 }
                 if(msg != null)
@@ -120,17 +120,17 @@ namespace Melnovo.Pdms.Shared
             }
         }
 
-        void listEditor2_AddItem(object sender, AddingNewEventArgs e)
+        void linesList_AddItem(object sender, AddingNewEventArgs e)
         {
             e.NewObject = new ToolTipLine();
         }
 
-        void listEditor1_AddItem(object sender, AddingNewEventArgs e)
+        void selectionRuleList_AddItem(object sender, AddingNewEventArgs e)
         {
             e.NewObject = new ToolTipRule();
         }
 
-        void listEditor1_SelectionChanged(object sender, SelectedItemEventArgs e)
+        void selectionRuleList_SelectionChanged(object sender, SelectedItemEventArgs e)
         {
             if(e.Item != null)
             {

@@ -44,7 +44,7 @@ namespace Melnovo.Pdms.Shared.Search
                 // Unhook the old manager first so it can no longer raise events through this one
                 // after being replaced.
                 if (current != null)
-                    ((ICollectionsManager)current).CurrentCollectionChanged -= new EventHandler(current_CurrentCollectionChanged);
+                    current.CurrentCollectionChanged -= new EventHandler(current_CurrentCollectionChanged);
                 current = null;
                 // Assigning a CollectionsManager is refused, since forwarding to itself would
                 // recurse forever; null or this type leaves the manager with nothing to forward
@@ -52,7 +52,7 @@ namespace Melnovo.Pdms.Shared.Search
                 if (value != null && value.GetType() != typeof(CollectionsManager))
                     current = value;
                 if (current != null)
-                    ((ICollectionsManager)current).CurrentCollectionChanged += new EventHandler(current_CurrentCollectionChanged);
+                    current.CurrentCollectionChanged += new EventHandler(current_CurrentCollectionChanged);
             }
         }
 
