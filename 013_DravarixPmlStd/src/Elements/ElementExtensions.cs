@@ -97,7 +97,7 @@ namespace Dravarix.PmlStd.Elements {
 			}
 			parameters[index] = value;
 			// The whole array is written back, so earlier parameters are kept.
-			return element.TrySet(atta => atta.DesignParameters = parameters);
+			return element.TrySet(e => e.DesignParameters = parameters);
 		}
 
 		public static T GetOwnerWithType<T>(this IElement element, bool includingSelf = true) where T : IElement {

@@ -64,19 +64,19 @@ namespace Dravarix.PmlStd.Elements
         {
             // With no joint, no section or no NA line, this returns silently without changing
             // anything.
-            var nal = joint?.ConnectedStructualSection?.PLines.NA;
-            if (nal == null) return;
+            var naLine = joint?.ConnectedStructualSection?.PLines.NA;
+            if (naLine == null) return;
 
             // Flags are tested in order, so a combined value that includes Start wins over End.
             if ((side & (ConnectionSide.Start | ConnectionSide.Right | ConnectionSide.Top)) > 0)
             {
-                joint.Orientation = OrientationFactory.CreateWithYZ(nal.Orientation.Z, nal.Orientation.Y);
+                joint.Orientation = OrientationFactory.CreateWithYZ(naLine.Orientation.Z, naLine.Orientation.Y);
                 return;
             }
             if ((side & (ConnectionSide.End | ConnectionSide.Left | ConnectionSide.Bottom)) > 0)
             {
                 // This matches the first branch except that the Z axis is reversed.
-                joint.Orientation = OrientationFactory.CreateWithYZ(nal.Orientation.Z, ((IDirection)nal.Orientation.Y).Opposite());
+                joint.Orientation = OrientationFactory.CreateWithYZ(naLine.Orientation.Z, naLine.Orientation.Y.Opposite());
                 return;
             }
         }

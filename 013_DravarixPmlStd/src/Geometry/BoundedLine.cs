@@ -41,9 +41,7 @@ namespace Dravarix.PmlStd.Geometry
                 }
                 else
                 {
-                    IDirection result = new Direction(Start, End);
-
-                    return result;
+                    return new Direction(Start, End);
                 }
             }
         }
@@ -156,7 +154,7 @@ namespace Dravarix.PmlStd.Geometry
         public IPosition NearestPointTo(IUnboundedLine other)
         {
             // Nearly parallel lines have no single nearest point, so Start is returned.
-            if (Direction.IsAlmostSameOrOpposite(other.Direction, 0.5))
+            if (Direction.IsAlmostSameOrOpposite(other.Direction, Constants.DefaultAngleTolerance))
             {
                 return Start; // or End; they're equal for our tolerance purposes ...
                 // (Unfortunately Distance(IBoundedLine) is not precise either - we'd have to use an Obb)

@@ -32,9 +32,7 @@ namespace Dravarix.PmlStd.Geometry
             IOrientation xzPlaneOrientation = OrientationFactory.CreateWithZY(plane.NormalDirection, direction);
             // With Z as the normal, the rebuilt Y stays in the plane and as close as possible to
             // the input direction, which is its projection.
-            IDirection projectedDirection = xzPlaneOrientation.Y;
-
-            return projectedDirection;
+            return xzPlaneOrientation.Y;
         }
 
         /// <summary>

@@ -59,8 +59,8 @@ namespace Dravarix.PmlStd.Geometry
         {
             // Y is kept exactly, and Z is rebuilt orthogonal to the new X.
             IDirection newX = y.Orthogonal(z);
-            IDirection z2 = newX.Orthogonal(y);
-            return new Orientation(newX, y, z2);
+            IDirection newZ = newX.Orthogonal(y);
+            return new Orientation(newX, y, newZ);
         }
     }
 }

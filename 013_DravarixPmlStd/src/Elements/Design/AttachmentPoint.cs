@@ -56,12 +56,12 @@ namespace Dravarix.PmlStd.Elements.Design {
     /// <returns>A tubing</returns>
     /// <exception cref="InvalidOperationException">Tubing not found</exception>
     public ITubing GetPreviousTubing() {
-      var nextTubing = this.TryGetPreviousTubing();
-      if (nextTubing == null) {
+      var previousTubing = this.TryGetPreviousTubing();
+      if (previousTubing == null) {
         throw new InvalidOperationException("No tubing found");
       }
 
-      return nextTubing;
+      return previousTubing;
     }
   }
 }

@@ -65,7 +65,7 @@ namespace Dravarix.PmlStd.Elements.Design
         {
             // Returns the first face whose normal is within a tolerance of 0.5 of the direction,
             // or null when no face matches.
-            return Faces.FirstOrDefault(f => f.Plane.NormalDirection.IsAlmostSame(direction, 0.5));
+            return Faces.FirstOrDefault(f => f.Plane.NormalDirection.IsAlmostSame(direction, Constants.DefaultAngleTolerance));
         }
 
         class ExtrusionWallFace : BaseWallFace,IWallFace
@@ -86,16 +86,16 @@ namespace Dravarix.PmlStd.Elements.Design
                             {
                                 // The top face lies Height along the local Z axis from the
                                 // position; for example a height of 200 puts it 200 units up Z.
-                                var z = position.Offset(orientation.Z, Extrusion.Height);
-                                return orientation.AsPlaneAt(z);
+                                var topPosition = position.Offset(orientation.Z, Extrusion.Height);
+                                return orientation.AsPlaneAt(topPosition);
                             }
 
                         case ExtrusionSide.NegativeZ:
                             {
                                 // The base face turns X around and keeps Y, which points its
                                 // normal the opposite way from the top face's normal.
-                                var z = OrientationFactory.CreateWithXY(orientation.X.Opposite(), orientation.Y);
-                                return z.AsPlaneAt(position);
+                                var baseOrientation = OrientationFactory.CreateWithXY(orientation.X.Opposite(), orientation.Y);
+                                return baseOrientation.AsPlaneAt(position);
                             }
 
                         default:
@@ -173,43 +173,43 @@ namespace Dravarix.PmlStd.Elements.Design
         /// </summary>
         public PickedWallFace Intersection(IUnboundedLine line, IDirection cameraDirection)
         {
-            var faceZPos=new ExtrusionWallFace(this, ExtrusionSide.NegativeZ);
-            var faceZNeg = new ExtrusionWallFace(this, ExtrusionSide.PositiveZ);
+            var negativeZFace=new ExtrusionWallFace(this, ExtrusionSide.NegativeZ);
+            var positiveZFace = new ExtrusionWallFace(this, ExtrusionSide.PositiveZ);
 
-            var zPos = line.IntersectionOrNull(faceZPos.Plane);
-            var zNeg = line.IntersectionOrNull(faceZNeg.Plane);
+            var negativeZHit = line.IntersectionOrNull(negativeZFace.Plane);
+            var positiveZHit = line.IntersectionOrNull(positiveZFace.Plane);
 
-            if(zPos == null && zNeg == null)
+            if(negativeZHit == null && positiveZHit == null)
             {
                 return null;
             }
-            if(zPos == null)
+            if(negativeZHit == null)
             {
-                return new PickedWallFace(faceZNeg, zNeg);
+                return new PickedWallFace(positiveZFace, positiveZHit);
             }
-            if(zNeg == null)
+            if(positiveZHit == null)
             {
-                return new PickedWallFace(faceZPos, zPos);
+                return new PickedWallFace(negativeZFace, negativeZHit);
             }
 
             // Hits that lie within 0.1 of each other are treated as one point, and the first face
             // is chosen.
-            if(zPos.Distance(zNeg) < 0.1)
+            if(negativeZHit.Distance(positiveZHit) < 0.1)
             {
-                return new PickedWallFace(faceZPos, zPos);
+                return new PickedWallFace(negativeZFace, negativeZHit);
             }
 
             // An angle above 90 degrees means going from the first hit to the second runs against
             // the camera direction.
-            var angle = zPos.AsDirectionTo(zNeg).Angle(cameraDirection);
+            var angle = negativeZHit.AsDirectionTo(positiveZHit).Angle(cameraDirection);
             if(Math.Abs(angle)>90)
             {
-                //zNeg is nearer
-                return new PickedWallFace(faceZNeg, zNeg);
+                // positiveZHit is nearer
+                return new PickedWallFace(positiveZFace, positiveZHit);
             }
             else
             {
-                return new PickedWallFace(faceZPos, zPos);
+                return new PickedWallFace(negativeZFace, negativeZHit);
             }
         }
 

@@ -158,7 +158,7 @@ namespace Dravarix.PmlStd.Elements.Design
         /// </summary>
         public bool IsNormalOriented()
         {
-            return Owner.YDirection.IsAlmostSame(PositioningLine.Orientation.Y,0.5);
+            return Owner.YDirection.IsAlmostSame(PositioningLine.Orientation.Y,Constants.DefaultAngleTolerance);
         }
 
         #endregion

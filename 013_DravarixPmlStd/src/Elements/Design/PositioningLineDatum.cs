@@ -25,15 +25,15 @@ namespace Dravarix.PmlStd.Elements.Design
         {
             get
             {
-                string pos = DbElement.GetString(DbAttributeInstance.POSL);
+                string lineName = DbElement.GetString(DbAttributeInstance.POSL);
                 // An empty POSL means the neutral axis of the owning section. Setting null stores
                 // that empty value.
-                if (pos == "")
+                if (lineName == "")
                 {
                     return Owner.Owner.PLines.NA;
                 }
 
-                return Owner.Owner.PLines[pos];
+                return Owner.Owner.PLines[lineName];
             }
             set
             {

@@ -125,7 +125,7 @@ namespace Dravarix.PmlStd.Elements.Design
         /// </summary>
         public IWallFace FindFaceWithNormalDirection(IDirection direction)
         {
-            return this.Faces.FirstOrDefault(f => f.Plane.NormalDirection.IsAlmostSame(direction, 0.5));
+            return this.Faces.FirstOrDefault(f => f.Plane.NormalDirection.IsAlmostSame(direction, Constants.DefaultAngleTolerance));
         }
 
 		/// <summary>
@@ -281,13 +281,13 @@ namespace Dravarix.PmlStd.Elements.Design
                         {
                             var x = this.Pyramid.XTop;
                             var y = this.Pyramid.YTop;
-                            var direction = OrientationFactory.CreateWithXY(orient.X, orient.Y);
+                            var faceOrientation = OrientationFactory.CreateWithXY(orient.X, orient.Y);
                             // Origin is the top centre moved back by half of XTop and half of
                             // YTop; for example XTop 200 and YTop 100 give a corner offset of -100
                             // in X and -50 in Y.
-                            var basePos = this.Pyramid.TopCenter.Position.Offset(direction.X, -x / 2).Offset(direction.Y, -y / 2);
+                            var basePos = this.Pyramid.TopCenter.Position.Offset(faceOrientation.X, -x / 2).Offset(faceOrientation.Y, -y / 2);
                             form = new Trapezoid(x, y);
-                            return direction.AsPlaneAt(basePos);
+                            return faceOrientation.AsPlaneAt(basePos);
                         }
 
                     case PyramidSide.Bottom:
@@ -296,10 +296,10 @@ namespace Dravarix.PmlStd.Elements.Design
                             var y = this.Pyramid.YBottom;
                             // Y is reversed so the bottom face's normal points away from the top
                             // face.
-                            var direction = OrientationFactory.CreateWithXY(orient.X, orient.Y.Opposite());
-                            var basePos = this.Pyramid.BottomCenter.Position.Offset(direction.X, -x / 2).Offset(direction.Y, -y / 2);
+                            var faceOrientation = OrientationFactory.CreateWithXY(orient.X, orient.Y.Opposite());
+                            var basePos = this.Pyramid.BottomCenter.Position.Offset(faceOrientation.X, -x / 2).Offset(faceOrientation.Y, -y / 2);
                             form = new Trapezoid(x, y);
-                            return direction.AsPlaneAt(basePos);
+                            return faceOrientation.AsPlaneAt(basePos);
                         }
 
                     case PyramidSide.NegativeX:

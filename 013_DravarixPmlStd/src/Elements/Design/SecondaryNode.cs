@@ -22,8 +22,8 @@ namespace Dravarix.PmlStd.Elements.Design {
       get {
         // POS is relative to the owner, so it is converted to world coordinates using the owning
         // element.
-        var dbElementPline = DbElement.GetElement(this.Owner.RefNo);
-        return this.DbElement.GetPosition(DbAttributeInstance.POS).ToIPosition().OwnerToWorld(dbElementPline);
+        var ownerElement = DbElement.GetElement(this.Owner.RefNo);
+        return this.DbElement.GetPosition(DbAttributeInstance.POS).ToIPosition().OwnerToWorld(ownerElement);
       }
     }
 

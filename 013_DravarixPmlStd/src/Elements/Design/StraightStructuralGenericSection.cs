@@ -406,7 +406,7 @@ namespace Dravarix.PmlStd.Elements.Design
 
             // A tolerance of 0.5 is passed to the orthogonality test. A direction that fails it is
             // ignored with only a warning and nothing changes.
-            if (!Direction.IsOrthogonalTo(direction, 0.5))
+            if (!Direction.IsOrthogonalTo(direction, Constants.DefaultAngleTolerance))
             {
                 Console.WriteLine(
                     "Warning: Direction should be orthogonal to section direction");

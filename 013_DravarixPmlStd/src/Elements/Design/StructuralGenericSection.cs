@@ -193,7 +193,7 @@ namespace Dravarix.PmlStd.Elements.Design
 
             // Non-orthogonal directions are ignored with a warning and leave the Y direction
             // unchanged.
-            if (!Direction.IsOrthogonalTo(direction, 0.5))
+            if (!Direction.IsOrthogonalTo(direction, Constants.DefaultAngleTolerance))
             {
                 Console.WriteLine(
                     "Warning: Direction should be orthogonal to section direction");

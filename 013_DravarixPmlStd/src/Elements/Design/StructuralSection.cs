@@ -343,7 +343,7 @@ namespace Dravarix.PmlStd.Elements.Design
         public void RotateTopTowards(IDirection direction)
         {
             if (direction == null) throw new System.ArgumentNullException(nameof(direction));
-            if (!this.Direction.IsOrthogonalTo(direction, 0.5))
+            if (!this.Direction.IsOrthogonalTo(direction, Constants.DefaultAngleTolerance))
             {
                 System.Console.WriteLine("Warning: Direction should be orthogonal to section direction");
                 return;

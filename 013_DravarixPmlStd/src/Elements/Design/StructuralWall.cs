@@ -131,7 +131,7 @@ namespace Dravarix.PmlStd.Elements.Design {
 
     public IWallFace FindFaceWithNormalDirection(IDirection direction) {
       // Returns null when neither face normal is within the 0.5 tolerance of the given direction.
-      return this.Faces.FirstOrDefault(f => f.Plane.NormalDirection.IsAlmostSame(direction, 0.5));
+      return this.Faces.FirstOrDefault(f => f.Plane.NormalDirection.IsAlmostSame(direction, Constants.DefaultAngleTolerance));
     }
   }
 

@@ -59,7 +59,7 @@ namespace Dravarix.PmlStd.Elements.Helper
 
         public ISpecificationComponent LeaveRodSpecificationComponent
         {
-            get { return (ISpecificationComponent)DbElement.GetElement<ISpecificationComponent>(Melnovo.Core.Database.DbAttributeInstance.LSRO); }
+            get { return DbElement.GetElement<ISpecificationComponent>(Melnovo.Core.Database.DbAttributeInstance.LSRO); }
             set { DbElement.SetAttribute(Melnovo.Core.Database.DbAttributeInstance.LSRO, value); }
         }
     }

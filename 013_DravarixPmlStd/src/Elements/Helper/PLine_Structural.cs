@@ -139,19 +139,19 @@ namespace Dravarix.PmlStd.Elements.Helper
                  * case 2, flipped: the right lines use the opposite nominal x axis as z axis
                  * - NAR, NARO, RNA, RMID, RIGH, IOC, ROC, IMID
                  */
-                var base_ = DravarixSection.Orientation;
+                var sectionOrientation = DravarixSection.Orientation;
                 // Example: a section with Y = up and Z = north gives a nominal orientation with Y
                 // = north and Z = up.
-                var nominal = OrientationFactory.CreateWithYZ(base_.Z, base_.Y);
+                var nominal = OrientationFactory.CreateWithYZ(sectionOrientation.Z, sectionOrientation.Y);
 
                 if (topLines.Contains(Name)) // simple case
                     return nominal;
                 if (nalLines.Contains(Name)) // case 2
                     return OrientationFactory.CreateWithYZ(nominal.Y, nominal.X);
                 if (botLines.Contains(Name)) // complex case
-                    return OrientationFactory.CreateWithYZ(nominal.Y, ((IDirection)nominal.Z).Opposite());
+                    return OrientationFactory.CreateWithYZ(nominal.Y, nominal.Z.Opposite());
                 if (narLines.Contains(Name)) // case 2, flipped
-                    return OrientationFactory.CreateWithYZ(nominal.Y, ((IDirection)nominal.X).Opposite());
+                    return OrientationFactory.CreateWithYZ(nominal.Y, nominal.X.Opposite());
 
                 // Names outside the four sets throw, so a new PLINE name must be added to one of
                 // them.

@@ -183,9 +183,9 @@ namespace Dravarix.PmlStd.Elements.Helper
             IDirection orthogonalDirection;
             // A 0.5 tolerance on almost-parallel directions means no stable rotation axis exists,
             // so a fallback axis is used.
-            if (myDirection.IsAlmostSameOrOpposite(targetDirection, 0.5))
+            if (myDirection.IsAlmostSameOrOpposite(targetDirection, Constants.DefaultAngleTolerance))
             {
-                if (myDirection.IsAlmostSameOrOpposite(Direction.Up, 0.5))
+                if (myDirection.IsAlmostSameOrOpposite(Direction.Up, Constants.DefaultAngleTolerance))
                 {
                     orthogonalDirection = Direction.North;
                 }

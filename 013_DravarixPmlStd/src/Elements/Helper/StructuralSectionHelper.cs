@@ -56,11 +56,9 @@ namespace Dravarix.PmlStd.Elements.Helper
                 var qualifier = new global::Melnovo.Core.Database.DbQualifier();
                 qualifier.Add(property);
 
-                double value;
                 try
                 {
-                    value = section.GetDouble(Melnovo.Core.Database.DbAttributeInstance.RPRO, qualifier);
-                    return value;
+                    return section.GetDouble(Melnovo.Core.Database.DbAttributeInstance.RPRO, qualifier);
                 }
                 catch (PdmsException)
                 {

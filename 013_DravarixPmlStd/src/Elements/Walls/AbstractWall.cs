@@ -29,7 +29,7 @@ namespace Dravarix.PmlStd.Elements.Walls
 
             // Returns the first face whose normal is within the 0.5 tolerance of the given
             // direction, in the order Faces yields them. Returns null when no face matches.
-            return Faces.FirstOrDefault(f => f.Plane.NormalDirection.IsAlmostSame(direction, 0.5));
+            return Faces.FirstOrDefault(f => f.Plane.NormalDirection.IsAlmostSame(direction, Constants.DefaultAngleTolerance));
         }
 
         public abstract PickedWallFace Intersection(IUnboundedLine line, IDirection cameraDirection);
