@@ -23,11 +23,11 @@ namespace Tests
             return site.CreateLast(DbElementTypeInstance.ZONE);
         }
 
-        // Job 13: element database through the host.
+        // Element database through the host.
         [Fact]
         public void ModelBuiltThroughTheApiIsReadBackAndNavigated()
         {
-            DbElement zone = NewZone("/J13SITE");
+            DbElement zone = NewZone("/DBSITE");
             DbElement equi = zone.CreateLast(DbElementTypeInstance.EQUIPMENT);
             DbElement box = equi.CreateLast(DbElementTypeInstance.BOX);
             box.SetAttribute(DbAttributeInstance.XLEN, 100.5);
@@ -49,24 +49,24 @@ namespace Tests
             Assert.Equal("Y is E and Z is U", box.GetAsString(DbAttributeInstance.ORI));
             Assert.Equal("E 0 N 0 U 0", equi.GetAsString(DbAttributeInstance.POS));
             Assert.Equal(new[] { equi, zone }, box.GetElementArray(DbAttributeInstance.DIAREF));
-            Assert.Equal("BOX 1 of EQUIPMENT 1 of ZONE 1 of /J13SITE", box.ToString());
+            Assert.Equal("BOX 1 of EQUIPMENT 1 of ZONE 1 of /DBSITE", box.ToString());
             Assert.Equal(box, DbElement.GetElement(box.RefNo()));
             Assert.Equal(DbElementTypeInstance.BOX, box.ElementType);
             Assert.Equal(DbType.DESIGN, box.DbType);
             Assert.True(equi == box.Owner && box == equi.FirstMember() && box == equi.LastMember());
             DbElement ele;
             PdmsMessage error;
-            Assert.True(DbElement.Parse("/J13SITE", out ele, out error));
+            Assert.True(DbElement.Parse("/DBSITE", out ele, out error));
             Assert.Equal(zone, ele.FirstMember(DbElementTypeInstance.ZONE));
             Assert.Equal(ele, DbElement.GetElement("=" + ele.RefNo()[0] + "/" + ele.RefNo()[1]));
 
             ele.Delete();
             Assert.False(box.IsValid);
-            Assert.True(DbElement.GetElement("/J13SITE").IsNull);
+            Assert.True(DbElement.GetElement("/DBSITE").IsNull);
             Assert.DoesNotContain(ele, DbElement.GetElement("/*").Members());
         }
 
-        // Job 14: definitions, their lists, field texts and formats.
+        // Definitions, their lists, field texts and formats.
         [Fact]
         public void TypesFilteredByAFieldAreFormattedAsText()
         {
@@ -132,7 +132,7 @@ namespace Tests
             Assert.Equal("TRUE: BOX CYLI | PYRA ", list.Format(types));
         }
 
-        // Job 15: qualifiers, commenting threads, database events and services.
+        // Qualifiers, commenting threads, database events and services.
         [Fact]
         public void ThreadsAttachedToAnElementAreFoundThroughBackReferences()
         {

@@ -17,7 +17,7 @@ using HostPosition = Melnovo.Core.Geometry.Position;
 namespace Tests
 {
     /// <summary>
-    /// Jobs 1 to 6 and the pseudo attributes of job 11 (013's Elements/ and Attributes/), on models
+    /// The typed elements and their pseudo attributes (013's Elements/ and Attributes/), on models
     /// that the tests build through the database API.
     /// </summary>
     public class ElementsTests
@@ -108,7 +108,7 @@ namespace Tests
             return spec;
         }
 
-        // Job 1: typed wrappers, generic element access, current element.
+        // Typed wrappers, generic element access, current element.
         [Fact]
         public void FactoryWrapsEachKindAndElementsNavigate()
         {
@@ -159,7 +159,7 @@ namespace Tests
             Assert.Equal(ElementFactory.Create(zone), Element.CurrentElement);
         }
 
-        // Job 1: lookups that find nothing, wrong types and attributes an element does not have.
+        // Lookups that find nothing, wrong types and attributes an element does not have.
         [Fact]
         public void UnknownNamesWrongTypesAndMissingAttributesAreRefused()
         {
@@ -181,7 +181,7 @@ namespace Tests
             Assert.Equal(0, ElementFactory.Create<IPanel>(New(New(New(zone, DbElementTypeInstance.STRUCTURE), DbElementTypeInstance.FRMWORK), DbElementTypeInstance.PANEL)).Height);
         }
 
-        // Job 2: world positions and orientations through the owners' WTRANS.
+        // World positions and orientations through the owners' WTRANS.
         [Fact]
         public void BoxPlacementIsReadAndWrittenInWorldAxes()
         {
@@ -201,7 +201,7 @@ namespace Tests
             AssertPosition(900, 2000, 0, box.Position);
         }
 
-        // Job 3: a box as a wall, its faces and picking.
+        // A box as a wall, its faces and picking.
         [Fact]
         public void BoxWallFindsTheNearestFaceAndThePickedOne()
         {
@@ -222,7 +222,7 @@ namespace Tests
             Assert.Null(ElementFactory.Create(equi).AsWall());
         }
 
-        // Job 3: the inside and outside faces of a straight wall, from its p-lines.
+        // The inside and outside faces of a straight wall, from its p-lines.
         [Fact]
         public void StraightWallFacesHoldTheirPointsAndBringOthersOntoThem()
         {
@@ -279,7 +279,7 @@ namespace Tests
             return branch;
         }
 
-        // Job 4: branch ends, members' arrive and leave points, implied tubes.
+        // Branch ends, members' arrive and leave points, implied tubes.
         [Fact]
         public void BranchEndsMembersAndTubesAreWorkedOut()
         {
@@ -311,7 +311,7 @@ namespace Tests
             Assert.Throws<ArgumentException>(() => tube.CreateAttachmentAt(new Position(10, 0, 300)));
         }
 
-        // Job 4: a member whose ends fit neither end of what it follows is not connected.
+        // A member whose ends fit neither end of what it follows is not connected.
         [Fact]
         public void ConnectingToAnIncompatibleEndFails()
         {
@@ -324,7 +324,7 @@ namespace Tests
             Assert.Throws<InvalidOperationException>(() => ElementFactory.Create<IBranchMember>(second).ConnectToPrevious());
         }
 
-        // Job 5: a section's ends, axes, p-lines and properties, and a joint at its start.
+        // A section's ends, axes, p-lines and properties, and a joint at its start.
         [Fact]
         public void SectionAndItsJointArePlacedInTheWorld()
         {
@@ -351,7 +351,7 @@ namespace Tests
             Assert.Throws<ArgumentException>(() => joint.SetPosition(ConnectionSide.Cross));
         }
 
-        // Job 5: the generic section that a framework creates, and a joint on its end datum.
+        // The generic section that a framework creates, and a joint on its end datum.
         [Fact]
         public void GenericSectionJointStandsOnItsEndDatum()
         {
@@ -370,7 +370,7 @@ namespace Tests
             Assert.Equal(joint, section.JointEnd);
         }
 
-        // Job 6: a specification's components and the catalogue behind them.
+        // A specification's components and the catalogue behind them.
         [Fact]
         public void SpecificationListsItsComponentsAndTheirCatalogue()
         {
@@ -393,7 +393,7 @@ namespace Tests
             Assert.Equal(components[1].CatRef, section.CatalogueComponent);
         }
 
-        // Job 11: pseudo UDAs worked out by the caller and read back through the database.
+        // Pseudo UDAs worked out by the caller and read back through the database.
         [Fact]
         public void PseudoAttributesAreWorkedOutByTheirHandlers()
         {

@@ -68,7 +68,7 @@ namespace Tests
             return new BelowFilter(new DbElementListFilter(new[] { owner }));
         }
 
-        // Job 17: test and combine elements.
+        // Test and combine elements.
         [Fact]
         public void TypeAndBelowFiltersCombineWithAndOr()
         {
@@ -85,7 +85,7 @@ namespace Tests
             Assert.Equal(zoneA, new TypeFilter(DbElementTypeInstance.ZONE).Parent(box10));
         }
 
-        // Job 17: filters by the fields of an element's type.
+        // Filters by the fields of an element's type.
         [Fact]
         public void FieldFiltersTellTypesApart()
         {
@@ -100,7 +100,7 @@ namespace Tests
             Assert.Equal(new[] { box10, linkSet, spools }, elements.Where(new FieldIntFilter(DbNounField.SYNO, 0).Valid));
         }
 
-        // Job 18: an attribute filter from text.
+        // An attribute filter from text.
         [Fact]
         public void AttributeValueFilterSelectsByValue()
         {
@@ -110,7 +110,7 @@ namespace Tests
             Assert.Equal(new[] { box10, box7 }, Walk(new AttributeValueFilter("XLEN >5")));
         }
 
-        // Job 19: enumerate matches, the explorer tree, describe a filter.
+        // Enumerate matches, the explorer tree, describe a filter.
         [Fact]
         public void CollectionNavigatorAndDescriptionWalkTheModel()
         {
@@ -235,7 +235,7 @@ namespace Tests
             Assert.Equal("Equipment", new EquipmentFilter().ToString());
         }
 
-        // Job 17: elements in a limits box, wholly or in part, and the filter's description.
+        // Elements in a limits box, wholly or in part, and the filter's description.
         [Fact]
         public void InLimitsBoxFilterTakesTheElementsInTheBox()
         {
