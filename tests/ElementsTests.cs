@@ -17,7 +17,7 @@ using HostPosition = Melnovo.Core.Geometry.Position;
 namespace Tests
 {
     /// <summary>
-    /// The typed elements and their pseudo attributes (013's Elements/ and Attributes/), on models
+    /// The typed elements and their pseudo attributes (Dravarix.PmlStd's Elements/ and Attributes/), on models
     /// that the tests build through the database API.
     /// </summary>
     public class ElementsTests

@@ -16,7 +16,7 @@ namespace CadHost
     /// </summary>
     internal static class HostDatabase
     {
-        // Message numbers of module 2 (database). 013 tests 201, an attribute that the element's
+        // Message numbers of module 2 (database). Dravarix.PmlStd tests 201, an attribute that the element's
         // type does not have; the others are this stand-in's own.
         internal const int InvalidAttribute = 201;
         internal const int WrongKind = 202;
