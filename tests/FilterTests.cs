@@ -159,6 +159,7 @@ namespace Tests
                 return equipment.Concat(new[] { box10, box2, box7, cylA }).Where(filter.Valid).ToArray();
             };
 
+            Assert.Equal(new[] { box2, box7 }, select(DbAttributeInstance.XLEN, FilterOperator.InRange, "2 8"));
             Assert.Equal(new[] { box2, box7 }, select(DbAttributeInstance.XLEN, FilterOperator.InRange, "2  8"));
             Assert.True(BaseAttributeFilter.GetAttributeFilter(DbAttributeInstance.XLEN, FilterOperator.GreaterThan, 5).Valid(box7));
             Assert.Null(BaseAttributeFilter.GetAttributeFilter(DbAttributeInstance.XLEN, FilterOperator.InRange, "2 8 9"));
