@@ -131,6 +131,14 @@ namespace Tests
             Assert.True(navigator.HasMembers(e2));
             Assert.False(navigator.HasMember(e3, DbElementTypeInstance.CYLINDER));
 
+            // A hidden member followed by its tube does not end the scan of a branch.
+            DbElement branch = Add(zoneA, DbElementTypeInstance.PIPE, "P2").CreateLast(DbElementTypeInstance.BRANCH);
+            DbElement flange = branch.CreateLast(DbElementTypeInstance.FLANGE);
+            branch.CreateLast(DbElementTypeInstance.ATTACHMENT).SetAttribute(DbAttributeInstance.SPKBRK, true);
+            DbElement lastFlange = branch.CreateLast(DbElementTypeInstance.FLANGE);
+            shown.AddHide(new TypeFilter(new[] { DbElementTypeInstance.ATTACHMENT, DbElementTypeInstance.TUBING }));
+            Assert.Equal(new[] { flange, lastFlange }, navigator.MembersInScan(branch));
+
             Assert.Equal("Below type ZONE", new BelowType(DbElementTypeInstance.ZONE).ToString());
             Assert.Equal("Below List of 1 elements", Below(zoneA).ToString());
         }

@@ -50,8 +50,8 @@ public class ElementTreeNavigator
 	}
 
 	/// <summary>
-	/// Scanning stops with the null element when it reaches a TUBING element while skipping
-	/// rejected ones.
+	/// Rejected elements are skipped, descending into them where the filter allows; the scan ends
+	/// with the null element when nothing is left below the ceiling.
 	/// </summary>
 	private DbElement NextInScan(DbElement startce, DbElement ceiling)
 	{
@@ -63,7 +63,7 @@ public class ElementTreeNavigator
 		while (!mFilter.Valid(dbElement))
 		{
 			DbElement dbElement2 = FirstBelowCeiling(dbElement, ceiling, mFilter);
-			if (dbElement2.IsNull || dbElement2.ElementType == DbElementTypeInstance.TUBING)
+			if (dbElement2.IsNull)
 			{
 				return DbElement.GetElement();
 			}
