@@ -14,7 +14,7 @@ namespace Melnovo.Core.Database.Filters
         /// Test for invisible
         /// </summary>
         /// <param name="ele">Element to test</param>
-        /// <returns>False if the element has VISI set to false</returns>
+        /// <returns>False if the element's type has VISI and SAVED set</returns>
         public override bool Valid(DbElement ele)
         {
             // Bypass the filter in an all level hierarchy view.
